@@ -1,0 +1,9 @@
+namespace BelviRo.Criminal.ViewModels
+{
+    public class FigurantsWitnessesViewModel :FigurantsViewModelBase
+    {
+        public FigurantsWitnessesViewModel(MembersViewModel membersViewModel) : base(CrimeMemberRole.Witness, membersViewModel)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using BelviRo.Criminal.ViewModels;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BelviRo.Criminal.Views
+{
+    /// <summary>
+    /// Логика взаимодействия для FigurantsSuspectsView.xaml
+    /// </summary>
+    public partial class FigurantsSuspectsView : UserControl
+    {
+        /// <summary>
+        /// The view holds no logic; the XAML names Items and EditPanel so Caliburn.Micro binds them
+        /// to the view model.
+        /// </summary>
+        public FigurantsSuspectsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

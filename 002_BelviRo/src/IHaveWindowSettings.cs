@@ -1,0 +1,7 @@
+namespace BelviRo
+{
+    public interface IHaveWindowSettings
+    {
+        WindowSettings WindowSettings { get; }
+    }
+}

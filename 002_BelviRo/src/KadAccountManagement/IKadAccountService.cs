@@ -1,0 +1,10 @@
+namespace BelviRo.KadAccountManagement
+{
+    public interface IKadAccountService
+    {
+        /// <summary>
+        /// Зарегистрировать случайную учетную запись
+        /// </summary>
+        KadAccountService.CreateRandomAccountResult CreateRandomAccount();
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Dynamic;
+using System.Linq.Expressions;
+using TelraDor;
+using BelviRo.Other;
+using BelviRo;
+using ClosedXML.Excel;
+
+namespace BelviRo.TemplatedReports.Models
+{
+    public partial class FieldType
+    {
+        // Класс для работы со списком ЮЛ и ФЛ в шаблонных отчётах
+        public class ObjectSelector
+        {
+            // Объявляет параметр фильтра по участникам дела
+            public static readonly FilterParameterDefinition FilterSides = new FilterParameterDefinition
+            {
+                Caption = "Список участников судебного дела",
+                // Значения, которые можно будет выбрать в качестве параметра фильтра
+                Operations = new ObservableCollectionEx<FilterParameterOperations>
+                {
+                    new FilterParameterOperations
+                    {
+                        // The comparison is stored by its enum name, so renaming
+                        // ReportFilterComparison members changes the stored values.
+                        Value = ReportFilterComparison.Equal.ToString(),
+                        Name = "Содержит хотя бы одного из",
+                    },
+                    new FilterParameterOperations
+                    {
+                        Value = ReportFilterComparison.NotEqual.ToString(),
+                        Name = "Не содержит ни одного из",
+                    }
+                },
+                // Функция, выполняющая фильтрацию
+                Filter = (query, comparison, filterParameter, dataContext) =>
+                {
+                    // The filter expects a query over T_ACT. The parameter is expected to be an
+                    // ObjectSelectorFilterParameter.
+                    IQueryable<T_ACT> queryActs = query as IQueryable<T_ACT>;
+
+                    // Получение выбранных объектов
+                    ObjectSelectorFilterParameter typedFilterParameter = filterParameter as ObjectSelectorFilterParameter;
+                    // The ids are used as-is in the query. If the selection is empty, Equal
+                    // matches no acts and NotEqual keeps every act.
+                    List<long> objectIds = typedFilterParameter.ObjectDefinitions.Select(x => x.Id).ToList();
+
+                    // Each branch tests the participant's own group and nine ancestors through
+                    // T_ACT_PERSON_GROUP1, so ten levels in all. An organisation selected higher
+                    // up than that is not matched. For example, selecting the group's tenth
+                    // ancestor finds nothing.
+                    if (comparison == ReportFilterComparison.Equal)
+                    {
+                        // An id of -1 in the selection stands for "no group". When it is present,
+                        // every other selected id is ignored. The filter then keeps acts where at
+                        // least one participant has no group.
+                        if (objectIds.Any(x => x == -1))
+                            queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP == null));
+                        else
+                        queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)));
+                    }
+                    else if (comparison == ReportFilterComparison.NotEqual)
+                    {
+                        // With -1 selected, this keeps acts that have at least one participant in
+                        // some group. Acts whose participants are all ungrouped are dropped. Other
+                        // selected ids are ignored here as well.
+                        if (objectIds.Any(x => x == -1))
+                            queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP != null));
+                        else
+                        queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.All(c => !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
+                            && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)));
+                    }
+
+                    // For any comparison other than Equal or NotEqual, the query is returned
+                    // without added conditions.
+                    return queryActs;
+                }
+            };
+
+            // Поле "Присутствующие участники"
+            public static IReportField ReportField_Present =>
+                new BaseReportField
+                {
+                    FieldId = new GuidReportFieldId("{91C4E64A-BE65-484C-A6E3-E158C286A8DB}"),
+                    Caption = "Присутствующие участники",
+                    EntityType = EntityTypes.T_ACT,
+                    //Содержимое ячейки "Динамически добавляемые в шаблон строки "
+                    ExpressionProvider = new ExpressionFieldProvider(
+                        GoverningBody: false,
+                        Present: true,
+                        FieldProvider: (dataContext) =>
+                        {
+                            // Присутствующие на судебном заседании
+                            Expression persons = System.Linq.Dynamic.Caster.Expr<T_ACT, IEnumerable<string>>(x =>
+                                x.T_ACTPERSON_ACTs.GroupBy(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Name).Select(c => c.Key));
+                            // Grouping by group name yields one entry per distinct name, not per
+                            // group id. Two groups with the same name merge into one entry.
+                            // Participants without a group produce a single null key.
+                            return persons;
+                        }
+                    )
+                };
+        }
+    }
+}

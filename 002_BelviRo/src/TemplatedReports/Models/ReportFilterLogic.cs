@@ -1,0 +1,11 @@
+namespace BelviRo.TemplatedReports.Models
+{
+    /// <summary>
+    /// This decides how a filter joins the one before it.
+    /// </summary>
+    public enum ReportFilterLogic
+    {
+        And,
+        Or,
+    }
+}

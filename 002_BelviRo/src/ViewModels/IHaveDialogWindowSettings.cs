@@ -1,0 +1,7 @@
+namespace BelviRo.ViewModels
+{
+    public interface IHaveDialogWindowSettings
+    {
+        DialogWindowSettings DialogWindowSettings { get; }
+    }
+}

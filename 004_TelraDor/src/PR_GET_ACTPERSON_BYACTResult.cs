@@ -1,0 +1,10 @@
+namespace TelraDor
+{
+    public partial class PR_GET_ACTPERSON_BYACTResult
+    {
+    }
+
+
+
+
+}

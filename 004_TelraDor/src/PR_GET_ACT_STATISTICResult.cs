@@ -1,0 +1,8 @@
+namespace TelraDor
+{
+    public partial class PR_GET_ACT_STATISTICResult
+    {
+    }
+
+
+}

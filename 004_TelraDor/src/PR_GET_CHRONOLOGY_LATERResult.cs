@@ -1,0 +1,11 @@
+namespace TelraDor
+{
+    public partial class PR_GET_CHRONOLOGY_LATERResult
+    {
+    }
+
+
+
+
+
+}

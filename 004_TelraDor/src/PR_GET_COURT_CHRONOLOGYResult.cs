@@ -1,0 +1,7 @@
+namespace TelraDor
+{
+    public partial class PR_GET_COURT_CHRONOLOGYResult
+    {
+    }
+
+}

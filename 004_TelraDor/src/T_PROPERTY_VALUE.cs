@@ -1,0 +1,244 @@
+namespace TelraDor
+{
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Collections.Generic;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+
+	/// <summary>
+	/// One stored value of a property for one object: PropertyId names the property, ObjectTypeId
+	/// the kind of object, ObjectId the object.
+	/// </summary>
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.T_PROPERTY_VALUE")]
+	public class T_PROPERTY_VALUE : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private long _Id;
+		
+		private long _PropertyId;
+		
+		private string _Value;
+		
+		/// <summary>
+		/// No association is mapped for this id, so the mapping does not load the object it names.
+		/// </summary>
+		private long _ObjectId;
+		
+		private long _ObjectTypeId;
+		
+		private EntityRef<T_PROPERTY_OBJECT_TYPE> _T_PROPERTY_OBJECT_TYPE;
+		
+		private EntityRef<T_PROPERTY> _T_PROPERTY;
+
+		public T_PROPERTY_VALUE()
+		{
+			this._T_PROPERTY_OBJECT_TYPE = default(EntityRef<T_PROPERTY_OBJECT_TYPE>);
+			this._T_PROPERTY = default(EntityRef<T_PROPERTY>);
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", AutoSync=AutoSync.OnInsert, DbType="BigInt NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public long Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Not nullable, so a value always carries a property key; it is 0 until one is set.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PropertyId", DbType="BigInt NOT NULL")]
+		public long PropertyId
+		{
+			get
+			{
+				return this._PropertyId;
+			}
+			set
+			{
+				if ((this._PropertyId != value))
+				{
+					// Locked while T_PROPERTY is loaded or assigned; move the value through
+					// T_PROPERTY instead.
+					if (this._T_PROPERTY.HasLoadedOrAssignedValue)
+					{
+						throw new global::System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._PropertyId = value;
+					this.SendPropertyChanged("PropertyId");
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Held as text with no length limit; null is allowed.
+		/// </summary>
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Value", DbType="VarChar(MAX)")]
+		public string Value
+		{
+			get
+			{
+				return this._Value;
+			}
+			set
+			{
+				if ((this._Value != value))
+				{
+					this.SendPropertyChanging();
+					this._Value = value;
+					this.SendPropertyChanged("Value");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ObjectId", DbType="BigInt NOT NULL")]
+		public long ObjectId
+		{
+			get
+			{
+				return this._ObjectId;
+			}
+			set
+			{
+				if ((this._ObjectId != value))
+				{
+					this.SendPropertyChanging();
+					this._ObjectId = value;
+					this.SendPropertyChanged("ObjectId");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ObjectTypeId", DbType="BigInt NOT NULL")]
+		public long ObjectTypeId
+		{
+			get
+			{
+				return this._ObjectTypeId;
+			}
+			set
+			{
+				if ((this._ObjectTypeId != value))
+				{
+					// Same lock as PropertyId, here through T_PROPERTY_OBJECT_TYPE.
+					if (this._T_PROPERTY_OBJECT_TYPE.HasLoadedOrAssignedValue)
+					{
+						throw new global::System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._ObjectTypeId = value;
+					this.SendPropertyChanged("ObjectTypeId");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="T_PROPERTY_OBJECT_TYPE_T_PROPERTY_VALUE", Storage="_T_PROPERTY_OBJECT_TYPE", ThisKey="ObjectTypeId", OtherKey="Id", IsForeignKey=true)]
+		public T_PROPERTY_OBJECT_TYPE T_PROPERTY_OBJECT_TYPE
+		{
+			get
+			{
+				return this._T_PROPERTY_OBJECT_TYPE.Entity;
+			}
+			set
+			{
+				T_PROPERTY_OBJECT_TYPE previousValue = this._T_PROPERTY_OBJECT_TYPE.Entity;
+				if (((previousValue != value) 
+							|| (this._T_PROPERTY_OBJECT_TYPE.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						// Cleared before Remove so the object type's detach callback, which
+						// assigns null here, finds nothing to change and does not recurse.
+						this._T_PROPERTY_OBJECT_TYPE.Entity = null;
+						previousValue.T_PROPERTY_VALUEs.Remove(this);
+					}
+					// Set before Add so the attach callback, which assigns this same object type,
+					// returns at once.
+					this._T_PROPERTY_OBJECT_TYPE.Entity = value;
+					if ((value != null))
+					{
+						value.T_PROPERTY_VALUEs.Add(this);
+						// The object type's Id is generated by the database, so for one not yet
+						// inserted this copies 0.
+						this._ObjectTypeId = value.Id;
+					}
+					else
+					{
+						// The column cannot hold null, so detaching stores 0 instead.
+						this._ObjectTypeId = default(long);
+					}
+					this.SendPropertyChanged("T_PROPERTY_OBJECT_TYPE");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="T_PROPERTY_T_PROPERTY_VALUE", Storage="_T_PROPERTY", ThisKey="PropertyId", OtherKey="Id", IsForeignKey=true)]
+		public T_PROPERTY T_PROPERTY
+		{
+			get
+			{
+				return this._T_PROPERTY.Entity;
+			}
+			set
+			{
+				T_PROPERTY previousValue = this._T_PROPERTY.Entity;
+				if (((previousValue != value) 
+							|| (this._T_PROPERTY.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._T_PROPERTY.Entity = null;
+						previousValue.T_PROPERTY_VALUEs.Remove(this);
+					}
+					this._T_PROPERTY.Entity = value;
+					if ((value != null))
+					{
+						value.T_PROPERTY_VALUEs.Add(this);
+						this._PropertyId = value.Id;
+					}
+					else
+					{
+						// Likewise, with no property the key falls back to 0.
+						this._PropertyId = default(long);
+					}
+					this.SendPropertyChanged("T_PROPERTY");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		public event PropertyChangedEventHandler PropertyChanged;
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
