@@ -31,11 +31,12 @@ namespace JalveZo.USD2.API.Kad.Proxy
 		public ErrorMessage WriteLine { get; set; } = x => { Console.WriteLine(x); };
 
 		/// <summary>
-		/// The token argument is accepted but not stored; no request carries it.
+		/// A token, when given, goes with every request as "Authorization: Basic token".
 		/// </summary>
 		public KadProxyClient(string baseUrl, string token = null)
 		{
 			_baseUrl = baseUrl;
+			_token = token;
 		}
 
 		/// <summary>
@@ -44,6 +45,7 @@ namespace JalveZo.USD2.API.Kad.Proxy
 		public IWebProxy Proxy { get; set; } = null;
 
 		private readonly string _baseUrl;
+		private readonly string _token;
 
 		public async Task<Usd1CaseInfo> QueryCard(string id, bool docs = false)
 		{
@@ -204,6 +206,8 @@ namespace JalveZo.USD2.API.Kad.Proxy
 				client.Proxy = Proxy;
 				// This header is set on a GET as well, where there is no body.
 				client.Headers.Add("Content-Type", "application/json");
+				if (!string.IsNullOrEmpty(_token))
+					client.Headers.Add("Authorization", "Basic " + _token);
 
 				try
 				{
@@ -229,6 +233,8 @@ namespace JalveZo.USD2.API.Kad.Proxy
 				client.BaseAddress = _baseUrl;
 				client.Proxy = Proxy;
 				client.Headers.Add("Content-Type", "application/json");
+				if (!string.IsNullOrEmpty(_token))
+					client.Headers.Add("Authorization", "Basic " + _token);
 
 				try
 				{
