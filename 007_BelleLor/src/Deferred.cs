@@ -6,7 +6,7 @@ namespace BelleLor
     /// <summary>
     /// Static-only helper; the private constructor prevents instances.
     /// </summary>
-    class Deferred
+    public class Deferred
     {
         private Deferred()
         {
