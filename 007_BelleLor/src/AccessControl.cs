@@ -1,5 +1,3 @@
-using BelleLor.Authorization;
-
 namespace BelleLor
 {
     public class AccessControl
@@ -13,7 +11,7 @@ namespace BelleLor
         
         public static Right UserRights;
         
-        public static T_USER LoggedInUser
+        public static ILoggedInUser LoggedInUser
         {
             get
             {

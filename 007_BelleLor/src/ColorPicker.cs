@@ -55,6 +55,7 @@ namespace BelleLor
             // DefaultBrush change does not update SelectedBrush.
             this.SelectedBrush = DefaultBrush;
 
+            this.CommandBindings.Add(new CommandBinding(ColorPickerCommands.SelectColorCommand, SelectColorCommand_Executed, SelectColorCommand_CanExecute));
             this.CommandBindings.Add(new CommandBinding(ColorPickerCommands.ResetColorCommand, ResetColorCommand_Executed, ResetColorCommand_CanExecute));
 
             List<Brush> colors = GetBrushes();

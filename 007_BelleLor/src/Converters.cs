@@ -108,6 +108,36 @@ namespace BelleLor
         #endregion
     }
     /// <summary>
+    /// The long date under the name the program's lists use; it is DateToLongDateTime, so a value
+    /// with a time of day also shows the time.
+    /// </summary>
+    public class DateToLongDate : DateToLongDateTime
+    {
+    }
+
+    /// <summary>
+    /// Для привязки данных. Конвертируем DateTime в короткую строку даты
+    /// </summary>
+    public class DateToShortDate : IValueConverter
+    {
+        /// <summary>
+        /// A DateTime, or a DateTime? with a value, gives its short date in the current culture;
+        /// anything else gives an empty string.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value is DateTime)
+                return ((DateTime)value).ToShortDateString();
+            return "";
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+    /// <summary>
     /// Конвертер. Собираем полное имя Фамилия Имя Отчество
     /// в виде одной строки
     /// </summary>

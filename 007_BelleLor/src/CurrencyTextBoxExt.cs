@@ -55,7 +55,7 @@ namespace BelleLor
             IsReadonlyProperty =
                 DependencyProperty.Register("IsReadonly",   //Имя свойства
                                             typeof(bool),   //Тип значения свойства
-                                            typeof(CurrencyTextBox), //Тип владельца свойства
+                                            typeof(CurrencyTextBoxExt), //Тип владельца свойства
                                             new FrameworkPropertyMetadata(false,
                                                                           FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                                                                           (o, args) =>

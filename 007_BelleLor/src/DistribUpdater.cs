@@ -399,15 +399,22 @@ namespace BelleLor
             Query
         }
 
+        /// <summary>
+        /// The batches ExecuteSql runs, one per piece between lines that begin with GO.
+        /// </summary>
+        public static string[] SplitSqlScript(string sql)
+        {
+            var regex = new Regex("^GO", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            return regex.Split(sql);
+        }
+
         public static IEnumerable<object> ExecuteSql(SqlConnection connection, string sql,
             ExecuteSqlType queryType = ExecuteSqlType.NoneQuery)
         {
             // Scripts are split on lines starting with GO in any case, because GO is a batch
             // separator for client tools and not valid T-SQL. Any line that merely begins with
             // those letters, such as GOTO, also splits the script.
-            var regex = new Regex("^GO", RegexOptions.IgnoreCase | RegexOptions.Multiline);
-           
-            string[] lines = regex.Split(sql);
+            string[] lines = SplitSqlScript(sql);
             var result = new List<object>();
 
             // All batches of one script share a single transaction, so a script is applied all or

@@ -40,9 +40,9 @@ namespace BelleLor
             {
                 return 0;
             }
-            else if (left.FilterElementType != HeaderSettings.SelectedFilterElement.FILTERELEMENTTYPE.FET_DEFAULT)
+            else if (left.FilterElementType != HeaderSettings.SelectedFilterElement.FILTERELEMENTTYPE.FET_NOT)
                 return -1;
-            else if (right.FilterElementType != HeaderSettings.SelectedFilterElement.FILTERELEMENTTYPE.FET_DEFAULT)
+            else if (right.FilterElementType != HeaderSettings.SelectedFilterElement.FILTERELEMENTTYPE.FET_NOT)
                 return 1;
             else
                 return Comparer<string>.Default.Compare(left.ElementName, right.ElementName);

@@ -113,6 +113,16 @@ namespace BelleLor
             Default.Log(LogLevel.Debug, GetCallingMethodSignature() + "| " + message, args);
         }
 
+        /// <summary>
+        /// Writes an empty Debug line ("Class.Method| "), used to set entries apart.
+        /// </summary>
+        public static void Debug()
+        {
+            if (!IsLogLevelEnabled(LogLevel.Debug))
+                return;
+            Default.Log(LogLevel.Debug, GetCallingMethodSignature() + "| ");
+        }
+
         public static void Error(string message, params object[] args)
         {
             if (!Default.IsErrorEnabled)
@@ -213,6 +223,23 @@ namespace BelleLor
                 return;
 
             Default.LogException(LogLevel.Debug, string.Format(logMessage, args), ex);
+        }
+
+        /// <summary>
+        /// Declares how calls of a method are to be logged: parameters names the arguments to
+        /// write (comma-separated, empty for none), Debug puts the entries at Debug level.
+        /// </summary>
+        [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property, Inherited = false)]
+        public class LogAttribute : Attribute
+        {
+            public LogAttribute(string parameters)
+            {
+                Parameters = parameters;
+            }
+
+            public string Parameters { get; private set; }
+
+            public bool Debug { get; set; }
         }
     }
 }

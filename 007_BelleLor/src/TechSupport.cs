@@ -1,4 +1,3 @@
-using BelleLor.SQLite;
 using BelleLor;
 
 using System;

@@ -14,7 +14,7 @@ namespace BelleLor
     {
         public WELVOLORColumn(string propertyName, string columnName, double width = 0, IValueConverter converter = null,
                          bool isBreakFilter = false, bool isBreakResize = false, IListViewExtComparer comparer = null, string stringFormat = null
-                        , CultureInfo culture = null, string toolTipProperty = null, bool isVisible = true)
+                        , CultureInfo culture = null, string toolTipProperty = null, bool isVisible = true, bool isSum = false)
         {
             PropertyName = propertyName;
             ColumnName = columnName;
@@ -27,6 +27,7 @@ namespace BelleLor
             Culture = culture;
             ToolTipProperty = toolTipProperty;
             IsVisible = isVisible;
+            IsSum = isSum;
         }
 
         /// <summary>
@@ -73,6 +74,10 @@ namespace BelleLor
         /// Видимо ли данное поле
         /// </summary>
         public bool IsVisible { get; protected set; }
+        /// <summary>
+        /// Показывать итог по столбцу
+        /// </summary>
+        public bool IsSum { get; protected set; }
     }
 
     public class WELVOLORColumn<T> : WELVOLORColumn
@@ -83,8 +88,8 @@ namespace BelleLor
         /// </summary>
         public WELVOLORColumn(Expression<Func<T, object>> property, string columnName, double width = 0, IValueConverter converter = null,
                          bool isBreakFilter = false, bool isBreakResize = false, IListViewExtComparer comparer = null, string stringFormat = null 
-                        , CultureInfo culture = null, Expression<Func<T, object>> toolTipProperty = null, bool isVisible = true)
-             : base("", columnName, width, converter, isBreakFilter, isBreakResize, comparer, stringFormat, culture, null, isVisible)
+                        , CultureInfo culture = null, Expression<Func<T, object>> toolTipProperty = null, bool isVisible = true, bool isSum = false)
+             : base("", columnName, width, converter, isBreakFilter, isBreakResize, comparer, stringFormat, culture, null, isVisible, isSum)
         {
             if (property == null) throw new ArgumentNullException("property");
 
@@ -102,6 +107,18 @@ namespace BelleLor
                 prop = toolTipProperty.Body.ToString().Replace("Convert", "").Replace("(", "").Replace(")", "").Split('.');
                 ToolTipProperty = prop[1];
             }
+        }
+
+        /// <summary>
+        /// A column sorted by the number in its values (so "9" comes before "10"); format and
+        /// formatCulture are StringFormat and Culture.
+        /// </summary>
+        public WELVOLORColumn(Expression<Func<T, object>> property, string columnName, double width, bool numericSort, IValueConverter converter = null,
+                         string format = null, CultureInfo formatCulture = null)
+             : this(property, columnName, width, converter, stringFormat: format, culture: formatCulture)
+        {
+            if (numericSort)
+                Comparer = new NumericColumnComparer(PropertyName);
         }
     }
 }

@@ -719,6 +719,62 @@ namespace BelleLor
             get { return Settings.Default.S3Endpoint; }
         }
 
+        private NotificationSettings m_NotificationSettings = null;
+        /// <summary>
+        /// Switches for the notices the program creates; created on first access.
+        /// </summary>
+        public NotificationSettings Notification
+        {
+            get
+            {
+                if (m_NotificationSettings == null)
+                    m_NotificationSettings = new NotificationSettings();
+                return m_NotificationSettings;
+            }
+        }
+
+        /// <summary>
+        /// Which notices are created; each switch is stored in Settings.Default and saved on
+        /// assignment.
+        /// </summary>
+        public class NotificationSettings : INotifyPropertyChanged
+        {
+            /// <summary>
+            /// Notices of the kind WarningType.InstReturnLimit.
+            /// </summary>
+            public bool NoticeInstReturnLimit
+            {
+                get { return Settings.Default.NoticeInstReturnLimit; }
+                set { Settings.Default.NoticeInstReturnLimit = value; Save("NoticeInstReturnLimit"); }
+            }
+
+            /// <summary>
+            /// Notices of the kind WarningType.AbsenceRecord.
+            /// </summary>
+            public bool NoticeAbsenceRecord
+            {
+                get { return Settings.Default.NoticeAbsenceRecord; }
+                set { Settings.Default.NoticeAbsenceRecord = value; Save("NoticeAbsenceRecord"); }
+            }
+
+            /// <summary>
+            /// Notices of the kind WarningType.RestitutionGivenToSides.
+            /// </summary>
+            public bool NoticeRestitutionGiven
+            {
+                get { return Settings.Default.NoticeRestitutionGiven; }
+                set { Settings.Default.NoticeRestitutionGiven = value; Save("NoticeRestitutionGiven"); }
+            }
+
+            private void Save(string propertyName)
+            {
+                Settings.Default.Save();
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            }
+
+            public event PropertyChangedEventHandler PropertyChanged;
+        }
+
         /// <summary>
         /// Database options; the connection properties delegate to DbSettingsCtrl and the
         /// NHibernate ones to Settings.Default.

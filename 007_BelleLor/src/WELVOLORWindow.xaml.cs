@@ -420,7 +420,7 @@ namespace BelleLor
 			}
 			catch (Exception ex)
 			{
-				L.Exception(ex, "Exception in IPSKCancellableWindow.Cancel, {0}", iCancelable);
+				L.Exception(ex, "Exception in IPSKCancellableWindow.Cancel, {0}", "", iCancelable);
 			}
 		}
 

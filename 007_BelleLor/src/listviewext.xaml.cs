@@ -20,7 +20,7 @@ namespace BelleLor
     /// <summary>
     /// Interaction logic for ListViewExt.xaml
     /// </summary>
-    public partial class ListViewExtType : UserControl, IDisposable
+    public partial class ListViewExt : UserControl, IDisposable
     {
         public delegate void OnSelectedChanged(List<Object> element, bool isRightButton, double mouseX, double mouseY);
         public event OnSelectedChanged SelectedChanged;
@@ -44,16 +44,16 @@ namespace BelleLor
             "IsVirtualize", typeof(bool), typeof(ListViewExt), new PropertyMetadata(new PropertyChangedCallback(IsVirtualizePropertyChanged)));
 
         private ScrollBar m_Sb;
-        public IEnumerable ElementCollection
+        public IList ElementCollection
         {
-            get { return listViewExt.ItemsSource; }
+            get { return listViewExt.ItemsSource as IList; }
             set { listViewExt.ItemsSource = value; }
         }
 
         private List<Object> list = new List<Object>() ;
 
         #region ctor
-        public ListViewExtType()
+        public ListViewExt()
         {
             m_SourceItemType = null;
             InitializeComponent();
@@ -69,6 +69,13 @@ namespace BelleLor
             IsAutoClearFilter = false;
 
             GroupStyles.CollectionChanged += GroupStyles_CollectionChanged;
+
+            listViewExt.MouseDoubleClick += listViewExt_MouseDoubleClick;
+            ((INotifyCollectionChanged)listViewExt.Items).CollectionChanged += (s, e) => UpdateSums();
+            lock (m_Instances)
+            {
+                m_Instances.Add(new WeakReference<ListViewExt>(this));
+            }
         }
 
         /// <summary>
@@ -197,7 +204,7 @@ namespace BelleLor
         /// </summary>
         public void SetSourceItemType(Type sourceItemType, Dictionary<string, string> columnNames, Dictionary<int, double> columnWidths,
             Dictionary<int, IValueConverter> columnConverters,
-            List<int> isBreakingFilterColumnIndexes, List<int> isBreakingResizeColumnIndexes, Dictionary<int, IListViewExtComparer> columnSorters = null)
+            List<int> isBreakingFilterColumnIndexes = null, List<int> isBreakingResizeColumnIndexes = null, Dictionary<int, IListViewExtComparer> columnSorters = null)
         {
             // Returning before Clear keeps the previous columns when no names are given.
             if (columnNames == null) return;
@@ -380,6 +387,7 @@ namespace BelleLor
 
             }
 
+            RestoreColumnSettings();
             ResizeColumns();
         }
 
@@ -724,7 +732,7 @@ namespace BelleLor
             // removal does not leave a stale selection state.
             foreach (HeaderSettings.SelectedFilterElement sfe in headerSettings.FilterElements)
             {
-                if (sfe.FilterElementType != HeaderSettings.SelectedFilterElement.FILTERELEMENTTYPE.FET_REGULAR) continue;
+                if (sfe.FilterElementType != HeaderSettings.SelectedFilterElement.FILTERELEMENTTYPE.FET_NOT) continue;
                 // Contains uses the element's Equals, so value types and strings match by value
                 // while other objects match only by reference or their own override.
                 if (elemnts.Contains(sfe.Element)) continue;

@@ -283,7 +283,7 @@ namespace BelleLor.TabFramework
                     /// method <see cref="TabPadding.Close"/> 'll do real work depending on various situation
                     /// If everything ok, <see cref="tabPadding_Closed"/> would be initiated and very soon A tab would be closed
                     e.Cancel = true;
-                    tabPadding.Close();
+                    tabPadding.Close(false);
 
                     L.Debug("Calling tabPadding.Close()... Done. m_Closing: {0}", m_Closing);
                 }
@@ -748,7 +748,7 @@ namespace BelleLor.TabFramework
                     if (tabPadding.Changed)
                         tabPadding.Apply
                         (
-                            successAction: () =>
+                            applySuccess: () =>
                             {
                                 tabPadding.Close(resultSelected);
                             }
@@ -756,7 +756,7 @@ namespace BelleLor.TabFramework
                     else
                         tabPadding.Cancel
                         (
-                            successAction: () =>
+                            cancelSuccess: () =>
                             {
                                 tabPadding.Close(resultSelected);
                             }
