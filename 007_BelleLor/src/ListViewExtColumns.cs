@@ -154,7 +154,12 @@ namespace BelleLor
                 decimal sum = 0;
                 foreach (object item in listViewExt.Items)
                 {
-                    object value = item == null ? null : PropertyParseValue(sumColumn.Value.PropertyName, item);
+                    object value = item;
+                    foreach (string name in sumColumn.Value.PropertyName.Split('.'))
+                    {
+                        var property = value == null ? null : value.GetType().GetProperty(name);
+                        value = property == null ? null : property.GetValue(value, null);
+                    }
                     if (value is decimal || value is double || value is float || value is long || value is int
                         || value is short || value is byte || value is ulong || value is uint || value is ushort || value is sbyte)
                         sum += Convert.ToDecimal(value, CultureInfo.InvariantCulture);
@@ -215,7 +220,6 @@ namespace BelleLor
             List<ListViewExt> lists = new List<ListViewExt>();
             lock (m_Instances)
             {
-                m_Instances.RemoveAll(r => { ListViewExt l; return !r.TryGetTarget(out l); });
                 foreach (WeakReference<ListViewExt> reference in m_Instances)
                 {
                     ListViewExt list;

@@ -74,6 +74,7 @@ namespace BelleLor
             ((INotifyCollectionChanged)listViewExt.Items).CollectionChanged += (s, e) => UpdateSums();
             lock (m_Instances)
             {
+                m_Instances.RemoveAll(r => { ListViewExt l; return !r.TryGetTarget(out l); });
                 m_Instances.Add(new WeakReference<ListViewExt>(this));
             }
         }
