@@ -1,4 +1,4 @@
-using WELVOLOR.Core;
+using BelleLor;
 using System;
 using System.Data.Linq;
 using System.Windows.Threading;

@@ -1,7 +1,6 @@
 using WELVOLOR.Core;
 using BelviRo;
 using System.Data.Linq;
-using WELVOLOR.Core.MVVM;
 using System.Data.SqlClient;
 using System.Data.Linq.Mapping;
 using System.Windows;

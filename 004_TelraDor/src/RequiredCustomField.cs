@@ -1,4 +1,3 @@
-using BelleLor.Models.BaseDependencyProperty;
 using System.Collections.Generic;
 
 namespace TelraDor

@@ -84,7 +84,7 @@ namespace TelraDor
                     //контроль введения корректной даты
                     T_INSTANCE instance = this.m_VeltatecDataContext.T_INSTANCEs
                         .Where(x => x.ACT == this.ID && (x.StateID == null
-                            || (x.StateID != (long?)BelviRo.InstanceState.canceled)))
+                            || (x.StateID != (long?)BelviRo.InstanceState.Deleted)))
                         .OrderByDescending(x => x.ID)
                         .FirstOrDefault();
                     // With no usable instance, the user is warned and the setter returns before

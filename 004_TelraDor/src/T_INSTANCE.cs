@@ -22,7 +22,7 @@ namespace TelraDor {
         /// [".
         /// </summary>
         public static string GetInstanceName(string court, InstanceType instanceType) {
-            return string.Format("{0} [{1}]", court, instanceType.GetNameInstance());
+            return string.Format("{0} [{1}]", court, Common.GetNameInstance(instanceType));
         }
 
         #endregion

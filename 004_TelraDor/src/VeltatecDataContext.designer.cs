@@ -12,7 +12,7 @@ namespace TelraDor
 	using System.ComponentModel;
 	using System.Text;
 	using System;
-	using WELVOLOR.Core;
+	using BelleLor;
 
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="JudicalSystem")]
 	public class VeltatecDataContext : System.Data.Linq.DataContext

@@ -1,4 +1,3 @@
-using WELVOLOR.Core.Model;
 using System.Collections.Generic;
 
 namespace BelviRo
