@@ -463,19 +463,38 @@ namespace BelviRo
 
         }
 
-        private void monthViewCalendar_DisplayDateChanged(object sender, Microsoft.Windows.Controls.CalendarDateChangedEventArgs e)
+        private void monthViewCalendar_DisplayDateChanged(object sender, System.Windows.Controls.CalendarDateChangedEventArgs e)
         {
-            // The month grid is always redrawn. The list is reloaded only while it is shown,
-            // because when hidden it is cleared and reloads on becoming visible.
-            Draw(e.AddedDate.Value);
+            // The month grid is redrawn by NeedRefresh, which the calendar raises for the same
+            // change. The list is reloaded only while it is shown, because when hidden it is
+            // cleared and reloads on becoming visible.
             if (buttonList.IsChecked.Value) {
                 DrawList(e.AddedDate.Value);
             }
         }
 
-        private void monthViewCalendar_DisplayModeChanged(object sender, Microsoft.Windows.Controls.CalendarModeChangedEventArgs e)
+        private void monthViewCalendar_DisplayModeChanged(object sender, System.Windows.Controls.CalendarModeChangedEventArgs e)
         {
 
+        }
+
+        /// <summary>
+        /// A double click on a day opens that day's view; the month is redrawn when it closes,
+        /// since hearings and tasks may have been edited there.
+        /// </summary>
+        private void monthViewCalendar_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                if (monthViewCalendar.SelectedDate == null) return;
+                CalendarDayCtrl.ShowDialog(monthViewCalendar.SelectedDate);
+                Draw(monthViewCalendar.DisplayDate);
+            }
+            catch (Exception exc)
+            {
+                L.Exception(exc, "General exception");
+                WELVOLORMessageBox.ShowException(exc);
+            }
         }
 
         #region ListView
@@ -611,8 +630,8 @@ namespace BelviRo
                         Executor = x.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.SURNAME + " "
                                     + x.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.NAME + " "
                                     + x.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.PATRONYMIC,
-                        NameHeadPerson = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.Where(p => p.ACT_PERSON_TYPE == (long)ACT_PERSON_TYPE.ИСТЕЦ_ЗАЯВИТЕЛЬ).Select(p => p.T_ACT_PERSON.SHORT_NAME).FirstOrDefault(),
-                        Defendants = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.Where(p => p.ACT_PERSON_TYPE == (long)ACT_PERSON_TYPE.ОТВЕТЧИК_ДОЛЖНИК).Select(p => p.T_ACT_PERSON.SHORT_NAME).FirstOrDefault(),
+                        NameHeadPerson = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.Where(p => p.ACT_PERSON_TYPE == (long)PersonType.Claimant).Select(p => p.T_ACT_PERSON.SHORT_NAME).FirstOrDefault(),
+                        Defendants = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.Where(p => p.ACT_PERSON_TYPE == (long)PersonType.Defendant).Select(p => p.T_ACT_PERSON.SHORT_NAME).FirstOrDefault(),
                         CrimeCaseId = x.CriminalCaseId,
                         SumDispute = x.T_INSTANCE.T_ACT.PRICE
                     }).ToList();

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Autofac;
 using TelraDor;
-using TelraDor.LinqExpressions;
 using BelleLor;
 
 namespace BelviRo
@@ -168,8 +167,8 @@ namespace BelviRo
                         {
                             NUMBER = x.T_INSTANCE.T_ACT.NUMBER,
                             TITLE = x.T_INSTANCE.T_COURT.TITLE,
-                            NameHeadPerson = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.FirstOrDefault(c => c.ACT_PERSON_TYPE == (long)ActPersonType.Claimant).T_ACT_PERSON.SHORT_NAME,
-                            Claimants = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.FirstOrDefault(c => c.ACT_PERSON_TYPE == (long)ActPersonType.Claimant).T_ACT_PERSON.SHORT_NAME,
+                            NameHeadPerson = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.FirstOrDefault(c => c.ACT_PERSON_TYPE == (long)PersonType.Claimant).T_ACT_PERSON.SHORT_NAME,
+                            Claimants = x.T_INSTANCE.T_ACT.T_ACTPERSON_ACTs.FirstOrDefault(c => c.ACT_PERSON_TYPE == (long)PersonType.Claimant).T_ACT_PERSON.SHORT_NAME,
                             T_COURT_SESSION_RESULT = x.T_COURT_SESSION_RESULT.NAME,
                             SURNAME = x.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.SURNAME,
                             DEMAND = x.T_INSTANCE.T_ACT.DEMAND
@@ -341,8 +340,8 @@ namespace BelviRo
         }
 
         /// <summary>
-        /// The getter always returns 0. The setter calls the parameterless Draw, which does
-        /// nothing.
+        /// The getter always returns 0. The setter calls the parameterless Draw, which reloads
+        /// the selected day.
         /// </summary>
         public long ContentObject
         {
@@ -365,7 +364,8 @@ namespace BelviRo
         }
 
         private void Draw()
-        {             
+        {
+            this.Draw(this.calendarMount.SelectedDate);
         }
 
         #endregion
@@ -468,10 +468,10 @@ namespace BelviRo
                 case InstanceType.FirstInstance:
                     FirstInstanceEditor.ShowDialog(instanceID, actID);
                     break;
-                case InstanceType.AppealInstance:
+                case InstanceType.Appeal:
                     AppealEditor.ShowDialog(instanceID, actID);
                     break;
-                case InstanceType.CassationInstance:
+                case InstanceType.Cassation:
                     CassationEditor.ShowDialog(instanceID, actID);
                     break;
                 case InstanceType.WatchSubject:

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using BelleLor;
-using BelleLor.DBLogic;
 using TelraDor;
 
 namespace BelviRo
@@ -54,16 +53,16 @@ namespace BelviRo
             if ((DataContext as T_NOTICE).INSTANCE == null)
                 return;
             long inst = (DataContext as T_NOTICE).INSTANCE.Value;
-            // The editor is chosen by the stage type linked to the notice. Both replacement types
-            // share one editor, and any other type opens nothing.
+            // The editor is chosen by the stage type linked to the notice. Each supervisory
+            // stage opens its own card, and any other type opens nothing.
             switch ((InstanceType)(DataContext as T_NOTICE).T_INSTANCE_TYPE.ID)
             {
-                case InstanceType.FIRST:        FirstInstanceEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
-                case InstanceType.APPEAL:       AppealEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
-                case InstanceType.CASSATION:    CassationEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
-                case InstanceType.ZAMENA_CASSATION: WatchSubjectEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
-                case InstanceType.ZAMENA_KS:        WatchSubjectEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
-                case InstanceType.EXECUTION:    ExecutionEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
+                case InstanceType.FirstInstance:        FirstInstanceEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
+                case InstanceType.Appeal:       AppealEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
+                case InstanceType.Cassation:    CassationEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
+                case InstanceType.WatchSubject: WatchSubjectEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
+                case InstanceType.WatchSupCourt:        WatchSupCourtEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
+                case InstanceType.Execution:    ExecutionEditor.ShowDialog(inst, (DataContext as T_NOTICE).ACT.Value); break;
             }
         }
     }

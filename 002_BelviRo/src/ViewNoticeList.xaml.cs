@@ -188,7 +188,7 @@ namespace BelviRo
                     // and in both modes only for acts in the Consideration state.
                     quer = db.T_NOTICEs
                         .Where(i => i.IsApply == (noticeType != ViewNoticeType.ActiveNotice) 
-                            && i.T_ACT.ACT_STATE == (int)ActState.Consideration 
+                            && i.T_ACT.ACT_STATE == (int)CaseState.Active 
                             && (i.Time.Year != 1800 ? i.Time <= dtNow : i.Time.Month == dtNow.Month && i.Time.Day + 7 >= dtNow.Day))
                         .Where(x =>
                              (x.T_INSTANCE.T_ACT.MajorEmloee != null && executorIds.Contains(x.T_INSTANCE.T_ACT.MajorEmloee.Value)) ||
@@ -305,7 +305,7 @@ namespace BelviRo
             if (LoginCtrl.m_LoggedInUser != null) {
                 // Only users with Execute rights see the single accept button; this runs on each
                 // show and overrides what Init set. The accept-all button is not touched here.
-                if (LoginCtrl.m_LoggedInUser.RIGHTS.Value == (int)EmployeeRights.Execute)
+                if (LoginCtrl.m_LoggedInUser.RIGHTS.Value == (int)UsersCtrl.UserRight.ReadWrite)
                 {
                     this.ButtonApplyNotice.Visibility = System.Windows.Visibility.Visible;
                 }

@@ -15,7 +15,8 @@ namespace CustomCalendar
 	/// A month on a grid of six weeks, each day cell listing the appointments of its date. It is a
 	/// Calendar, so DisplayDate, DisplayDateChanged and DisplayModeChanged are WPF's own; the
 	/// arrows move DisplayDate by a month, and NeedRefresh asks the owner for the appointments of
-	/// the month shown whenever that month changes.
+	/// the month shown whenever that month changes. A click on a day cell selects that date
+	/// (SelectedDate); moving to another month clears the selection.
 	/// </summary>
 	public class MonthViewCalendar : System.Windows.Controls.Calendar
 	{
@@ -41,8 +42,8 @@ namespace CustomCalendar
 
 			var previous = new Button { Content = "<", Width = 30, Margin = new Thickness(2) };
 			var next = new Button { Content = ">", Width = 30, Margin = new Thickness(2) };
-			previous.Click += (s, e) => DisplayDate = shownMonth.AddMonths(-1);
-			next.Click += (s, e) => DisplayDate = shownMonth.AddMonths(1);
+			previous.Click += (s, e) => { SelectedDate = null; DisplayDate = shownMonth.AddMonths(-1); };
+			next.Click += (s, e) => { SelectedDate = null; DisplayDate = shownMonth.AddMonths(1); };
 			var header = new DockPanel();
 			DockPanel.SetDock(previous, Dock.Left);
 			DockPanel.SetDock(next, Dock.Right);
@@ -131,7 +132,10 @@ namespace CustomCalendar
 				var cell = new DockPanel();
 				cell.Children.Add(number);
 				cell.Children.Add(new ScrollViewer { Content = list, VerticalScrollBarVisibility = ScrollBarVisibility.Auto });
-				days.Children.Add(new Border { BorderBrush = Brushes.LightGray, BorderThickness = new Thickness(0.5), Padding = new Thickness(2), Child = cell });
+				var border = new Border { BorderBrush = Brushes.LightGray, BorderThickness = new Thickness(0.5), Padding = new Thickness(2), Background = Brushes.Transparent, Child = cell };
+				// handledEventsToo: the day's ScrollViewer marks the press handled when it takes focus.
+				border.AddHandler(MouseLeftButtonDownEvent, new System.Windows.Input.MouseButtonEventHandler((s, e) => SelectedDate = date), true);
+				days.Children.Add(border);
 			}
 		}
 	}
