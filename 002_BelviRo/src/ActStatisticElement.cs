@@ -1,6 +1,7 @@
 using TelraDor;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BelviRo
 {
@@ -71,7 +72,7 @@ namespace BelviRo
                     ExecDoc = value.DOC;
                     ExecDate = value.DT_NUMBER;
                     ExecPoliceLetterDate = value.PoliceLetterDate;
-                    ExecPoliceLetterNumber = value.ExecProcessResolutionNumber;
+                    ExecPoliceLetterNumber = value.PoliceLetterNumber;
                     ExecProcessResolutionDate = value.ExecProcessResolutionDate;
                     ExecProcessResolutionNumber = value.ExecProcessResolutionNumber;
                     // With a date the summary is "date: DOC (EXECUTION_INFO)", for example
@@ -86,6 +87,66 @@ namespace BelviRo
         #endregion
 
         #region Methods
+        /// <summary>
+        /// Builds one row per case from the rows of PR_GET_ACT_STATISTIC, which repeat a case for
+        /// each of its participants and court sessions. Cases keep the order of their first row
+        /// and are numbered from 1; claimants and respondents are the distinct short names of the
+        /// participants of those types, joined with ", ". The execution columns come from the
+        /// first row that has an execution document or date.
+        /// </summary>
+        public static List<ActStatisticElement> FromStatisticRows(IEnumerable<PR_GET_ACT_STATISTICResult> rows, IDictionary<long, string> actNumbers)
+        {
+            var result = new List<ActStatisticElement>();
+            foreach (var act in rows.GroupBy(x => x.ActID))
+            {
+                var first = act.First();
+                string number;
+                actNumbers.TryGetValue(act.Key, out number);
+                var element = new ActStatisticElement
+                {
+                    ActID = act.Key,
+                    Index = result.Count + 1,
+                    ActNumber = number,
+                    ActDateDocument = first.ActDateDocument,
+                    Jurisdiction = first.Jurisdiction,
+                    ClaimantName = JoinPersons(act, PersonType.Claimant),
+                    RespondentName = JoinPersons(act, PersonType.Defendant),
+                    MinistryStatus = first.MinistryStatus,
+                    Disput = first.Disput,
+                    ActDemand = first.ActDemand,
+                    ActStatus = first.ActStatus,
+                    FirstInsCourtName = first.FirstInsCourtName,
+                    FirstInsResult = first.FIRes,
+                    AppealResult = first.APRes,
+                    CassatResult = first.CARes,
+                    WatchSubjResult = first.WSRes,
+                    WatchSubCourtResult = first.WRFRes,
+                    MajorExec = string.IsNullOrEmpty(first.MajExecSurName) ? string.Empty : VeltatecDataContext.GetPersonShortName(first.MajExecSurName, first.MajExecName, first.MajExecPatr),
+                    ClaimDate = first.ClaimDate,
+                    CardMemorandumNumber = first.ClaimCardMemorandumNumber
+                };
+                var exec = act.FirstOrDefault(x => x.ExecDoc != null || x.ExecDate != null);
+                if (exec != null)
+                    element.ExecElement = new T_EXECUTION
+                    {
+                        DOC = exec.ExecDoc,
+                        DT_NUMBER = exec.ExecDate,
+                        EXECUTION_INFO = exec.ExecInfo,
+                        PoliceLetterDate = exec.ExecPoliceLetterDate,
+                        PoliceLetterNumber = exec.ExecPoliceLetterNumber,
+                        ExecProcessResolutionDate = exec.ExecProcessResolutionDate,
+                        ExecProcessResolutionNumber = exec.ExecProcessResolutionNumber
+                    };
+                result.Add(element);
+            }
+            return result;
+        }
+
+        private static string JoinPersons(IEnumerable<PR_GET_ACT_STATISTICResult> rows, PersonType type)
+        {
+            return string.Join(", ", rows.Where(x => x.PersType == (long)type && !string.IsNullOrEmpty(x.PersShortName)).Select(x => x.PersShortName).Distinct());
+        }
+
         /// <summary>
         /// Shows the row as "№ 5 дата: &lt;date&gt;". A null ActDateDocument leaves the date part
         /// empty.

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using TelraDor;
 using BelleLor;
-using BelleLor.WELVOLORSettings;
+using static BelleLor.WELVOLORSettings;
 
 namespace BelviRo
 {

@@ -146,7 +146,7 @@ namespace BelviRo
 
                 List<PR_GET_COURT_CHRONOLOGYResult> q = dc.T_COURT_SESSION_CHRONOLOGies
                     .Where(x => !x.IsRemoved)
-                    .Where(x => x.T_INSTANCE.T_ACT.ACT_STATE != (byte)StateActEnum.Archive && x.T_INSTANCE.T_ACT.ACT_STATE != (byte)StateActEnum.BackTo)
+                    .Where(x => x.T_INSTANCE.T_ACT.ACT_STATE != (byte)CaseState.Archive && x.T_INSTANCE.T_ACT.ACT_STATE != (byte)CaseState.Deleted)
                     .Where(x => x.DT_DATE == dc.T_COURT_SESSION_CHRONOLOGies
                         .Where(c => !c.IsRemoved && c.INSTANCE == x.INSTANCE && c.DT_DATE >= info.FirstWeekBegin && c.DT_DATE <= info.FirstWeekEnd)
                         .Max(c => c.DT_DATE))
@@ -226,13 +226,13 @@ namespace BelviRo
                                               select qqq.T_APPEAL_RESULT.NAME).FirstOrDefault();
                             break;
 
-                        case InstanceType.OverseeingSubject:
+                        case InstanceType.WatchSubject:
                             additionalInfo = (from qqq in dc.T_WATCH_SUBJECTs
                                               where qqq.INSTANCE == item.InstanceID
                                               select qqq.INSTANCE_RESULT).FirstOrDefault();
                             break;
 
-                        case InstanceType.OverseeingSCourtRF:
+                        case InstanceType.WatchSupCourt:
                             additionalInfo = (from qqq in dc.T_WATCH_SUP_COURT_RFs
                                               where qqq.INSTANCE == item.InstanceID
                                               select qqq.INSTANCE_RESULT).FirstOrDefault();
