@@ -39,7 +39,7 @@ namespace BelviRo.Tasks.ViewModels
                     _service.Save(this);
                     _viewManager.CloseView(false);
                 },
-                () => this.StateId != TaskIngoingState.Done && this.StateId != TaskIngoingState.Closed && !IsReadOnly);
+                () => this.StateId != TaskIngoingState.Solved && this.StateId != TaskIngoingState.Canceled && !IsReadOnly);
         }
 
         private void ShowInstance()
@@ -47,12 +47,12 @@ namespace BelviRo.Tasks.ViewModels
             // Each instance type opens its own editor; an unlisted type does nothing.
             switch (this.Instance.Type)
             {
-                case InstanceType.FIRST: FirstInstanceEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
-                case InstanceType.APPELLATE: AppealEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
-                case InstanceType.CASSATION: CassationEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
-                case InstanceType.SUPREME: WatchSubjectEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
-                case InstanceType.SUPREME_WITHOUT_TRANSSMT: WatchSupCourtEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
-                case InstanceType.EXECUTION: ExecutionEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
+                case InstanceType.FirstInstance: FirstInstanceEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
+                case InstanceType.Appeal: AppealEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
+                case InstanceType.Cassation: CassationEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
+                case InstanceType.WatchSubject: WatchSubjectEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
+                case InstanceType.WatchSupCourt: WatchSupCourtEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
+                case InstanceType.Execution: ExecutionEditor.ShowDialog(this.Instance.Id, this.Case.Id); break;
                 default: break;
             }
         }
@@ -125,7 +125,7 @@ namespace BelviRo.Tasks.ViewModels
             get
             {
                 // Done and closed tasks are read-only, and this also disables the chat.
-                return StateId == TaskIngoingState.Closed || StateId == TaskIngoingState.Done;
+                return StateId == TaskIngoingState.Canceled || StateId == TaskIngoingState.Solved;
             }
         }
 

@@ -51,7 +51,7 @@ namespace BelviRo.Tasks.ViewModels
                     // Transmitted instances are left out, but rows with no state are kept, because
                     // a comparison with null would otherwise drop them.
                     Instances = dc.T_INSTANCEs
-                        .Where(x => x.ACT == _caseId && (x.StateID == null || x.StateID != ReferencesConstss.T_INSTANCE_STATE.TRANSMITED))
+                        .Where(x => x.ACT == _caseId && (x.StateID == null || x.StateID != (long)InstanceState.Deleted))
                         .OrderByDescending(x => x.T_COURT_SESSION_CHRONOLOGies.Min(c => c.DT_DATE))
                         .Select(x => new InstanceElement(x.ID) { InstanceType = (InstanceType)x.INSTANCE_TYPE, CourtName = x.T_COURT.TITLE })
                         .ToList();
@@ -89,7 +89,7 @@ namespace BelviRo.Tasks.ViewModels
             #region Properties
             public string CourtName { get; set; }
             public InstanceType InstanceType { get; set; }
-            public string InstanceTypeName { get { return WELVOLOR.Core.Common.GetNameInstance(InstanceType); } }
+            public string InstanceTypeName { get { return Common.GetNameInstance(InstanceType); } }
             #endregion
 
             public override string Title

@@ -89,7 +89,7 @@ namespace BelviRo.Tasks.ViewModels
                     if (selectedItemId > 0)
                     {
                         long? instanceId = null;
-                        Chronology = _service.GetChronology(selectedItemId.Value, out instanceId);
+                        Chronology = _service.GetChronology(selectedItemId.Value, ref instanceId);
                         // The chronology entry reports its own instance, which then overwrites the
                         // current Instance. This keeps the entry and its instance consistent even
                         // when none was chosen before.
@@ -120,7 +120,7 @@ namespace BelviRo.Tasks.ViewModels
 
             SendTaskCommand = new CommandHandler(
                 SendTask_Execute,
-                () => _errors.Count == 0 && StateId == TaskOutgoingState.Draft && !IsReadOnly);
+                () => _errors.Count == 0 && StateId == TaskOutgoingState.NotSend && !IsReadOnly);
 
             NotSolvedCommand = new CommandHandler(
                 () =>
@@ -135,8 +135,8 @@ namespace BelviRo.Tasks.ViewModels
                     NotSolvedReceiverCommand.OnCanExecuteChanged(this);
                     _viewManager.CloseView();
                 },
-                () => StateId == TaskOutgoingState.Completed
-                    || StateId == TaskOutgoingState.InWorks && !IsReadOnly);
+                () => StateId == TaskOutgoingState.Solved
+                    || StateId == TaskOutgoingState.SolvedPartially && !IsReadOnly);
 
             NotSolvedReceiverCommand = new CommandHandler(
                 () =>
@@ -147,7 +147,7 @@ namespace BelviRo.Tasks.ViewModels
                     NotSolvedReceiverCommand.OnCanExecuteChanged(this);
                 },
                 () => SelectedReceiver != null
-                    && SelectedReceiver.StateId == TaskIngoingState.Completed
+                    && SelectedReceiver.StateId == TaskIngoingState.Solved
                     && !IsReadOnly);
 
             CancelTaskCommand = new CommandHandler(
@@ -166,7 +166,7 @@ namespace BelviRo.Tasks.ViewModels
                         _viewManager.CloseView();
                     }
                 },
-                () => StateId != TaskOutgoingState.Draft
+                () => StateId != TaskOutgoingState.NotSend
                     && StateId != TaskOutgoingState.Canceled
                     && !IsReadOnly);
 
@@ -181,7 +181,7 @@ namespace BelviRo.Tasks.ViewModels
                     _viewManager.CloseView();
                 },
                 () => (StateId == TaskOutgoingState.Canceled
-                    || StateId == TaskOutgoingState.Completed)
+                    || StateId == TaskOutgoingState.Solved)
                     && ArchiveDateTime == null);
 
             // These three rules feed _errors, which decides whether SendTaskCommand can execute.
@@ -431,7 +431,7 @@ namespace BelviRo.Tasks.ViewModels
             try
             {
                 if (SelectedReceiver == null) return;
-                long receiverId = _viewManager.ShowOldDialog(typeof(Dictionary_MinDepartment_List), SelectedReceiver.Id).Id;
+                long receiverId = _viewManager.ShowOldDialog(typeof(Dictionary_MinDepartment_List), SelectedReceiver.ReceiverId).Id;
                 // The new recipient is inserted at the old one's index, so list order is kept. If
                 // the chosen department is already listed, including the one being replaced, the
                 // list stays as it is.

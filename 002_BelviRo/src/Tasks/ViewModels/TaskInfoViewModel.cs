@@ -51,6 +51,8 @@ namespace BelviRo.Tasks.ViewModels
                             }
                             break;
                     }
+                    // A notice opened here counts as read.
+                    if (NoticeId.HasValue) noticeService.SetAccessDate(NoticeId.Value);
                     // Runs after ShowDialog returns, which means after the dialog is closed.
                     _model.RefreshTaskCount();
                 }, () =>
@@ -576,8 +578,8 @@ namespace BelviRo.Tasks.ViewModels
                                 x.T_TASK_OUTGOING.DueDate != null &&
                                 x.T_TASK_OUTGOING.ArchiveDateTime == null &&
                                 x.T_TASK_OUTGOING.DueDate > dtNow &&
-                                x.T_TASK_OUTGOING.StateId != (long)TaskWorkflow.t_task_state.CLOSED &&
-                               x.T_TASK_OUTGOING.StateId != (long)TaskWorkflow.t_task_state.REJECTED_WITHOUT_EXECUTION &&
+                                x.T_TASK_OUTGOING.StateId != (long)TaskOutgoingState.Solved &&
+                               x.T_TASK_OUTGOING.StateId != (long)TaskOutgoingState.Canceled &&
                                 x.T_TASK_OUTGOING.DueDate < dtPeriod &&
                                 emploeeId == x.T_MINISTRY_EMPLOYEE.ID
                             );
@@ -593,8 +595,8 @@ namespace BelviRo.Tasks.ViewModels
         {
             var result = dc.T_TASK_INGOINGs.Where(x => x.IsRemoved != true &&
                                 x.T_TASK_OUTGOING.DueDate != null &&
-                                x.T_TASK_OUTGOING.StateId != (long)TaskWorkflow.t_task_state.CLOSED &&
-                                x.T_TASK_OUTGOING.StateId != (long)TaskWorkflow.t_task_state.REJECTED_WITHOUT_EXECUTION &&
+                                x.T_TASK_OUTGOING.StateId != (long)TaskOutgoingState.Solved &&
+                                x.T_TASK_OUTGOING.StateId != (long)TaskOutgoingState.Canceled &&
                                 x.T_TASK_OUTGOING.DueDate < dtNow &&
                                 emploeeId == x.T_MINISTRY_EMPLOYEE.ID
                                 );
@@ -610,8 +612,8 @@ namespace BelviRo.Tasks.ViewModels
             var result = dc.T_TASK_OUTGOINGs.Where(x => x.IsRemoved != true &&
                                     x.DueDate != null &&
                                     x.DueDate < dtNow &&
-                                    x.StateId != (long)TaskWorkflow.t_task_state.CLOSED &&
-                                    x.StateId != (long)TaskWorkflow.t_task_state.REJECTED_WITHOUT_EXECUTION &&
+                                    x.StateId != (long)TaskOutgoingState.Solved &&
+                                    x.StateId != (long)TaskOutgoingState.Canceled &&
                               emploeeId == x.T_MINISTRY_EMPLOYEE.ID);
             return result;
         }

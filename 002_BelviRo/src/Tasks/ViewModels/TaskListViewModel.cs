@@ -1,13 +1,9 @@
 using BelviRo.Tasks.Services;
-using BelviRo.Utility;
 using TelraDor;
 using BelleLor;
-using BelleLor.Cal;
-using BelleLor.WELVOLORSettings;
+using static BelleLor.WELVOLORSettings;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
-using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
@@ -200,8 +196,8 @@ namespace BelviRo.Tasks.ViewModels
             ArchiveTaskCommand = new CommandHandler(() => { ArchiveTask_Execute(); }, () =>
             {
                 return OutgoingTaskSelected != null 
-                    && (OutgoingTaskSelected.StateId == TelraDor.Enums.TaskOutgoingState.Complete 
-                    || OutgoingTaskSelected.StateId == TelraDor.Enums.TaskOutgoingState.Canceled);
+                    && (OutgoingTaskSelected.StateId == TaskOutgoingState.Solved 
+                    || OutgoingTaskSelected.StateId == TaskOutgoingState.Canceled);
             });
             ViewArchiveTaskCommand = new CommandHandler(() => { ViewArchiveTask_Execute(); }, () => ArchiveTaskSelected != null);
             RemoveArchiveTaskCommand = new CommandHandler(o => { RemoveArchiveTask_Execute(o); }, RemoveArchiveTask_CanExecute);
@@ -300,13 +296,13 @@ namespace BelviRo.Tasks.ViewModels
                             DueDate = x.DueDate,
                             Priority = x.T_TASK_OUTGOING_PRIORITY.Name,
                             State = x.T_TASK_OUTGOING_STATE.Name,
-                            StateId = (TelraDor.Enums.TaskOutgoingState)x.T_TASK_OUTGOING_STATE.Id,
+                            StateId = (TaskOutgoingState)x.T_TASK_OUTGOING_STATE.Id,
                             Title = x.Title,
                             RecipientCount = x.T_TASK_INGOINGs.Where(r => !r.IsRemoved).Count(),
                             Recipients = x.T_TASK_INGOINGs.Where(r => !r.IsRemoved).Select(i => VeltatecDataContext.GetPersonShortName(i.T_MINISTRY_EMPLOYEE.SURNAME, i.T_MINISTRY_EMPLOYEE.NAME, i.T_MINISTRY_EMPLOYEE.PATRONYMIC)).ToList(),
                             IsDelay = x.DueDate != null && x.DueDate < dtNow 
-                                && x.StateId != (long)TelraDor.Enums.TaskOutgoingState.Complete 
-                                && x.StateId != (long)TelraDor.Enums.TaskOutgoingState.Canceled,
+                                && x.StateId != (long)TaskOutgoingState.Solved 
+                                && x.StateId != (long)TaskOutgoingState.Canceled,
                             IsViewed = x.ViewDate != null
                         })
                         .OrderBy(x => x.IsViewed);
@@ -345,20 +341,20 @@ namespace BelviRo.Tasks.ViewModels
                     long? currentEmploeeId = context.T_MINISTRY_EMPLOYEEs.Where(x => x.T_USERs.Select(u => u.ID).Contains(currentUserId)).Select(x => x.ID).FirstOrDefault();
                     if (!currentEmploeeId.HasValue) return;
 
-                    // An incoming copy is shown only while its parent outgoing task is Sent,
-                    // InProgress or Complete. A draft or canceled parent hides it.
-                    long[] states = new long[] { (long)TelraDor.Enums.TaskOutgoingState.Sent,
-                                                     (long)TelraDor.Enums.TaskOutgoingState.InProgress,
-                                                     (long)TelraDor.Enums.TaskOutgoingState.Complete };
+                    // An incoming copy is shown only while its parent outgoing task is sent (not
+                    // solved, partly solved or solved). A draft or canceled parent hides it.
+                    long[] states = new long[] { (long)TaskOutgoingState.NotSolved,
+                                                     (long)TaskOutgoingState.SolvedPartially,
+                                                     (long)TaskOutgoingState.Solved };
 
                     // Among those, only the copies the current employee has not removed and that
-                    // are still Draft or InProgress on their own side appear. Finished copies go
+                    // are still in work or returned as not solved on their own side appear. Finished copies go
                     // to the archive list instead.
                     var query = context.T_TASK_INGOINGs.Where(x => !x.IsRemoved)
                         .Where(x => x.T_MINISTRY_EMPLOYEE.ID == currentEmploeeId)
                         .Where(x => states.Contains(x.T_TASK_OUTGOING.StateId))
-                        .Where(x => x.StateId == (long)TelraDor.Enums.TaskIngoingState.InProgress
-                            || x.StateId == (long)TelraDor.Enums.TaskIngoingState.Draft)
+                        .Where(x => x.StateId == (long)TaskIngoingState.NotSolved
+                            || x.StateId == (long)TaskIngoingState.Work)
                         .Select(x => new IngoingTaskListElement(x.Id)
                         {
                             CaseNumber = x.T_TASK_OUTGOING.T_ACT.NUMBER,
@@ -367,12 +363,12 @@ namespace BelviRo.Tasks.ViewModels
                             DueDate = x.T_TASK_OUTGOING.DueDate,
                             Priority = x.T_TASK_OUTGOING.T_TASK_OUTGOING_PRIORITY.Name,
                             State = x.T_TASK_INGOING_STATE.Name,
-                            StateId = (TelraDor.Enums.TaskIngoingState)x.T_TASK_INGOING_STATE.Id,
+                            StateId = (TaskIngoingState)x.T_TASK_INGOING_STATE.Id,
                             Title = x.T_TASK_OUTGOING.Title,
                             OutGoingTaskId = x.T_TASK_OUTGOING.Id,
                             IsDelay = x.T_TASK_OUTGOING.DueDate != null && x.T_TASK_OUTGOING.DueDate < dtNow 
-                                && x.T_TASK_OUTGOING.StateId != (long)TelraDor.Enums.TaskOutgoingState.Complete 
-                                && x.T_TASK_OUTGOING.StateId != (long)TelraDor.Enums.TaskOutgoingState.Canceled,
+                                && x.T_TASK_OUTGOING.StateId != (long)TaskOutgoingState.Solved 
+                                && x.T_TASK_OUTGOING.StateId != (long)TaskOutgoingState.Canceled,
                             IsViewed = x.ViewDate != null
                         })
                         .OrderBy(x => x.IsViewed);
@@ -404,7 +400,7 @@ namespace BelviRo.Tasks.ViewModels
             try
             {
                 long currentUserId = LoginCtrl.m_LoggedInUser.ID;
-                if (!selectedId.HasValue) selectedId = OutgoingTaskSelected?.Id;
+                if (!selectedId.HasValue) { selectedId = ArchiveTaskSelected?.Id; direction = ArchiveTaskSelected?.Direction; }
                 using (VeltatecDataContext context = new VeltatecDataContext(DataBaseSettings.Default.ConnectionString))
                 {
                     long? currentEmploeeId = context.T_MINISTRY_EMPLOYEEs.Where(x => x.T_USERs.Select(u => u.ID).Contains(currentUserId)).Select(x => x.ID).FirstOrDefault();
@@ -417,8 +413,8 @@ namespace BelviRo.Tasks.ViewModels
                     // date of day D therefore includes tasks created at any time on D.
                     List<ArchiveTaskListElement> list = context.T_TASK_INGOINGs.Where(x => !x.IsRemoved)
                         .Where(x => x.T_MINISTRY_EMPLOYEE.ID == currentEmploeeId)
-                        .Where(x => x.StateId == (long)TelraDor.Enums.TaskIngoingState.Canceled
-                            || x.StateId == (long)TelraDor.Enums.TaskIngoingState.Complete)
+                        .Where(x => x.StateId == (long)TaskIngoingState.Canceled
+                            || x.StateId == (long)TaskIngoingState.Solved)
                         .Where(x => x.CreationDate >= _ArchiveStartDate && x.CreationDate <= _ArchiveEndDate)
                         .Select(x => new ArchiveTaskListElement(x.Id)
                         {
@@ -529,8 +525,8 @@ namespace BelviRo.Tasks.ViewModels
         private bool CancelOutgoingTask_CanExecute(object prm)
         {
             return OutgoingTaskSelected != null
-                && OutgoingTaskSelected.StateId != TelraDor.Enums.TaskOutgoingState.Draft
-                && OutgoingTaskSelected.StateId != TelraDor.Enums.TaskOutgoingState.Canceled;
+                && OutgoingTaskSelected.StateId != TaskOutgoingState.NotSend
+                && OutgoingTaskSelected.StateId != TaskOutgoingState.Canceled;
         }
 
         private void CancelOutgoingTask_Execute(object prm)
@@ -554,7 +550,7 @@ namespace BelviRo.Tasks.ViewModels
         /// </summary>
         private bool SendOutgoingTask_CanExecute()
         {
-            return OutgoingTaskSelected != null && OutgoingTaskSelected.StateId == TelraDor.Enums.TaskOutgoingState.Draft;
+            return OutgoingTaskSelected != null && OutgoingTaskSelected.StateId == TaskOutgoingState.NotSend;
         }
 
         private void SendOutgoingTask_Execute()
@@ -577,8 +573,8 @@ namespace BelviRo.Tasks.ViewModels
         private bool RemoveOutgoingTask_CanExecute(object prm)
         {
             return OutgoingTaskSelected != null
-                && (OutgoingTaskSelected.StateId == TelraDor.Enums.TaskOutgoingState.Draft
-                    || OutgoingTaskSelected.StateId == TelraDor.Enums.TaskOutgoingState.Canceled);
+                && (OutgoingTaskSelected.StateId == TaskOutgoingState.NotSend
+                    || OutgoingTaskSelected.StateId == TaskOutgoingState.Canceled);
         }
         /// <summary>
         /// The outgoing list is reloaded whether or not the user confirmed.

@@ -25,11 +25,11 @@ namespace BelviRo.Tasks.Views
             // Columns are declared for ChronologyElement; the collection starts empty and is
             // filled from the model's Chronologies notifications.
             list.SetSourceItemType(typeof(ChronologyListViewModel.ChronologyElement), new List<WELVOLORColumn> {
-                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.DateTime,"Дата и время", 120, converter: new DateToLongDateTime(),wide:true,first_wide:true),
-                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.Result,"Запись", 140,first_wide:true),
-                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.InstanceName,"Инстанция", 100,first_wide:true),
-                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.Comment,"Комментарий", 180,wide:true),
-                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.CourtName,"Суд", 200,first_wide:true) });
+                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.DateTime,"Дата и время", 120, converter: new DateToLongDateTime()),
+                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.Result,"Запись", 140),
+                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.InstanceName,"Инстанция", 100),
+                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.Comment,"Комментарий", 180),
+                new WELVOLORColumn<ChronologyListViewModel.ChronologyElement>(x=>x.CourtName,"Суд", 200) });
             list.ListView.SelectionMode = SelectionMode.Single;
             // Resolved against DataContext, so the selection reaches the model only after
             // SetModel; single selection keeps GetResultId to one id.
