@@ -5,6 +5,7 @@ using System.Windows;
 using BelviRo.PluginReports.ViewModels;
 using BelviRo;
 using TelraDor;
+using BelleLor;
 
 namespace OrganizationsSummary
 {

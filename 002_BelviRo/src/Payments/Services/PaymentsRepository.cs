@@ -9,8 +9,8 @@ using BelviRo.Services;
 using TelraDor;
 using BelleLor;
 using BelviRo.Dictionaries;
-using BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
-using L = WELVOLOR.Core.L;
+using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
+using L = BelleLor.L;
 
 namespace BelviRo.Payments.Services
 {
@@ -171,7 +171,7 @@ namespace BelviRo.Payments.Services
                 {
                     var p = dc.T_PAYMENTs.Where(x => x.Id == vm.Id).FirstOrDefault();
                     if (p == null)
-                        throw new WELVOLOR.Core.Exceptions.UserVisibleException("Платёж не найден в базе данных");
+                        throw new UserVisibleException("Платёж не найден в базе данных");
 
                     p.IsRemoved = true;
                     dc.SubmitChanges();
@@ -216,7 +216,7 @@ namespace BelviRo.Payments.Services
                     }).FirstOrDefault();
 
                     if (ret == null)
-                        throw new WELVOLOR.Core.Exceptions.UserVisibleException("Платёж не найден в базе данных");
+                        throw new UserVisibleException("Платёж не найден в базе данных");
 
                     return ret;
                 }

@@ -1,6 +1,7 @@
 namespace BelviRo.Payments.ViewModels
 {
-    using AccessControl;
+    using BelleLor;
+    using static BelleLor.AccessControl;
     using Caliburn.Micro;
     using BelviRo.Payments.Services;
     using BelviRo.Validation;
@@ -156,7 +157,32 @@ namespace BelviRo.Payments.ViewModels
 
         public void SelectPaymentCategory()
         {
-            
+            L.Debug("");
+            L.Debug("Enter method:");
+            try
+            {
+                // The payment categories dictionary opens as a picker; 0 means it was cancelled,
+                // and the current category is then kept.
+                long categoryId = Dictionaries.EnumeratorListCtrl<T_PAYMENT_CATEGORY>.ShowDialog<T_PAYMENT_CATEGORY>("Категории платежей", PaymentCategory == null ? 0 : PaymentCategory.Id);
+                if (categoryId <= 0)
+                    return;
+
+                using (var dc = new VeltatecDataContext(BelleLor.WELVOLORSettings.DataBaseSettings.Default.ConnectionString))
+                {
+                    PaymentCategory = dc.T_PAYMENT_CATEGORies.Where(x => x.ID == categoryId)
+                        .Select(x => new Dictionaries.EnumeratorElement { Id = x.ID, Name = x.NAME, IsRemoved = x.IsRemoved }).FirstOrDefault();
+                }
+            }
+            catch (Exception ex)
+            {
+                L.Exception(ex, "General exception");
+                throw;
+            }
+            finally
+            {
+                L.Debug("Leave method");
+                L.Debug("");
+            }
         }
 
         public ElementAct Case

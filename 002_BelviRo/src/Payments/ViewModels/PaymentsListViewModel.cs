@@ -1,11 +1,11 @@
-using AccessControl;
+using static BelleLor.AccessControl;
 using BelviRo.Payments.Services;
-using BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
+using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
 using BelviRo.ViewModels;
 using TelraDor;
 using WELVOLOR.Core;
 using BelleLor;
-using BelleLor.WELVOLORSettings;
+using static BelleLor.WELVOLORSettings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -341,7 +341,7 @@ namespace BelviRo.Payments.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    L.Exception(ex, "Exception in RefreshItems() thread of {0}", this);
+                    L.Exception(ex, "Exception in RefreshItems() thread of {0}", "", this);
                     // The error dialog is queued on the UI dispatcher instead of being rethrown,
                     // so a failed load does not break activation or the action that called this
                     // refresh; the mask is still hidden by the finally block.

@@ -27,6 +27,11 @@ namespace BelviRo.Payments.Views
                                 new BelleLor.WELVOLORColumn<PaymentListItemViewModel>(x => x.PaymentSum, "Сумма платежа", 100, null, false, false, null, null, null, null, true),
                                 new BelleLor.WELVOLORColumn<PaymentListItemViewModel>(x => x.PaymentCategory, "Категория платежа", 100, null, false, false, null, null, null, null, true),
                             });
+
+            // The rows are the view model's Items and the selected row its ActiveItem, which the
+            // edit panel and the edit/remove commands act on.
+            this.listViewExt.ListView.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("Items"));
+            this.listViewExt.ListView.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new System.Windows.Data.Binding("ActiveItem") { Mode = System.Windows.Data.BindingMode.TwoWay });
         }
 
         /// <summary>
@@ -46,6 +51,7 @@ namespace BelviRo.Payments.Views
                 if (vm == null)
                 {
                     BelleLor.L.Warn("vm == null in listViewExt_MouseDoubleClick, type={0}", this.GetType());
+                    return;
                 }
                 if (vm.EditPanel.CanEditCurrentItem)
                     vm.EditCurrentItem();

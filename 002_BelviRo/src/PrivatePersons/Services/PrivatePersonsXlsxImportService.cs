@@ -95,7 +95,7 @@ namespace BelviRo.PrivatePersons.Services
                 }
                 catch (Exception e)
                 {
-                    WELVOLOR.Core.L.Exception(e, "");
+                    L.Exception(e, "");
                     // Any failure, including an unparsable sum or date, ends up as this message
                     // listing the expected column order. The original exception is only logged.
                     throw new UserErrorException(String.Format(

@@ -2,10 +2,10 @@
 
 using System;
 using System.Collections.Generic;
-using AccessControl;
+using static BelleLor.AccessControl;
 using Caliburn.Micro;
 using BelviRo.ViewModels;
-using BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
+using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
 
 #endregion
  
@@ -254,10 +254,12 @@ namespace BelviRo.PrivatePersons.ViewModels
         {
             var result = _ViewManager.ShowOldDialog(typeof(Dictionary_MinDepartment_List), -1, Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.ORGANIZATIONS);
 
-            // A cancelled or empty selection leaves the current organization unchanged.
+            // A cancelled or empty selection leaves the current organization unchanged. A chosen
+            // one is saved at once, as a finished cell edit is.
             if (result != null && result.SelectedIds != null && result.SelectedIds.Count > 0)
             {
                 Organization = new ObjectDefinition { Id = result.SelectedIds[0], DisplayName = result.SelectedDisplayNames[0] };
+                _PrivatePersonsListViewModel.Save(this);
             }
             
         }

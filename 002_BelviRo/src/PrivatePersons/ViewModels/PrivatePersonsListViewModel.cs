@@ -5,13 +5,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using AccessControl;
+using static BelleLor.AccessControl;
 using Caliburn.Micro;
 using BelviRo.PrivatePersons.Services;
-using BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
+using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
 using BelviRo.ViewModels;
 using TelraDor;
 using WELVOLOR.Core;
+using BelleLor;
 
 #endregion
  
@@ -224,7 +225,7 @@ namespace BelviRo.PrivatePersons.ViewModels
         /// </summary>
         public bool IsReadonly
         {
-            get { return !AccessControl.AccessControl.HasAnyRight(EditAnyRight.ToArray()); }
+            get { return !AccessControl.HasAnyRight(EditAnyRight.ToArray()); }
         }
 
         public void ReportToExcel()

@@ -4,12 +4,13 @@ using BelviRo.Validation;
 using TelraDor;
 using BelviRo.ViewModels;
 using System.Windows;
-using FileEditor;
+using static BelviRo.FileEditor;
 using WELVOLOR.Core;
+using BelleLor;
 
 namespace BelviRo.PrivatePersons.ViewModels
 {
-    public class PrivatePersonsReportViewModel : ValidatingScreen, IDialogWindowContent
+    public class PrivatePersonsReportViewModel : ValidatingScreen, IDialogWindowContent, IHaveWindowSettings, IHaveDialogWindowSettings
     {
         public WindowSettings WindowSettings
         {
@@ -213,7 +214,7 @@ namespace BelviRo.PrivatePersons.ViewModels
 
                 // Errors are shown and logged here and not rethrown to the caller.
                 BelleLor.WELVOLORMessageBox.ShowException(ex);
-                WELVOLOR.Core.L.Exception(ex);
+                L.Exception(ex);
             }
             finally
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using BelviRo.Common;
 using BelviRo.PrivatePersons.ViewModels;
 using WELVOLOR.Core;
 using BelleLor;
@@ -19,16 +18,17 @@ namespace BelviRo.PrivatePersons.Views
         {
             var viewModel = DataContext as PrivatePersonsListViewModel;
 
-            // Every finished cell edit saves its row immediately. This handler fires before the
-            // edited value is committed to the item, and it does not check whether the edit was
-            // cancelled.
-            viewModel.Save(e.EditingElement.DataContext as PrivatePersonListItemViewModel);
+            // Every finished cell edit saves its row. This handler fires before the edited value
+            // is committed to the item, so the save is queued to run after the commit. It does
+            // not check whether the edit was cancelled.
+            var item = e.EditingElement.DataContext as PrivatePersonListItemViewModel;
+            Dispatcher.BeginInvoke(new Action(() => viewModel.Save(item)), System.Windows.Threading.DispatcherPriority.Background);
         }
 
         private void textOrganization_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            WELVOLOR.Core.L.Debug("");
-            WELVOLOR.Core.L.Debug("Enter method:");
+            L.Debug("");
+            L.Debug("Enter method:");
             try
             {
                 // The double-click may come from an element inside the template, so the row is
@@ -41,15 +41,15 @@ namespace BelviRo.PrivatePersons.Views
             }
             catch (System.Exception ex)
             {
-                WELVOLOR.Core.L.Exception(ex, "General exception", "");
+                L.Exception(ex, "General exception", "");
                 // Errors are logged and shown to the user instead of being left to escape the
                 // event handler.
                 WELVOLORMessageBox.ShowException(ex);
             }
             finally
             {
-                WELVOLOR.Core.L.Debug("Leave method");
-                WELVOLOR.Core.L.Debug("");
+                L.Debug("Leave method");
+                L.Debug("");
             }
         }
 
@@ -73,7 +73,7 @@ namespace BelviRo.PrivatePersons.Views
             }
             catch (Exception ex)
             {
-                WELVOLOR.Core.L.Exception(ex, "General exception", "");
+                L.Exception(ex, "General exception", "");
                 WELVOLORMessageBox.ShowException(ex);
             }
         }
