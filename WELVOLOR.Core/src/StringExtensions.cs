@@ -211,12 +211,15 @@ namespace WELVOLOR.Core
 		/// Parses a decimal written with either a comma or a point as the decimal separator, as a
 		/// spreadsheet cell prints it in any culture. Spaces (also non-breaking) are dropped; when
 		/// both separators occur, the last one is the decimal separator and the other groups
-		/// thousands. Throws FormatException when the text is no number.
+		/// thousands. Empty text (a blank spreadsheet cell) gives 0; throws FormatException when
+		/// the text is no number.
 		/// </summary>
 		public static decimal ToDecimalCultureIndependent(this string value)
 		{
 			if (value == null)
 				throw new ArgumentNullException(nameof(value));
+			if (string.IsNullOrWhiteSpace(value))
+				return 0;
 
 			var text = new string(value.Where(c => !char.IsWhiteSpace(c) && c != '\u00A0').ToArray());
 			int comma = text.LastIndexOf(',');
