@@ -26,7 +26,7 @@ namespace Caliburn.Micro
             ViewLocator.Assemblies.AddRange(SelectAssemblies().Where(x => !ViewLocator.Assemblies.Contains(x)));
             var application = Application.Current;
             if (application != null)
-                application.Startup += (sender, e) => OnStartup(sender, e);
+                application.Startup += (sender, e) => { UIThread.Capture(); OnStartup(sender, e); };
             Configure();
         }
 

@@ -2,7 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
-using System.Windows;
+using System.Threading;
 
 namespace Caliburn.Micro
 {
@@ -31,13 +31,22 @@ namespace Caliburn.Micro
     /// </summary>
     internal static class UIThread
     {
+        private static SynchronizationContext _Context;
+        private static Thread _Thread;
+
+        /// <summary>Called on the UI thread when the application starts.</summary>
+        internal static void Capture()
+        {
+            _Context = SynchronizationContext.Current;
+            _Thread = Thread.CurrentThread;
+        }
+
         internal static void Run(Action action)
         {
-            var dispatcher = Application.Current?.Dispatcher;
-            if (dispatcher == null || dispatcher.CheckAccess())
+            if (_Context == null || Thread.CurrentThread == _Thread)
                 action();
             else
-                dispatcher.Invoke(action);
+                _Context.Send(_ => action(), null);
         }
     }
 }
