@@ -36,6 +36,12 @@ namespace TelraDor
 		
 		private System.Nullable<long> _MainTab_StateId;
 		
+		private System.Nullable<long> _MainTab_CategoryId;
+		
+		private System.Nullable<bool> _MainTab_IsOutgoing;
+		
+		private System.Nullable<decimal> _MainTab_CriminalSum;
+		
 		private string _ProceedingTab_Number;
 		
 		private System.Nullable<System.DateTime> _ProceedingTab_Date;
@@ -336,6 +342,60 @@ namespace TelraDor
 					this.SendPropertyChanging();
 					this._MainTab_StateId = value;
 					this.SendPropertyChanged("MainTab_StateId");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MainTab_CategoryId", DbType="BigInt")]
+		public System.Nullable<long> MainTab_CategoryId
+		{
+			get
+			{
+				return this._MainTab_CategoryId;
+			}
+			set
+			{
+				if ((this._MainTab_CategoryId != value))
+				{
+					this.SendPropertyChanging();
+					this._MainTab_CategoryId = value;
+					this.SendPropertyChanged("MainTab_CategoryId");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MainTab_IsOutgoing", DbType="Bit")]
+		public System.Nullable<bool> MainTab_IsOutgoing
+		{
+			get
+			{
+				return this._MainTab_IsOutgoing;
+			}
+			set
+			{
+				if ((this._MainTab_IsOutgoing != value))
+				{
+					this.SendPropertyChanging();
+					this._MainTab_IsOutgoing = value;
+					this.SendPropertyChanged("MainTab_IsOutgoing");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MainTab_CriminalSum", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> MainTab_CriminalSum
+		{
+			get
+			{
+				return this._MainTab_CriminalSum;
+			}
+			set
+			{
+				if ((this._MainTab_CriminalSum != value))
+				{
+					this.SendPropertyChanging();
+					this._MainTab_CriminalSum = value;
+					this.SendPropertyChanged("MainTab_CriminalSum");
 				}
 			}
 		}

@@ -13,6 +13,14 @@ namespace TelraDor
 		
 		private long _Id;
 		
+		private string _Title;
+		
+		private string _Address;
+		
+		private string _Description;
+		
+		private System.Nullable<bool> _IsRemoved;
+		
 		private EntitySet<T_CRIME_CASE> _T_CRIME_CASEs;
 		
 		private EntitySet<T_CRIME_CASE> _T_CRIME_CASEs1;
@@ -40,6 +48,78 @@ namespace TelraDor
 					this.SendPropertyChanging();
 					this._Id = value;
 					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Title", DbType="VarChar(MAX)")]
+		public string Title
+		{
+			get
+			{
+				return this._Title;
+			}
+			set
+			{
+				if ((this._Title != value))
+				{
+					this.SendPropertyChanging();
+					this._Title = value;
+					this.SendPropertyChanged("Title");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Address", DbType="VarChar(MAX)")]
+		public string Address
+		{
+			get
+			{
+				return this._Address;
+			}
+			set
+			{
+				if ((this._Address != value))
+				{
+					this.SendPropertyChanging();
+					this._Address = value;
+					this.SendPropertyChanged("Address");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Description", DbType="VarChar(MAX)")]
+		public string Description
+		{
+			get
+			{
+				return this._Description;
+			}
+			set
+			{
+				if ((this._Description != value))
+				{
+					this.SendPropertyChanging();
+					this._Description = value;
+					this.SendPropertyChanged("Description");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IsRemoved", DbType="Bit")]
+		public System.Nullable<bool> IsRemoved
+		{
+			get
+			{
+				return this._IsRemoved;
+			}
+			set
+			{
+				if ((this._IsRemoved != value))
+				{
+					this.SendPropertyChanging();
+					this._IsRemoved = value;
+					this.SendPropertyChanged("IsRemoved");
 				}
 			}
 		}

@@ -774,6 +774,14 @@ namespace TelraDor
 			}
 		}
 
+		public System.Data.Linq.Table<T_CRIME_CASE_CATEGORY> T_CRIME_CASE_CATEGORies
+		{
+			get
+			{
+				return this.GetTable<T_CRIME_CASE_CATEGORY>();
+			}
+		}
+
 		public System.Data.Linq.Table<T_CRIME_LAW_OFFICER> T_CRIME_LAW_OFFICERs
 		{
 			get

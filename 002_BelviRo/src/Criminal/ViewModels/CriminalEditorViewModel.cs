@@ -1,8 +1,7 @@
 using Caliburn.Micro;
-using BelviRo.Dictionaries;
 using BelviRo.Validation;
 using BelviRo.ViewModels;
-using WELVOLOR.Core;
+using BelleLor;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
@@ -14,7 +13,7 @@ namespace BelviRo.Criminal.ViewModels
     /// Dialog that edits one criminal case across its tabs and saves it as a whole through the
     /// repository. It also declares which rights let the user add, edit, remove or view cases.
     /// </summary>
-    public class CriminalEditorViewModel : ValidatingScreen, IDialogWindowContent, ISupportRights, ISupportDynamicRights
+    public class CriminalEditorViewModel : ValidatingScreen, IDialogWindowContent, IHaveWindowSettings, ISupportRights, ISupportDynamicRights
     {
         MainTabViewModel _MainTab;
         ProceedingTabViewModel _ProceedingTab;
@@ -133,6 +132,12 @@ namespace BelviRo.Criminal.ViewModels
 
             try
             {
+                // The main tab's rules (executor, unit, event date) must hold before the case is
+                // saved.
+                var errors = MainTab.Validate();
+                if (!String.IsNullOrEmpty(errors))
+                    throw new UserVisibleException(errors);
+
                 // Exceptions are logged and rethrown so the dialog can react and the case is not
                 // treated as saved.
                 _CriminalRepository.CreateOrUpdateCase(this);

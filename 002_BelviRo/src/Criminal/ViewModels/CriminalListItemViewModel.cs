@@ -2,7 +2,7 @@ using BelviRo;
 using BelviRo.Validation;
 using BelleLor;
 using System;
-using AccessControl;
+using static BelleLor.AccessControl;
 using Caliburn.Micro;
 using TelraDor;
 using System.Windows;

@@ -1,4 +1,4 @@
-using AccessControl;
+using static BelleLor.AccessControl;
 using Caliburn.Micro;
 using BelleLor;
 using TelraDor;
@@ -49,6 +49,10 @@ namespace BelviRo.Criminal.ViewModels
                     Visibility.Visible : Visibility.Collapsed;
 
             _CriminalListMode = criminalListMode;
+
+            // The main window shows each list as a tab headed by this name.
+            DisplayName = criminalListMode == CriminalListMode.Active ? "Уголовные дела"
+                : criminalListMode == CriminalListMode.Archived ? "Архив уголовных дел" : "Удалённые уголовные дела";
         }
 
         private EditPanelViewModel _EditPanel;

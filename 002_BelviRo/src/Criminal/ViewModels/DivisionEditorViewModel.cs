@@ -10,7 +10,7 @@ namespace BelviRo.Criminal.ViewModels
     /// Edits one law-enforcement division in a dialog; the repository is passed itself on apply, so
     /// property names here must match what CreateOrUpdateDivision reads.
     /// </summary>
-    public class DivisionEditorViewModel : ValidatingScreen, IDialogWindowContent
+    public class DivisionEditorViewModel : ValidatingScreen, IDialogWindowContent, IHaveWindowSettings
     {
         private long _Id;
         private string _Title;

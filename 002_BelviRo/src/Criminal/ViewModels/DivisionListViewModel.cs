@@ -15,7 +15,7 @@ namespace BelviRo.Criminal.ViewModels
     /// Division list shown as a dialog for both managing and picking divisions; its ActiveItem is
     /// what a caller reads after the dialog closes.
     /// </summary>
-    public class DivisionListViewModel : ValidatingConductor<DivisionListItemViewModel>.Collection.OneActive, IEditableListViewModel, IDialogWindowContent
+    public class DivisionListViewModel : ValidatingConductor<DivisionListItemViewModel>.Collection.OneActive, IEditableListViewModel, IDialogWindowContent, IHaveWindowSettings
     {
         private CriminalRepository _CriminalRepository = null;
         private IWindowManager _WindowManager = null;
@@ -137,6 +137,8 @@ namespace BelviRo.Criminal.ViewModels
             if (messageBoxResult != MessageBoxResult.Yes) return;
 
             _CriminalRepository.Delete(ActiveItem);
+
+            RefreshItems();
         }
 
         #endregion
@@ -151,6 +153,8 @@ namespace BelviRo.Criminal.ViewModels
             var dialogViewModel = new DialogWindowViewModel(viewModel);
 
             var dialogResult = _WindowManager.ShowDialog(dialogViewModel);
+
+            RefreshItems();
         }
 
         #endregion

@@ -31,13 +31,15 @@ namespace BelviRo.Criminal.ViewModels
             Kind = documentType.ToString();
 
 
-            // Only the two proceeding types get a caption; for the other types DisplayName keeps
-            // its default.
-            if (documentType == DocumentsListViewModel.DocumentType.ProceedingIngoing)
+            // Only the incoming and outgoing types get a caption; for the common type DisplayName
+            // keeps its default.
+            if (documentType == DocumentsListViewModel.DocumentType.ProceedingIngoing
+                || documentType == DocumentsListViewModel.DocumentType.LawEnforcementIngoing)
             {
                 DisplayName = "Входщий документ";
             }
-            else if (documentType == DocumentsListViewModel.DocumentType.ProceedingOutgoing)
+            else if (documentType == DocumentsListViewModel.DocumentType.ProceedingOutgoing
+                || documentType == DocumentsListViewModel.DocumentType.LawEnforcementOutgoing)
             {
                 DisplayName = "Исходящий документ";
             }

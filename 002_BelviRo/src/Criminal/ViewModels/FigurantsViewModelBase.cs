@@ -31,13 +31,15 @@ namespace BelviRo.Criminal.ViewModels
         }
 
         /// <summary>
-        /// Only removals that touch this tab's role trigger a rebuild; additions are picked up by
-        /// the explicit RefreshItems in AddNewItem.
+        /// Removals and additions that touch this tab's role, and clearing the shared list, trigger
+        /// a rebuild, so the members of a loaded case show up here.
         /// </summary>
         private void Items_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // При удалении формируем новый список
-            if ((e.OldItems != null) && ((from x in e.OldItems.Cast<MembersItemViewModel>() where x.ActPersonRole.HasValue && x.ActPersonRole.Value == _Role select x).Count()) > 0)
+            // При удалении и добавлении формируем новый список
+            if (e.Action == NotifyCollectionChangedAction.Reset
+                || ((e.OldItems != null) && ((from x in e.OldItems.Cast<MembersItemViewModel>() where x.ActPersonRole.HasValue && x.ActPersonRole.Value == _Role select x).Count()) > 0)
+                || ((e.NewItems != null) && ((from x in e.NewItems.Cast<MembersItemViewModel>() where x.ActPersonRole.HasValue && x.ActPersonRole.Value == _Role select x).Count()) > 0))
             {
                 RefreshItems();
             }

@@ -88,7 +88,7 @@ namespace BelviRo.Criminal.ViewModels
         {
             // -1 means no preselected judge in the picker.
             long judgeId = -1;
-            var res = Dictionary_Court_List.ShowDialog(ref judgeId, InstanceType.SudNapr, true);
+            var res = Dictionary_Court_List.ShowDialog(ref judgeId, InstanceType.Common, true);
             if ((res != null) && (res.Ok))
             {
                 // Judge keeps its previous value if the dialog is cancelled or returns null.

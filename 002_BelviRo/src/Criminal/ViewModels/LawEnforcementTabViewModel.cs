@@ -43,8 +43,8 @@ namespace BelviRo.Criminal.ViewModels
             AccusedLaw = new AccusedSubViewModel(membersViewModel);
             // The two lists differ only by DocumentType; swapping the types would swap which
             // documents each list shows.
-            OutgoingDocuments = new DocumentsListViewModel(DocumentsListViewModel.DocumentType.ProceedingOutgoing, _WindowManager);
-            IngoingDocuments = new DocumentsListViewModel(DocumentsListViewModel.DocumentType.ProceedingIngoing, _WindowManager);
+            OutgoingDocuments = new DocumentsListViewModel(DocumentsListViewModel.DocumentType.LawEnforcementOutgoing, _WindowManager);
+            IngoingDocuments = new DocumentsListViewModel(DocumentsListViewModel.DocumentType.LawEnforcementIngoing, _WindowManager);
         }
 
         public string Number { get { return _Number; }

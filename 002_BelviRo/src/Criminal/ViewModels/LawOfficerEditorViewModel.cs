@@ -8,7 +8,7 @@ namespace BelviRo.Criminal.ViewModels
     /// <summary>
     /// Dialog editor for one law-enforcement officer; only Surname is required.
     /// </summary>
-    public class LawOfficerEditorViewModel : ValidatingScreen, IHaveWindowSettings
+    public class LawOfficerEditorViewModel : ValidatingScreen, IHaveWindowSettings, IDialogWindowContent
     {
         private long _Id;
         private string _Name;

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using BelviRo.Criminal.Services;
-using BelviRo.Criminal.Views;
 using BelviRo.Validation;
 using BelviRo.ViewModels;
 using BelleLor;
@@ -18,7 +17,7 @@ namespace BelviRo.Criminal.ViewModels
     /// Lists law-enforcement officers and opens a dialog to add or edit one; every add, edit or
     /// delete reloads the whole list from the repository.
     /// </summary>
-    public class LawOfficerListViewModel : ValidatingConductor<LawOfficerItemViewModel>.Collection.OneActive, IEditableListViewModel
+    public class LawOfficerListViewModel : ValidatingConductor<LawOfficerItemViewModel>.Collection.OneActive, IEditableListViewModel, IHaveWindowSettings
     {
         CriminalRepository _CriminalRepository = null;
 

@@ -6,11 +6,8 @@ using BelviRo.ViewModels;
 using TelraDor;
 using BelleLor;
 using System;
-using System.DirectoryServices;
-using System.DirectoryServices.AccountManagement;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Runtime.Remoting.Contexts;
 using System.Windows;
 
 namespace BelviRo.Criminal.ViewModels
@@ -19,7 +16,7 @@ namespace BelviRo.Criminal.ViewModels
     /// Main tab of a criminal case: responsible executor, unit, event data, members and contracts.
     /// The executor, the unit and the event date are required by validation.
     /// </summary>
-    public class MainTabViewModel : ValidatingScreen, IDialogWindowContent
+    public class MainTabViewModel : ValidatingScreen, IDialogWindowContent, IHaveWindowSettings
     {
         IWindowManager _WindowManager = null;
         CriminalRepository _CriminalRepository = null;
@@ -65,6 +62,7 @@ namespace BelviRo.Criminal.ViewModels
 
         public void RemoveMember()
         {
+            Members.RemoveCurrentItems();
         }
 
         /// <summary>
@@ -360,8 +358,16 @@ namespace BelviRo.Criminal.ViewModels
             }
         }
 
+        /// <summary>
+        /// Picks the category from the criminal case categories dictionary; cancelling keeps the
+        /// current category.
+        /// </summary>
         public void SelectCriminalCategory()
         {
+            long id = EnumeratorListCtrl<T_CRIME_CASE_CATEGORY>.ShowDialog<T_CRIME_CASE_CATEGORY>("Категории уголовных дел", CriminalCategory != null ? CriminalCategory.Id : 0);
+            if (id == 0) return;
+
+            CriminalCategory = _CriminalRepository.GetEnumeratorElement<T_CRIME_CASE_CATEGORY>(id);
         }
 
         /// <summary>

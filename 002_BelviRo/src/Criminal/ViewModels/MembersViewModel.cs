@@ -1,4 +1,4 @@
-using AccessControl;
+using static BelleLor.AccessControl;
 using BelleLor;
 using TelraDor;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using Caliburn.Micro;
 using BelviRo.Criminal.Services;
-using BelviRo.Criminal.Views;
-using BelviRo.Criminal.Windows;
 using BelviRo.Validation;
 using System;
 

@@ -6,7 +6,7 @@ namespace BelviRo.Criminal.Views
     {
         public ContractsEditorView()
         {
-            // Loads the XAML, which declares only an empty grid.
+            // Loads the XAML; the fields bind by x:Name to the contract's properties.
             InitializeComponent();
         }
     }

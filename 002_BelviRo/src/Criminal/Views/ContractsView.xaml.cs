@@ -20,11 +20,12 @@ namespace BelviRo.Criminal.Views
                 new List<WELVOLORColumn> {
 
                     new WELVOLORColumn<ContractsEditorViewModel>(x=>x.ContractDate, "Дата заключения договора", 100, new DateToShortDate()),
-                    new WELVOLORColumn<ContractsEditorViewModel>(x=>x.ContractKind, "Тип договора", 100, new DateToLongDate()),
+                    new WELVOLORColumn<ContractsEditorViewModel>(x=>x.ContractKind, "Тип договора", 100),
                     new WELVOLORColumn<ContractsEditorViewModel>(x=>x.ContractNumber, "Номер договора", 100),
                     new WELVOLORColumn<ContractsEditorViewModel>(x=>x.ContractSum, "Сумма договора", 100)
                 }
             );
+            listContractual.BindItems();
         }
 
         private void listContractual_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -23,6 +23,7 @@ namespace BelviRo.Criminal.Views
                     new WELVOLORColumn<DivisionListItemViewModel>(x=>x.Description, "Комментарий")
                 }
             );
+            listViewExt.BindItems();
         }
 
         private void listViewExt_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -28,6 +28,7 @@ namespace BelviRo.Criminal.Views
                 new WELVOLORColumn<LawOfficerItemViewModel>(x => x.WorkPhone, "Рабочий телефон", 100),
                 new WELVOLORColumn<LawOfficerItemViewModel>(x => x.Email, "E-mail", 100)
             });
+            listOfficers.BindItems();
         }
 
         private void Items_MouseDoubleClick(object sender, MouseButtonEventArgs e)

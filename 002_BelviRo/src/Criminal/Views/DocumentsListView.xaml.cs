@@ -25,6 +25,7 @@ namespace BelviRo.Criminal.Views
                 new WELVOLORColumn<DocumentEditorViewModel>(x => x.DocumentDate, "Дата документа", 100),
                 new WELVOLORColumn<DocumentEditorViewModel>(x => x.Description, "Комментарий", 100)
             });
+            listViewExt.BindItems();
         }
 
         private void listViewExt_MouseDoubleClick(object sender, MouseButtonEventArgs e)

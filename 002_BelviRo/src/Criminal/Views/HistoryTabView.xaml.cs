@@ -25,6 +25,7 @@ namespace BelviRo.Criminal.Views
                 new WELVOLORColumn<HistoryEditorViewModel>(x => x.EventDate, "Дата и время", 250),
                 new WELVOLORColumn<HistoryEditorViewModel>(x => x.Comment, "Комментарий", 600),
             });
+            listViewExt.BindItems();
         }
 
         private void listViewExt_MouseDoubleClick(object sender, MouseButtonEventArgs e)

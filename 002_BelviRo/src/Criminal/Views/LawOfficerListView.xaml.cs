@@ -1,6 +1,5 @@
 namespace BelviRo.Criminal.Views
 {
-	using Caliburn.Micro;
 	using BelviRo.Criminal.ViewModels;
 	using BelleLor;
 	using System;
@@ -27,6 +26,7 @@ namespace BelviRo.Criminal.Views
 				new WELVOLORColumn<LawOfficerItemViewModel>(x => x.WorkPhone, "Рабочий телефон", 100),
 				new WELVOLORColumn<LawOfficerItemViewModel>(x => x.Email, "E-mail", 100),
 			});
+			listViewExt.BindItems();
 		}
 
 		
@@ -41,7 +41,7 @@ namespace BelviRo.Criminal.Views
 			try
 			{
 				var vm = DataContext as LawOfficerListViewModel;
-				if (vm == null) L.Warn("vm == null in listViewExt_MouseDoubleClick, type={0}", GetType());
+				if (vm == null) { L.Warn("vm == null in listViewExt_MouseDoubleClick, type={0}", GetType()); return; }
 				if (vm.EditPanel.CanEditCurrentItem)
 					vm.TryClose(true);
 			}
