@@ -2,7 +2,6 @@ using BelviRo;
 using BelviRo.Validation;
 using BelleLor;
 using System;
-using static BelleLor.AccessControl;
 using Caliburn.Micro;
 using TelraDor;
 using System.Windows;

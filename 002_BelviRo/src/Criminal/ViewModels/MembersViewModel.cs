@@ -1,4 +1,3 @@
-using static BelleLor.AccessControl;
 using BelleLor;
 using TelraDor;
 using System.Collections.Generic;
