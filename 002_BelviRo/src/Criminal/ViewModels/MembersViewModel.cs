@@ -1,4 +1,3 @@
-using AccessControl;
 using BelleLor;
 using TelraDor;
 using System.Collections.Generic;
