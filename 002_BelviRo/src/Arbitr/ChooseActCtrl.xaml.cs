@@ -19,9 +19,9 @@ namespace BelviRo.Arbitr
         {
             InitializeComponent();
             ActInfoList.ElementCollection = new System.Collections.ObjectModel.ObservableCollection<Object>();
-            // The column keys must match property names on ResultCase, or those columns stay
+            // The column keys must match property names on ActInfo, or those columns stay
             // empty.
-            ActInfoList.SetSourceItemType(typeof(ResultCase), new List<WELVOLORColumn>
+            ActInfoList.SetSourceItemType(typeof(ActInfo), new List<WELVOLORColumn>
             {
                 new WELVOLORColumn("ActNumber", "Номер дела", 150),
                 new WELVOLORColumn("JudgeSurname", "Суд", 250),

@@ -170,7 +170,7 @@ namespace JudKadActSynchronisation
                         if (!string.IsNullOrEmpty(id))
                         {
                             var personActIds = dbAct.T_ACTPERSON_ACTs.Where(x => x.ACT_PERSON != null)
-                                .Select(x => x.ACT_PERSON.ID);
+                                .Select(x => x.ACT_PERSON.Value);
                             var dbPersons = dataContext.T_ACT_PERSONs.Where(p =>
                                 p.KadGuid == id && !p.IsRemoved &&
                                 !personActIds.Contains(p.ID));
@@ -179,14 +179,14 @@ namespace JudKadActSynchronisation
                             // merged list throws.
                             if (dbPersons.Count() > 1)
                             {
-                                var mergedPersons = dbPersons.Where(x => x.IsMerged).ToList();
+                                var mergedPersons = dbPersons.Where(x => x.T_ACT_PERSONs.Any()).ToList();
 
                                 if (mergedPersons.Count == 1)
                                 {
                                     return new DbActPerson(mergedPersons[0], null);
                                 }
 
-                                return new DbActPerson( dbPersons.FirstOrDefault(x => !x.IsMerged), mergedPersons[0]);
+                                return new DbActPerson( dbPersons.FirstOrDefault(x => !x.T_ACT_PERSONs.Any()), mergedPersons[0]);
                             }
 
                             return new DbActPerson(dbPersons.FirstOrDefault(), null);
@@ -197,21 +197,22 @@ namespace JudKadActSynchronisation
                         if (string.IsNullOrEmpty(inn) && string.IsNullOrEmpty(ogrn)) return new DbActPerson(null);
 
                         {
+                            var innNumber = decimal.TryParse(inn, out var parsedInn) ? parsedInn : (decimal?)null;
                             var dbPersons =
-                                dataContext.T_ACT_PERSONs.Where(p => p.INN == inn &&
+                                dataContext.T_ACT_PERSONs.Where(p => p.INN == innNumber &&
                                                                      p.OGRN == ogrn &&
                                                                      !p.IsRemoved);
 
                             if (dbPersons.Count() > 1)
                             {
-                                var mergedPerson = dbPersons.FirstOrDefault(x => x.IsMerged);
+                                var mergedPerson = dbPersons.FirstOrDefault(x => x.T_ACT_PERSONs.Any());
 
                                 if (mergedPerson != null)
                                 {
                                     return new DbActPerson(mergedPerson, null);
                                 }
 
-                                return new DbActPerson(dbPersons.FirstOrDefault(), dbPersons.FirstOrDefault(x => x.IsMerged));
+                                return new DbActPerson(dbPersons.FirstOrDefault(), dbPersons.FirstOrDefault(x => x.T_ACT_PERSONs.Any()));
                             }
 
                             return new DbActPerson(dbPersons.FirstOrDefault(), null);
@@ -292,22 +293,22 @@ namespace JudKadActSynchronisation
                     {
                         if (actFullInfo.Sides.Defendants != null && actFullInfo.Sides.Defendants.Items != null)
                         {
-                            l.Invoke(actFullInfo.Sides.Defendants.Items, PersonType.Respondent);
+                            l.Invoke(actFullInfo.Sides.Defendants.Items, PersonType.Defendant);
                         }
 
                         if (actFullInfo.Sides.Plaintiffs != null && actFullInfo.Sides.Plaintiffs.Items != null)
                         {
-                            l.Invoke(actFullInfo.Sides.Plaintiffs.Items, PersonType.Plaintif );
+                            l.Invoke(actFullInfo.Sides.Plaintiffs.Items, PersonType.Claimant);
                         }
 
                         if (actFullInfo.Sides.Third != null && actFullInfo.Sides.Third.Items != null)
                         {
-                            l.Invoke(actFullInfo.Sides.Third.Items, PersonType.ThirdPerson);
+                            l.Invoke(actFullInfo.Sides.Third.Items, PersonType.ThirdParty);
                         }
 
                         if (actFullInfo.Sides.Others != null && actFullInfo.Sides.Others.Items != null)
                         {
-                            l.Invoke(actFullInfo.Sides.Others.Items, PersonType.OtherPerson);
+                            l.Invoke(actFullInfo.Sides.Others.Items, PersonType.Interested);
                         }
                     }
 
@@ -948,7 +949,7 @@ namespace JudKadActSynchronisation
 
                         if (instance.SuspendUntil != null)
                         {
-                            setDsDate("FCDC78AC-4A90-49B0-8806-762B3C2ED6FB", synchronisationParameters.ConvertDateTime(instance.SuspendUntil.Value));
+                            setDsDate("5B6D8675-7BB5-433E-A565-F610EF7AD9D8", synchronisationParameters.ConvertDateTime(instance.SuspendUntil.Value));
                         }
 
                         if (instance.SessionStart != null)

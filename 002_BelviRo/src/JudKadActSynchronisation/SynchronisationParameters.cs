@@ -50,6 +50,12 @@ namespace JudKadActSynchronisation {
 
 	class DbActPerson
 	{
+		public DbActPerson(T_ACT_PERSON person, T_ACT_PERSON merged = null)
+		{
+			Person = person;
+			MergedPerson = merged;
+		}
+
 		public T_ACT_PERSON Person { get; set; }
 		public T_ACT_PERSON MergedPerson { get; set; }
 		public T_ACTPERSON_ACT BindPerson { get; set; }

@@ -1,6 +1,5 @@
 using Ionic.Zlib;
 using Newtonsoft.Json;
-using Newtonsoft.Json.BsonExtensions;
 using BelleLor;
 using WELVOLOR.Core;
 using System.Security.Cryptography;
@@ -16,6 +15,14 @@ namespace BelviRo.KadStat
         /// Записать статистическую информацию
         /// </summary>
         void WriteStat(KadStatType type, int count = 1);           
+    }
+
+    /// <summary>
+    /// Запись статистики в очередь: вызывающий не ждет записи в базу данных
+    /// </summary>
+    public interface IKadStatWriterAsync
+    {
+        void WriteStat(KadStatType type, int count = 1);
     }
 
     /// <summary>

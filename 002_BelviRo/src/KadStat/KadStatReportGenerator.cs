@@ -111,9 +111,9 @@ namespace BelviRo.KadStat
                         var query = dc.T_KAD_STATs.Where(x => x.StatDate <= date);
                         if (latestReport != null)
                         {
-                            // Inclusive on both ends: a stat stamped exactly at the previous
-                            // report date is sent again.
-                            query = query.Where(x => x.StatDate >= latestReport.ReportDate);
+                            // From the previous report's day on: that day's row was still open
+                            // when the report went, so it is sent now, whatever its last stamp.
+                            query = query.Where(x => x.StatDate >= latestReport.ReportDate.Value.Date);
                         }
                         kadStats = query.ToList();
                     }

@@ -4,9 +4,8 @@ using Autofac;
 using BelviRo;
 using TelraDor;
 using WELVOLOR.Core;
-using WELVOLOR.Interop.Cases;
+using WELVOLOR.Interop.Cases.ArbitrParser;
 using BelleLor;
-using L = WELVOLOR.Core.L;
 
 namespace BelviRo.KadStat
 {

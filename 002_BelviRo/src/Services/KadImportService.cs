@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using BelviRo.KadImportSettings.ViewModels;
 using JudKadActSynchronisation;
-using WELVOLOR.Core;
+using BelleLor;
 
 namespace BelviRo.Services
 {
