@@ -135,5 +135,15 @@ namespace BelviRo
             }
             ContentParent.Child = m_PropertyListCtrl;
         }
+
+        private void radioSessionResults_Checked(object sender, RoutedEventArgs e)
+        {
+            ContentParent.Child = new DictionaryResultList();
+        }
+
+        private void radioCaseHistoryTypes_Checked(object sender, RoutedEventArgs e)
+        {
+            ContentParent.Child = new Dictionary_CaseEventType();
+        }
     }
 }

@@ -131,7 +131,7 @@ namespace BelviRo
 
             editor.buttonApply.Visibility = Visibility.Hidden;
 
-            DictionaryResultList control = new DictionaryResultList();
+            Dictionary_CaseEventType control = new Dictionary_CaseEventType();
             control.ContentObject = resultID;
             editor.ContentGrid.Child = control;
 

@@ -26,7 +26,8 @@ namespace BelviRo
 
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (!IsVisible)
+            // The types are listed once, before the court is bound, so the bound type is among them.
+            if (!IsVisible || cbCourtType.ItemsSource != null)
                 return;
             cbCourtType.ItemsSource = from ct in m_DataContext.T_COURT_TYPEs select ct;
         }
@@ -85,6 +86,8 @@ namespace BelviRo
 
                 DrawJudge();
 
+                if (cbCourtType.ItemsSource == null)
+                    cbCourtType.ItemsSource = from ct in m_DataContext.T_COURT_TYPEs select ct;
                 DataContext = m_Object;
             }
         }

@@ -450,7 +450,7 @@ namespace BelviRo
             }
         }
 
-        internal static bool ShowDialog(long selectedId, bool firsShowSubscription = false)
+        internal static bool ShowDialog(long selectedId, bool firsShowSubscription = false, long? departmentId = null)
         {
             try
             {
@@ -460,6 +460,8 @@ namespace BelviRo
 
                 //и подставляем его в окно
                 win.ContentGrid.Child = ctrl;
+                // A new employee is placed in this department.
+                ctrl.DepartmentId = departmentId;
                 // The content is loaded after the control is placed in the window. A tab chosen by
                 // firsShowSubscription may still be changed by RefreshRights once the control
                 // becomes visible.

@@ -84,11 +84,14 @@ namespace BelviRo
             set
             {
                 m_InstanceID = value;
+                // The list is filled first, since a ListBox drops a SelectedItem that is not among
+                // its items.
+                Draw();
                 switch (m_InstanceType)
                 {
-                    case InstanceType.None:
+                    case InstanceType.Act:
                         break;
-                    case InstanceType.FirstApply:
+                    case InstanceType.FirstInstance:
                         break;
                     case InstanceType.Appeal:
                         // Only the first appeal row for the instance is used; other rows with the
@@ -108,19 +111,13 @@ namespace BelviRo
                             ListBoxResult.SelectedItem = firstCassation.T_APPEAL_RESULT;
                         }
                         break;
-                    case InstanceType.TheSupremeInstance:
+                    case InstanceType.WatchSupCourt:
                         break;
                     case InstanceType.Execution:
-                        break;
-                    case InstanceType.Opposition:
                         break;
                     default:
                         break;
                 }
-                // Draw replaces ItemsSource after the selection was set; selection survives only
-                // if the same entity object appears in the new list, which holds because both come
-                // from this one context.
-                Draw();
             }
         }
         #endregion

@@ -1,4 +1,3 @@
-using BelviRo.Database;
 using BelleLor;
 using System;
 using System.Collections.Generic;

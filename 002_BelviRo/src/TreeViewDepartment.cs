@@ -34,7 +34,7 @@ namespace BelviRo
             checkBox.SetBinding(CheckBox.IsCheckedProperty, new Binding("IsChecked") { Mode = BindingMode.TwoWay });
             // Each checkbox looks up the nearest TreeViewDepartment ancestor, so one
             // IsShowCheckBoxes flag shows or hides them for the whole tree.
-            checkBox.SetBinding(CheckBox.VisibilityProperty, new Binding("IsShowCheckBoxes") { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(TreeViewDepartment), 1), Converter = new BelleLor.BoolToVisibilityConverter() });
+            checkBox.SetBinding(CheckBox.VisibilityProperty, new Binding("IsShowCheckBoxes") { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(TreeViewDepartment), 1), Converter = new BooleanToVisibilityConverter() });
             checkBox.SetValue(CheckBox.MarginProperty, new Thickness(0, 0, 3, 0));
             checkBox.SetValue(CheckBox.VerticalAlignmentProperty, VerticalAlignment.Center);
 

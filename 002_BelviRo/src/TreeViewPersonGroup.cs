@@ -31,7 +31,7 @@ namespace BelviRo
             // control-level switch shows or hides the boxes on every item.
             checkBoxFactory.SetBinding(UIElement.VisibilityProperty, new Binding(nameof(IsShowCheckBoxes)) 
                                             { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(TreeViewPersonGroup), 1),
-                                              Converter = new BoolToVisibilityConverter() });
+                                              Converter = new BooleanToVisibilityConverter() });
             checkBoxFactory.SetValue(FrameworkElement.MarginProperty, new Thickness(0, 0, 3, 0));
             checkBoxFactory.SetValue(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Center);
 

@@ -59,7 +59,7 @@ namespace BelviRo
 				{
 					// Any id not in the table, including 0, starts a new organisation stamped with
 					// the current time.
-					m_Object = new T_ACT_PERSON() { CreationDate = DateTime.Now };
+					m_Object = new T_ACT_PERSON() { CreationDate = DateTime.Now, PERSON_TYPE = true };
 					IsNew = true;
 				}
 				else

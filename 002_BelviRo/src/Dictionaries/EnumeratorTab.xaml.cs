@@ -1,4 +1,5 @@
 using TelraDor;
+using BelleLor;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -109,7 +109,6 @@ namespace BelviRo.Dictionaries
           // This snapshot is taken before any editing so that Apply can find enumerators removed
           // later.
           m_OldEnumerators = m_Object.T_PROPERTY_ENUMERATORs.ToList();
-          this.DataContext = m_Object;
           // ShowDialog unsubscribes this handler after the window closes.
           m_Object.T_PROPERTY_ENUMERATORs.ListChanged += T_PROPERTY_ENUMERATORs_ListChanged;
 
@@ -123,6 +122,8 @@ namespace BelviRo.Dictionaries
 
           RefreshEnumeratorElements();
           RefreshEnumeratorList();
+          // Bound after the dictionary list is filled, so the stored dictionary is among its items.
+          this.DataContext = m_Object;
           // IsRequired is nullable, and null shows as unchecked.
           if (m_Object.IsRequired == true)
             checkBoxIsRequired.IsChecked = true;
@@ -191,26 +192,16 @@ namespace BelviRo.Dictionaries
           m_Object.DefaultValue = date.Date.ToShortDateString();
         }
       }
-      else if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Result ||
-        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Order ||
+      else if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Results ||
+        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Court ||
         m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Organization ||
-        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Person ||
-        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Dictionary ||
-        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Reference ||
-        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Decree)
+        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Persons ||
+        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.DictionaryValues ||
+        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Department ||
+        m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Employee)
       {
         // These types have no free-text default, so any earlier value is dropped.
         m_Object.DefaultValue = null;
-      }
-
-      if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.DateYear)
-      {
-        checkBoxIsRequired.IsChecked = false;
-        checkBoxIsRequired.IsEnabled = false;
-      }
-      else
-      {
-        checkBoxIsRequired.IsEnabled = true;
       }
 
       RefreshEnumeratorElements();
@@ -235,14 +226,14 @@ namespace BelviRo.Dictionaries
         dataGridEnumerator.Visibility = Visibility.Visible;
       }
       else if (m_Object.T_PROPERTY_TYPE != null && 
-        (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Result || m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Dictionary))
+        (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Results || m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.DictionaryValues))
       {
         labelDictionaryValue.Visibility = Visibility.Visible;
         comboDictionaryValue.Visibility = Visibility.Visible;
 
-        if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Result)
+        if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Results)
           comboDictionaryValue.ItemsSource = EnumeratorTab.ResultTabs;
-        else if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.Dictionary)
+        else if (m_Object.T_PROPERTY_TYPE.EnumValue == PropertyType.DictionaryValues)
           comboDictionaryValue.ItemsSource = EnumeratorTab.DictionaryTabs;
       }
     }

@@ -37,9 +37,9 @@ namespace BelviRo.Dictionaries
             {
                 { PropertyType.Court, new CourtSelector() },
                 { PropertyType.Department, new DepartmentSelector(Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.DEPARTMENTS) },
-                { PropertyType.Emploee, new DepartmentSelector(Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES) },
+                { PropertyType.Employee, new DepartmentSelector(Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES) },
                 { PropertyType.Organization, new DepartmentSelector(Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.ORGANIZATIONS) },
-                { PropertyType.Person, new PersonsSelector() },
+                { PropertyType.Persons, new PersonsSelector() },
             };
 
         /// <summary>

@@ -168,19 +168,19 @@ namespace BelviRo.Dictionaries
                 case PropertyType.Enumerator:
                     template = EnumeratorTemplate;
                     break;
-                // All five lookup kinds share one template, so that template has to tell jobs,
-                // staff, orders, clients and files apart itself.
-                case PropertyType.Job:
+                // All five lookup kinds share one template, so that template has to tell courts,
+                // departments, organisations, staff and persons apart itself.
+                case PropertyType.Court:
+                case PropertyType.Department:
+                case PropertyType.Organization:
                 case PropertyType.Employee:
-                case PropertyType.PurchaseOrder:
-                case PropertyType.Customer:
-                case PropertyType.File:
+                case PropertyType.Persons:
                     template = DictionarySelectorTemplate;
                     break;
-                // Restricted and multi-select enumerators use the dictionary enumerator template,
-                // not EnumeratorTemplate.
-                case PropertyType.EnumeratorValueRestricted:
-                case PropertyType.EnumeratorMultiSelect:
+                // Values of dictionary tables and session results use the dictionary enumerator
+                // template, not EnumeratorTemplate.
+                case PropertyType.DictionaryValues:
+                case PropertyType.Results:
                     template = DictionaryEnumeratorSelectorTemplate;
                     break;
             }

@@ -8,7 +8,7 @@ using System.Data.Linq.Mapping;
 
 using TelraDor;
 using BelleLor;
-using System.Windows.Controls.DataVisualization;
+using WELVOLOR.Core;
 
 namespace BelviRo.Dictionaries
 {
@@ -28,7 +28,7 @@ namespace BelviRo.Dictionaries
                     // When values[0] is neither a string nor a PropertyValueElement, the member
                     // access throws and the catch leaves val null, so the method returns null
                     // instead of failing the binding.
-                    val = (values[0] as TelraDor.PropertyValueElement).Value;
+                    val = (values[0] as PropertyValueElement).Value;
                 }
                 catch
                 {
@@ -38,29 +38,29 @@ namespace BelviRo.Dictionaries
                     return null;
             }
 
-            // YESNO values other than "1" or "0" after trimming are not mapped and are shown as
+            // Boolean values other than "1" or "0" after trimming are not mapped and are shown as
             // stored.
-            if (propType == PropertyType.YESNO)
+            if (propType == PropertyType.Boolean)
                 if (val.ToString().Trim() == "1")
                     return BooleanExtensions.ToYesNoString(true);
                 else if (val.ToString().Trim() == "0")
                     return BooleanExtensions.ToYesNoString(false);
 
-            if (propType == PropertyType.EnumProperty
-                || propType == PropertyType.MultyEnumProperty
-                || propType == PropertyType.SpecialDateProperty
-                || propType == PropertyType.SpecialNumericProperty
-                || propType == PropertyType.SpecialSelectProperty
-                || propType == PropertyType.SpecialStringProperty
-                || propType == PropertyType.SpecialStrongSelectProperty)
+            if (propType == PropertyType.Court
+                || propType == PropertyType.Department
+                || propType == PropertyType.Organization
+                || propType == PropertyType.Employee
+                || propType == PropertyType.Persons
+                || propType == PropertyType.Results
+                || propType == PropertyType.DictionaryValues)
                 using (VeltatecDataContext db = new VeltatecDataContext(DbSettingsCtrl.ConnectionString))
                 {
                     long id = 0;
                     // Blank or non-numeric values skip the lookup and fall through to be shown
                     // unchanged. An ID with no matching row yields null.
                     if (!string.IsNullOrWhiteSpace(val) && long.TryParse(val, out id))
-                        if (propType == PropertyType.SpecialStrongSelectProperty
-                            || propType == PropertyType.SpecialStringProperty)
+                        if (propType == PropertyType.DictionaryValues
+                            || propType == PropertyType.Results)
                         {
                             // For these two kinds the lookup table comes from the element's own
                             // type tag rather than the fixed map, so values[0] must be a

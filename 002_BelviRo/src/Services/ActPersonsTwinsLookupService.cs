@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WELVOLOR.Core;
+using BelleLor;
 
 namespace BelviRo.Services
 {
