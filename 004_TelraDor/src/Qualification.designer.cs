@@ -57,6 +57,7 @@ namespace TelraDor
 
 		public void NotifyGooglePasswordPropertyChanged()
 		{
+			this.SendPropertyChanged("GooglePassword");
 		}
 
 		public T_USER()

@@ -1,7 +1,6 @@
 using System;
 using System.Net.Http;
 using System.Net;
-using BelviRo.Library;
 using RestSharp;
 using System.Threading;
 
@@ -35,9 +34,13 @@ namespace BelviRo.Fssp
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls;
         }
 
-        public FsspClient(string token, string baseUrl = FSSP_DEFAULT)
+        /// <summary>
+        /// Without a token the client sends the FSSP API key of the settings (CommonSettings.FsspApiKey,
+        /// as ApiSettingsViewModel saves it).
+        /// </summary>
+        public FsspClient(string token = null, string baseUrl = FSSP_DEFAULT)
         {
-            this.token = token;
+            this.token = token ?? CommonSettings.FsspApiKey;
             client = new RestClient(String.Format(FSSP_URL, baseUrl));
         }
 
@@ -177,7 +180,7 @@ namespace BelviRo.Fssp
             request.AddHeader("Content-Type", contentType.Name);
             request.AddHeader("Accept", contentType.Name);
             request.RequestFormat = contentType.Format;
-            request.XmlSerializer.ContentType = contentType.Name;
+            request.XmlSerializer = new RestSharp.Serializers.XmlSerializer { ContentType = contentType.Name };
 
             var response = client.Execute<T>(request);
             // Transport and deserialization errors are rethrown to the caller. HTTP error statuses

@@ -51,7 +51,7 @@ namespace BelviRo.Fssp
             // The trailing slash matters: WebClient resolves relative paths such as
             // "Fssp/status?..." against BaseAddress, and without it the last segment "v1" would be
             // replaced.
-            this._baseUrl = $"{(baseUrl ?? "https://fssp.proxy.example")}/api/v1/";
+            this._baseUrl = $"{(baseUrl ?? Constants.FsspProxyConstants.JALVEZO_FSSP_PROXY_URL)}/api/v1/";
             Token = token;
         }
 
@@ -103,7 +103,7 @@ namespace BelviRo.Fssp
                 // The proxy's reply must be a plain integer; anything else makes int.Parse throw
                 // out of this method instead of returning false.
                 var key = int.Parse(resultRequest);
-                Token = Interop.Cases.JalvezoTokenValidatorAlgorithm.Process(key);
+                Token = WELVOLOR.Interop.Cases.JalvezoTokenValidatorAlgorithm.Process(key);
                 L.Debug("IsTokenExists = true");
                 return true;
             }

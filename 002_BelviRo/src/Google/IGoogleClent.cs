@@ -7,7 +7,6 @@ using Google.Apis.Services;
 using Google.Apis.Util.Store;
 using System.Data.SqlTypes;
 using System.Windows.Interop;
-using WELVOLOR.Core.WPF;
 using System.DirectoryServices.ActiveDirectory;
 
 namespace Google

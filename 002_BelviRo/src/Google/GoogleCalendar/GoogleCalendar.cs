@@ -4,7 +4,6 @@ using Google.Apis.Calendar.v3;
 using BelleLor;
 #region alias
 using GEvent = Google.Apis.Calendar.v3.Data.Event;
-using GCalendar = Google.Apis.Calendar.v3.Data.Calendar;
 using GCalendarList = Google.Apis.Calendar.v3.Data.CalendarList;
 using GCalendarEntry = Google.Apis.Calendar.v3.Data.CalendarListEntry;
 

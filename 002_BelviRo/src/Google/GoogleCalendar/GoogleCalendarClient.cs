@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Google.Apis.Requests;
 using SrvResource = Google.Apis.Calendar.v3.CalendarListResource;
-using WELVOLOR.Core.Exceptions;
+using BelleLor;
 using Google.Apis.Calendar.v3;
 #region alias
 using GCalendarList = Google.Apis.Calendar.v3.Data.CalendarList;

@@ -1,11 +1,9 @@
 using System;
 #region aliases
-using GCalendar = Google.Apis.Calendar.v3.Data.Calendar;
 using GCalendarList = Google.Apis.Calendar.v3.Data.CalendarList;
 using GCalendarEntry = Google.Apis.Calendar.v3.Data.CalendarListEntry;
 using GEvent = Google.Apis.Calendar.v3.Data.Event;
 using WELVOLOR.Core;
-using WELVOLOR.Core.Exceptions;
 using Google.Apis.Calendar.v3.Data;
 #endregion
 namespace Google.GoogleCalendar
@@ -71,7 +69,7 @@ namespace Google.GoogleCalendar
             entry.Start = new EventDateTime();
             entry.End = new EventDateTime();
             // Timed events send the full ISO "o" form with offset. All-day events send only the
-            // date, and both start and end use the start's date.
+            // date: the start's date, and as end the day after it (Google's end date is exclusive).
             if (!IsAllDay)
             {
                 entry.Start.Date = null;
@@ -81,7 +79,7 @@ namespace Google.GoogleCalendar
             else
             {
                 entry.Start.Date = dateST;
-                entry.End.Date = dateST;
+                entry.End.Date = tStart.Date.AddDays(1).ToString("yyyy-MM-dd");
             }
         }
         internal void SetGoogleId(GEvent entry)

@@ -332,7 +332,7 @@ namespace WELVOLOR.Interop.UI.Nalog.Egrul {
 						KPP = org.Kpp,
 						Name = org.Name.Replace("&quot;", "\""),
 						OGRN = org.Ogrn,
-						RegisterDate = Convert.ToDateTime(org.RegistrationDate)
+						RegisterDate = org.RegistrationDate
 					});
 				}
 				listResult.ElementCollection = l;
