@@ -18,19 +18,19 @@ namespace BelviRo
         /// wins over Archive, and Archive over Active. If none is checked, the result falls back to
         /// Active.
         /// </summary>
-        public JudBLL.Model.CaseState DisplayActsState
+        public CaseState DisplayActsState
         {
             get
             {
-                JudBLL.Model.CaseState result = JudBLL.Model.CaseState.Active;
+                CaseState result = CaseState.Active;
                 if (ActiveAct.IsChecked.Value)
-                    result = JudBLL.Model.CaseState.Active;
+                    result = CaseState.Active;
 
                 if (ArchiveAct.IsChecked.Value)
-                    result = JudBLL.Model.CaseState.Archive;
+                    result = CaseState.Archive;
 
                 if (DeletedAct.IsChecked.Value)
-                    result = JudBLL.Model.CaseState.RemovedFromCase;
+                    result = CaseState.Deleted;
 
                 return result;
             }
@@ -70,6 +70,10 @@ namespace BelviRo
             L.Debug("Enter method: ");
             try
             {
+                // A new case counts against the demo limits, as an import from KAD does.
+                if (!JudBootstrapper.CheckDemoLimits(true, null, PropertyObjectType.Case))
+                    return;
+                CaseEditor.ShowDialog(-1, true);
             }
             catch (Exception exp)
             {
@@ -112,6 +116,9 @@ namespace BelviRo
             L.Debug("Enter method:");
             try
             {
+                if (!JudBootstrapper.CheckDemoLimits(true, null, PropertyObjectType.Claim))
+                    return;
+                ClaimEditor.ShowDialog(-1);
             }
             catch (Exception exp)
             {

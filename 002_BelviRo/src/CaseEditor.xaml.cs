@@ -4,7 +4,6 @@ namespace BelviRo
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;
-    using JudKadActSynchronisation;
     using TelraDor;
     using BelleLor;
     using BelviRo.Services;
@@ -38,7 +37,7 @@ namespace BelviRo
                 // incoming payments of 500 and 300 with an outgoing one of 200 give 600. With no
                 // matching rows the sum is null, so the field shows 0. The query goes to the
                 // database, so payments that are not yet submitted are not counted.
-                textPaymentBalance.Number = m_DataContext.T_PAYMENTs.Where(x => x.CaseId == m_Act.ID && x.IsRemoved != true).Sum(x => Convert.ToInt32(x.IsOutgoing == true ? -1 : 1) * x.PaymentSum) ?? 0;
+                textPaymentBalance.Number = m_DataContext.T_PAYMENTs.Where(x => x.CaseId == m_Act.ID && x.IsRemoved != true).Sum(x => (decimal?)(Convert.ToInt32(x.IsOutgoing == true ? -1 : 1) * x.PaymentSum)) ?? 0;
             }
             catch (Exception exception)
             {
@@ -159,8 +158,8 @@ namespace BelviRo
                 var _case = CaseListEditor.ShowDialog(new NewCasePrametersStruct()
                 {
                     MajorExecutorId = m_Act.MAJOR_EXECUTOR,
-                    ExecutorsIds = m_Act.T_MINEMPLOYEE_ACTs.Where(x => x.MINISTRY_EMPLOYEE != null && ((MINEMPLOYEE_TYPES?)x.MINEMPLOYEE_TYPE) == MINEMPLOYEE_TYPES.IO).Select(x => x.MINISTRY_EMPLOYEE.Value).ToList(),
-                    CoExecutorsIds = m_Act.T_MINEMPLOYEE_ACTs.Where(x => x.MINISTRY_EMPLOYEE != null && ((MINEMPLOYEE_TYPES?)x.MINEMPLOYEE_TYPE) == MINEMPLOYEE_TYPES.IP).Select(x => x.MINISTRY_EMPLOYEE.Value).ToList(),
+                    ExecutorsIds = m_Act.T_MINEMPLOYEE_ACTs.Where(x => x.MINISTRY_EMPLOYEE != null && ((EmployeeType?)x.MINEMPLOYEE_TYPE) == EmployeeType.Executor).Select(x => x.MINISTRY_EMPLOYEE.Value).ToList(),
+                    CoExecutorsIds = m_Act.T_MINEMPLOYEE_ACTs.Where(x => x.MINISTRY_EMPLOYEE != null && ((EmployeeType?)x.MINEMPLOYEE_TYPE) == EmployeeType.CoExecutor).Select(x => x.MINISTRY_EMPLOYEE.Value).ToList(),
                     OrganizationId = m_Act.OrganizationId,
                     DefendantsIds = m_Act.T_ACTPERSON_ACTs.Where(x => x.ACT_PERSON_TYPE == 2).Select(x => x.ACT_PERSON).ToList()
                 });

@@ -24,13 +24,13 @@ namespace BelviRo
                 T_ACT act = instance.T_ACT;
 
                 InstanceType instanceType = (InstanceType)instance.INSTANCE_TYPE;
-                var instNotice = myDb.T_NOTICEs.Where(q => q.ACT == act.ID && q.INSTANCE == instance.ID && q.InstanceType == instance.INSTANCE_TYPE && q.NoticeType == ((int)WarningType.InstReturnLimit));
+                var instNotice = myDb.T_NOTICEs.Where(q => q.ACT == act.ID && q.INSTANCE == instance.ID && q.InstanceType == instance.INSTANCE_TYPE && q.NoticeType == ((int)NoticeType.FeeReturned));
                 // A null DUTY_RETURN adds no return-limit notices, just as true does; only a
                 // stored false qualifies.
                 if (instNotice.Count() == 0 && instance.DUTY_RETURN.HasValue && !instance.DUTY_RETURN.Value && WELVOLORSettings.Default.Notification.NoticeInstReturnLimit)
                 {
                     // Supreme court watch stages never get return-limit notices.
-                    if (instanceType == InstanceType.SupremeCourtWatch)
+                    if (instanceType == InstanceType.WatchSupCourt)
                     {
                         // nadzorno ne ulazi u ovaj datum.
                     }
@@ -45,13 +45,13 @@ namespace BelviRo
                             newNotice.T_ACT = act;
                             newNotice.T_INSTANCE_TYPE = instance.T_INSTANCE_TYPE;
                             newNotice.T_INSTANCE = instance;
-                            newNotice.NoticeType = ((int)WarningType.InstReturnLimit);
+                            newNotice.NoticeType = ((int)NoticeType.FeeReturned);
                             newNotice.IsApply = false;
                             myDb.T_NOTICEs.InsertOnSubmit(newNotice);
                         }
                     }
                 }
-                var notices = myDb.T_NOTICEs.Where(q => q.ACT == act.ID && q.INSTANCE == instance.ID && q.InstanceType == instance.INSTANCE_TYPE && q.NoticeType == ((int)WarningType.AbsenceRecord));
+                var notices = myDb.T_NOTICEs.Where(q => q.ACT == act.ID && q.INSTANCE == instance.ID && q.InstanceType == instance.INSTANCE_TYPE && q.NoticeType == ((int)NoticeType.DocumentAbsence));
                 if (notices.Count() == 0 && WELVOLORSettings.Default.Notification.NoticeAbsenceRecord)
                 {
                     switch (instanceType)
@@ -66,7 +66,7 @@ namespace BelviRo
                                 AddNoticeAbsenceDocCourtInAct(firstInstanceItem.DT_START, instance, myDb);
                             }
                             break;
-                        case InstanceType.Apelacion:
+                        case InstanceType.Appeal:
                             var appealQuery = myDb.T_APPEALs.Where(q => q.INSTANCE == instanceID);
                             var appealItem = appealQuery.FirstOrDefault();
                             if (appealItem != null)
@@ -82,7 +82,7 @@ namespace BelviRo
                                 AddNoticeAbsenceDocCourtInAct(cassItem.DT_START, instance, myDb);
                             }
                             break;
-                        case InstanceType.SubjectWatch:
+                        case InstanceType.WatchSubject:
                             var watchSubjQuery = myDb.T_WATCH_SUBJECTs.Where(q => q.INSTANCE == instanceID);
                             var watchSubjItem = watchSubjQuery.FirstOrDefault();
                             if (watchSubjItem != null)
@@ -90,7 +90,7 @@ namespace BelviRo
                                 AddNoticeAbsenceDocCourtInAct(watchSubjItem.DT_START, instance, myDb);
                             }
                             break;
-                        case InstanceType.SupremeCourtWatch:
+                        case InstanceType.WatchSupCourt:
                             var watchCourtQuery = myDb.T_WATCH_SUP_COURT_RFs.Where(q => q.INSTANCE == instanceID);
                             var watchCourtItem = watchCourtQuery.FirstOrDefault();
                             if (watchCourtItem != null)
@@ -98,13 +98,12 @@ namespace BelviRo
                                 AddNoticeAbsenceDocCourtInAct(watchCourtItem.DT_START, instance, myDb);
                             }
                             break;
-                        case InstanceType.MotionForReopening:
-                        // Reopening motions and any other stage type get no absence-record notice.
+                        // Any other stage type gets no absence-record notice.
                         default:
                             break;
                     }
                 }
-                var instNoticeRestitution = myDb.T_NOTICEs.Where(q => q.ACT == act.ID && q.INSTANCE == instance.ID && q.InstanceType == instance.INSTANCE_TYPE && q.NoticeType == ((int)WarningType.RestitutionGivenToSides));
+                var instNoticeRestitution = myDb.T_NOTICEs.Where(q => q.ACT == act.ID && q.INSTANCE == instance.ID && q.InstanceType == instance.INSTANCE_TYPE && q.NoticeType == ((int)NoticeType.DessionDate));
                 if (instNoticeRestitution.Count() == 0 && WELVOLORSettings.Default.Notification.NoticeRestitutionGiven)
                 {
                     var query = myDb.T_COURT_SESSION_CHRONOLOGies.Where(q => q.INSTANCE == instance.ID);
@@ -112,7 +111,7 @@ namespace BelviRo
                     {
                         // Only sessions whose result is Omission and that have a date get a
                         // notice, one per such session.
-                        if (chrono.RESULT == (long)RestitutionDecisionType.Omission && chrono.DT_DATE.HasValue)
+                        if (chrono.RESULT == (long)SessionResult.Session && chrono.DT_DATE.HasValue)
                         {
                             T_NOTICE newNotice = new T_NOTICE();
                             // The notice falls five days before the session and keeps its time of
@@ -121,7 +120,7 @@ namespace BelviRo
                             newNotice.T_ACT = act;
                             newNotice.T_INSTANCE_TYPE = instance.T_INSTANCE_TYPE;
                             newNotice.T_INSTANCE = instance;
-                            newNotice.NoticeType = (int)WarningType.RestitutionGivenToSides;
+                            newNotice.NoticeType = (int)NoticeType.DessionDate;
                             newNotice.IsApply = false;
                             myDb.T_NOTICEs.InsertOnSubmit(newNotice);
                         }
@@ -160,13 +159,12 @@ namespace BelviRo
                 else
                 {
                     newNotice.Time = dateTime.Value.Date;
-                    return;
                 }
             }
             newNotice.T_ACT = instance.T_ACT;
             newNotice.T_INSTANCE_TYPE = instance.T_INSTANCE_TYPE;
             newNotice.T_INSTANCE = instance;
-            newNotice.NoticeType = ((int)WarningType.AbsenceRecord);
+            newNotice.NoticeType = ((int)NoticeType.DocumentAbsence);
             newNotice.IsApply = false;
             dc.T_NOTICEs.InsertOnSubmit(newNotice);
         }

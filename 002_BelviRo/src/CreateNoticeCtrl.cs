@@ -73,7 +73,7 @@ namespace BelviRo
             // unapplied, and USER is 0 when nobody is logged in.
             T_NOTICE notice = new T_NOTICE()
                             {
-                                NoticeType = (int)NoticeType.CITIZEN_ACSESS,
+                                NoticeType = (int)NoticeType.DessionDate,
                                 T_ACT = m_Act,
                                 INSTANCE = instance == null ? null : (long?)instance.InstanceID,
                                 InstanceType = instance == null ? null : (long?)instanceType,

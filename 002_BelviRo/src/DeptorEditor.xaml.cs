@@ -6,7 +6,6 @@ using System.Windows.Controls;
 
 using BelleLor;
 using TelraDor;
-using WPFToolkit;
 
 namespace BelviRo
 {

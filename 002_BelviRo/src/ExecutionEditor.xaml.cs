@@ -72,7 +72,7 @@ namespace BelviRo
                 // generates.
                 propertyValuesCtrl.Save(
                     m_T_EXECUTION.ID,
-                    TelraDor.PropertyObjectType.T_EXECUTION);
+                    TelraDor.PropertyObjectType.Executary);
                 // isNew is always false here, so a successful Apply marks the card as applied.
                 m_FileEditor.CardApplied = !isNew;
             }
@@ -129,7 +129,7 @@ namespace BelviRo
                     // Set after the record exists, so the bindings target the new or loaded
                     // entity.
                     DataContext = m_T_EXECUTION;
-                    propertyValuesCtrl.Load(m_T_EXECUTION.ID, TelraDor.PropertyObjectType.T_EXECUTION);
+                    propertyValuesCtrl.Load(m_T_EXECUTION.ID, TelraDor.PropertyObjectType.Executary);
                 }
                 catch (Exception ex)
                 {

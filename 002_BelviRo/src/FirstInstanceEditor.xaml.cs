@@ -144,7 +144,7 @@ namespace BelviRo
             ListViewExtDeptor.SetSourceItemType(
                 typeof(DeptorElement),
                 new Dictionary<string, string> { { "Name", "Должник" }, { "Dept", "Задолженность" }, { "Info", "Доп. инфо" } },
-                null, null, null, null, null, null, null, null, null);
+                null, null, null, null, null);
 
             var qc1 = from k1 in m_DataContext.T_FIRST_INSTANCE_DEPTORs where k1.FIRST_INSTANCE == m_T_FIRST_INSTANCE.ID select k1;
             foreach (var itemDeptor in qc1)

@@ -144,6 +144,12 @@ namespace BelviRo
                         case FileElement.FileObjectType.Case:
                             query = query.Where(x => x.ACT == ObjectId);
                             break;
+                        case FileElement.FileObjectType.Instance:
+                            query = query.Where(x => x.INSTANCE == ObjectId);
+                            break;
+                        case FileElement.FileObjectType.Chronology:
+                            query = query.Where(x => x.ChronologyId == ObjectId);
+                            break;
                         default:
                             throw new NotSupportedException(String.Format("FileObjectType ('{0}') is not supported", ObjectType));
                     }
@@ -195,9 +201,30 @@ namespace BelviRo
             return webClient.DownloadData(fileUrl);
         }
 
+        /// <summary>
+        /// Replaces the selected web link by a file holding what the link points to; a file
+        /// over the size limit stays a link. The change is stored with the rest of the list.
+        /// </summary>
         private void DownloadToBd()
         {
+            FileElement link = ListBoxFiles.SelectedItem as FileElement;
+            if (link == null || !link.IsWebLink) return;
 
+            byte[] data = fileBytesFromUrl(link.WebUrl);
+            if (data.Length > (1024 * 1024 * CommonSettings.MaxFileSizeMb))
+            {
+                WELVOLORMessageBox.Show(String.Format("Файл превышает допустимый размер ({0} Мб) и останется ссылкой.", CommonSettings.MaxFileSizeMb), "Внимание!", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
+
+            FileElement file = new FileElement(default(long))
+            {
+                FullFileName = String.IsNullOrWhiteSpace(Path.GetExtension(link.FullFileName ?? "")) ? Path.GetFileName(new Uri(link.WebUrl).LocalPath) : link.FullFileName,
+                Description = link.Description,
+                FieldIdentifier = link.FieldIdentifier
+            };
+            file.SetData(data);
+            m_FileCollection[m_FileCollection.IndexOf(link)] = file;
         }
 
         internal void Save(EntitySet<T_FILE> filesSet)
@@ -404,7 +431,40 @@ namespace BelviRo
 
         private void ButtonDownloadDoc_Click(object sender, RoutedEventArgs e)
         {
+            #region log
 
+            L.Debug("");
+            L.Debug("Enter method");
+
+            #endregion
+
+            try
+            {
+                DownloadToBd();
+            }
+            catch (Exception ex)
+            {
+                L.Exception(ex);
+                WELVOLORMessageBox.Show("К сожалению, файл не может быть получен из сети. Возможно, ссылка повреждена, файл перемещён, либо отсутствует связь с сервером", "Получение файла", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+            }
+            finally
+            {
+                #region log
+
+                L.Debug("Leave method");
+                L.Debug("");
+
+                #endregion
+            }
+        }
+
+        /// <summary>
+        /// Only a web link can be downloaded, so the button shows for a selected link.
+        /// </summary>
+        private void ListBoxFiles_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            FileElement file = ListBoxFiles.SelectedItem as FileElement;
+            ButtonDownloadDoc.Visibility = file != null && file.IsWebLink ? Visibility.Visible : Visibility.Collapsed;
         }
 
         private void ButtonViewDoc_Click(object sender, RoutedEventArgs e)

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using ExtensionMethods;
 using TelraDor;
 using BelleLor;
-using ToolBoxNS;
 
 namespace BelviRo
 {

@@ -74,7 +74,7 @@ namespace BelviRo
         m_FileEditor.Instance = m_T_WATCH_SUBJECT.INSTANCE;
         m_FileEditor.CardApplied = !isNew;
 
-        propertyValuesCtrl.Save( m_T_WATCH_SUBJECT.ID, PropertyObjectType.T_WATCH_SUBJECT );
+        propertyValuesCtrl.Save( m_T_WATCH_SUBJECT.ID, PropertyObjectType.Supervision );
         judgeList.InstanceId = m_T_WATCH_SUBJECT.INSTANCE;
         judgeList.Apply();
         }
@@ -123,9 +123,9 @@ namespace BelviRo
           DrawWatchSubject();
           this.DataContext = m_T_WATCH_SUBJECT;
 
-          propertyValuesCtrl.Load( m_T_WATCH_SUBJECT.ID, PropertyObjectType.T_WATCH_SUBJECT );
+          propertyValuesCtrl.Load( m_T_WATCH_SUBJECT.ID, PropertyObjectType.Supervision );
           judgeList.InstanceId = m_T_WATCH_SUBJECT.INSTANCE;
-          judgeList.InstanceType = InstanceType.InstanceWatch;
+          judgeList.InstanceType = InstanceType.WatchSubject;
           judgeList.Refresh();
           }
         catch ( Exception ex )
@@ -154,7 +154,7 @@ namespace BelviRo
       if ( m_T_WATCH_SUBJECT.T_INSTANCE.COURT.HasValue )
         selectItem = m_T_WATCH_SUBJECT.T_INSTANCE.COURT.Value;
 
-      var res = Dictionary_Court_List.ShowDialog( ref selectItem, InstanceType.InstanceWatch, false );
+      var res = Dictionary_Court_List.ShowDialog( ref selectItem, InstanceType.WatchSubject, false );
       if ( res.Ok )
         {
         var en = m_DataContext.T_COURTs.Where( q => selectItem == q.ID );
@@ -183,7 +183,7 @@ namespace BelviRo
           return;
         }
 
-      SessionChronologyEditor.ShowDialog( m_T_WATCH_SUBJECT.INSTANCE, InstanceType.InstanceWatch );
+      SessionChronologyEditor.ShowDialog( m_T_WATCH_SUBJECT.INSTANCE, InstanceType.WatchSubject );
       }
     private void buttonExportToWord_Click( object sender, RoutedEventArgs e )
       {

@@ -74,7 +74,7 @@ namespace BelviRo
                 m_FileEditor.CardApplied = !isNew;
 
                 // Properties are keyed by the card ID, so they can only be saved after the submit.
-                propertyValuesCtrl.Save(m_T_WATCH_SUP_COURT_RF.ID, PropertyObjectType.InstanceProperty); // Запись свойств карточки
+                propertyValuesCtrl.Save(m_T_WATCH_SUP_COURT_RF.ID, PropertyObjectType.SupervisionSupCourt); // Запись свойств карточки
 
                 this.judgeList.InstanceId = m_T_WATCH_SUP_COURT_RF.INSTANCE;
                 this.judgeList.Apply();
@@ -140,7 +140,7 @@ namespace BelviRo
                     DrawWatchSupCourt();
                     this.DataContext = m_T_WATCH_SUP_COURT_RF;
                     // For a new card the ID is still 0 here.
-                    this.propertyValuesCtrl.Load(m_T_WATCH_SUP_COURT_RF.ID, PropertyObjectType.InstanceProperty);
+                    this.propertyValuesCtrl.Load(m_T_WATCH_SUP_COURT_RF.ID, PropertyObjectType.SupervisionSupCourt);
 
                     this.judgeList.InstanceId = m_T_WATCH_SUP_COURT_RF.INSTANCE;
                     this.judgeList.InstanceType = InstanceType.WatchSupCourt;

@@ -78,6 +78,10 @@ namespace BelleLor
         /// Показывать итог по столбцу
         /// </summary>
         public bool IsSum { get; protected set; }
+        /// <summary>
+        /// Искать по значениям столбца (поиск по полям списка)
+        /// </summary>
+        public bool IsFieldNameSearchable { get; set; }
     }
 
     public class WELVOLORColumn<T> : WELVOLORColumn

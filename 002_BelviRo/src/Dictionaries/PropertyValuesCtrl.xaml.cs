@@ -17,8 +17,7 @@ namespace BelviRo.Dictionaries
     public partial class PropertyValuesCtrl : UserControl
     {
         /// <summary>
-        /// Set by Load and read by Save when a new stored value needs its object type, so Save uses
-        /// the type from the last Load rather than its own objType argument.
+        /// The object type of the last Load.
         /// </summary>
         PropertyObjectType m_PropertyObjectType;
         List<PropertyValueElement> _Properties;
@@ -201,7 +200,7 @@ namespace BelviRo.Dictionaries
                             existedValue = new T_PROPERTY_VALUE();
                             existedValue.PropertyId = prop.PropertyId;
                             existedValue.ObjectId = objectId;
-                            existedValue.T_PROPERTY_OBJECT_TYPE = db.T_PROPERTY_OBJECT_TYPEs.Where(x => x.EnumNumber == (int)m_PropertyObjectType).First();
+                            existedValue.T_PROPERTY_OBJECT_TYPE = db.T_PROPERTY_OBJECT_TYPEs.Where(x => x.EnumNumber == (int)objType).First();
                             existedValue.Value = prop.PropertyValue;
                             db.T_PROPERTY_VALUEs.InsertOnSubmit(existedValue);
                         }

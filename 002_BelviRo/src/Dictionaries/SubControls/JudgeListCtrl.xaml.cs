@@ -204,11 +204,33 @@ namespace BelviRo.Dictionaries.SubControls
             }
         }
 
+        /// <summary>
+        /// Saves the judges shown as the bindings of the card's instance (or, when InstanceId is
+        /// null, of the hearing ChronologyId): judges not yet bound get a binding, and the bindings of judges
+        /// removed from the list are deleted. Bindings through the instance's hearings are the
+        /// hearings' own and are neither added nor deleted here.
+        /// </summary>
         public void Apply()
         {
             L.Debug("");
             L.Debug("Enter method:");
             try {
+                if (InstanceId == null && ChronologyId == null) throw new ApplicationException("InstanceId == null && ChronologyId == null");
+
+                using (var dc = new VeltatecDataContext(BelleLor.WELVOLORSettings.Default.DbSettings.ConnectionString)) {
+                    var shown = listJudges.ElementCollection.Cast<JudgeItem>().Select(x => x.Id).ToList();
+                    var bound = InstanceId != null
+                        ? dc.T_BIND_JUDGE_COURT_SESSION_CHRONOLOGies.Where(b => b.InstanceId == InstanceId && b.ChronologyId == null).ToList()
+                        : dc.T_BIND_JUDGE_COURT_SESSION_CHRONOLOGies.Where(b => b.ChronologyId == ChronologyId && b.InstanceId == null).ToList();
+                    var boundInHearings = InstanceId == null ? new List<long?>()
+                        : dc.T_BIND_JUDGE_COURT_SESSION_CHRONOLOGies.Where(b => b.ChronologyId != null && (b.InstanceId == InstanceId || b.T_COURT_SESSION_CHRONOLOGY.INSTANCE == InstanceId)).Select(b => b.JudgeId).ToList();
+
+                    dc.T_BIND_JUDGE_COURT_SESSION_CHRONOLOGies.DeleteAllOnSubmit(bound.Where(b => b.JudgeId == null || !shown.Contains(b.JudgeId.Value)));
+                    dc.T_BIND_JUDGE_COURT_SESSION_CHRONOLOGies.InsertAllOnSubmit(shown
+                        .Where(id => !bound.Any(b => b.JudgeId == id) && !boundInHearings.Contains(id))
+                        .Select(id => new T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY { JudgeId = id, InstanceId = InstanceId, ChronologyId = InstanceId == null ? ChronologyId : null }));
+                    dc.SubmitChanges();
+                }
             }
             catch (Exception ex) {
                 L.Exception(ex, "General exception");
