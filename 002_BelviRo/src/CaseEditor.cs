@@ -128,13 +128,13 @@ namespace BelviRo
             if (m_IsNew)
             {
                 m_DataContext.T_ACTs.InsertOnSubmit(m_Act);
+                m_IsNew = false;
             }
             fileEditor.Save(m_Act.T_FILEs);
 
             // A new case gets its ID here, which the properties and the file list are stored
             // under.
             m_DataContext.SubmitChanges();
-            m_IsNew = false;
 
             propertyValuesCtrl.Save(m_Act.ID, PropertyObjectType.Case);
             fileEditor.ObjectId = m_Act.ID;

@@ -52,10 +52,10 @@ namespace BelviRo
             if (m_IsNew)
             {
                 m_DataContext.T_CLAIMs.InsertOnSubmit(m_Claim);
+                m_IsNew = false;
             }
             fileEditor.Save(m_Claim.T_FILEs);
             m_DataContext.SubmitChanges();
-            m_IsNew = false;
 
             propertyValuesCtrl.Save(m_Claim.ID, PropertyObjectType.Claim);
             fileEditor.ObjectId = m_Claim.ID;
@@ -82,7 +82,7 @@ namespace BelviRo
                     if (m_IsNew)
                     {
                         // ActStateId is the only required reference, so a new claim starts active.
-                        m_Claim = new T_CLAIM { ActStateId = (int)CaseState.Active, ClaimDate = m_DataContext.GetSystemDate().Date };
+                        m_Claim = new T_CLAIM { ActStateId = (int)CaseState.Active };
                     }
 
                     comboStage.ItemsSource = m_DataContext.T_CLAIMS_STAGEs.OrderBy(x => x.NAME).ToList();

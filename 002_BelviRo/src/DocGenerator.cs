@@ -76,6 +76,8 @@ namespace BelviRo
                     foreach (T_INSTANCE instance in item.Value)
                         WriteInstance(body, instance);
                 }
+                // Word keeps a paragraph after a closing table.
+                body.Append(new Paragraph());
 
                 mainPart.Document.Save();
             }
@@ -270,17 +272,18 @@ namespace BelviRo
         /// <summary>
         /// A table with single borders, one row per array; an empty value gives an empty cell.
         /// </summary>
-        static Table MakeTable(IEnumerable<string[]> rows)
+        static Table MakeTable(List<string[]> rows)
         {
             Table table = new Table(new TableProperties(
                 new TableWidth() { Type = TableWidthUnitValues.Pct, Width = "5000" },
                 new TableBorders(
                     new TopBorder() { Val = BorderValues.Single, Size = 4 },
-                    new BottomBorder() { Val = BorderValues.Single, Size = 4 },
                     new LeftBorder() { Val = BorderValues.Single, Size = 4 },
+                    new BottomBorder() { Val = BorderValues.Single, Size = 4 },
                     new RightBorder() { Val = BorderValues.Single, Size = 4 },
                     new InsideHorizontalBorder() { Val = BorderValues.Single, Size = 4 },
                     new InsideVerticalBorder() { Val = BorderValues.Single, Size = 4 })));
+            table.Append(new TableGrid(rows.First().Select(x => new GridColumn())));
 
             foreach (string[] row in rows)
             {
