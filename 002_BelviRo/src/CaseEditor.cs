@@ -9,7 +9,6 @@ namespace BelviRo
     using System.Windows.Controls;
     using TelraDor;
     using BelleLor;
-    using BelviRo.Dictionaries;
 
     /// <summary>
     /// The case card: the case's own fields, its parties, its instances (each opened in its own

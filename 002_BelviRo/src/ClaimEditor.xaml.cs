@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelleLor;
 using TelraDor;
-using BelviRo.Dictionaries;
 
 namespace BelviRo
 {
