@@ -8,6 +8,16 @@ namespace BelviRo
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>
+        /// The bootstrapper declared in App.xaml is created here, before the application runs,
+        /// so that it is there to handle Startup.
+        /// </summary>
+        public App()
+        {
+            InitializeComponent();
+            FindResource("bootstrapper");
+        }
+
         public static string ProductVersion
         {
             get

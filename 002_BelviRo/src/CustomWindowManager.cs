@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 
-using WELVOLOR.Core;
 using Caliburn.Micro;
 using BelleLor;
 
@@ -31,7 +30,7 @@ namespace BelviRo
             var window = base.EnsureWindow(model, view, isDialog);
             
             // Both dictionaries must be merged before the style lookup below, otherwise
-            // FindResource cannot find StyleGrayWindow.
+            // FindResource cannot find MainGrayWindowStyle.
             window.Resources.MergedDictionaries.Add(new ResourceDictionary()
             {
                 Source = new Uri("/BelleLor;component/MainGrayStyles.xaml", UriKind.Relative)
@@ -40,7 +39,7 @@ namespace BelviRo
             {
                 Source = new Uri("/BelleLor;component/MainGrayWindowStyle.xaml", UriKind.Relative)
             });
-            window.Style = window.FindResource("StyleGrayWindow") as Style;
+            window.Style = window.FindResource("MainGrayWindowStyle") as Style;
             
             var vm = model as IHaveWindowSettings;
             if (vm != null)

@@ -1,4 +1,3 @@
-using Caliburn.Micro;
 using System;
 
 namespace BelviRo
@@ -19,7 +18,7 @@ namespace BelviRo
 
         void ShowException(ViewModelBase viewModel, Exception ex);
 
-        ViewManager.ShowOldDialogResult ShowOldDialog(Type editorType, long id, object param1);
+        ViewManager.ShowOldDialogResult ShowOldDialog(Type editorType, long id = -1, object param1 = null);
 
         void CloseView(bool save = false);
 

@@ -1,13 +1,11 @@
 namespace BelviRo
 {
     using Caliburn.Micro;
-    using WELVOLOR.Core;
     using BelleLor;
     using System;
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls;
-    using L = WELVOLOR.Core.L;
 
     public static class UserControlExtensions
     {

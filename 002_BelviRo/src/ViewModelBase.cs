@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Linq.Expressions;
 using WELVOLOR.Core;
+using BelleLor;
 
 namespace BelviRo
 {

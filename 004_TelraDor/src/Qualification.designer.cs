@@ -9,7 +9,7 @@ namespace TelraDor
 	using System;
 
 	[Table(Name="dbo.T_USER")]
-	public class T_USER : INotifyPropertyChanging, INotifyPropertyChanged
+	public class T_USER : INotifyPropertyChanging, INotifyPropertyChanged, BelleLor.ILoggedInUser
 	{
 		private long _ID;
 

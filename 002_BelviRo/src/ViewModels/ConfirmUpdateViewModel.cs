@@ -1,10 +1,10 @@
 using System.Windows;
 using BelviRo.Validation;
-using WELVOLOR.Core;
+using BelleLor;
 
 namespace BelviRo.ViewModels
 {
-	public class ConfirmUpdateViewModel : ValidatingScreen, IDialogWindowContent
+	public class ConfirmUpdateViewModel : ValidatingScreen, IDialogWindowContent, IHaveWindowSettings, IHaveDialogWindowSettings
 	{
 		public ConfirmUpdateViewModel()
 		{

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using WELVOLOR.Core;
+using BelleLor;
 using Orientation = System.Windows.Controls.Orientation;
 
 namespace BelviRo.ViewModels
@@ -62,8 +62,8 @@ namespace BelviRo.ViewModels
 					?? _Conductor as ISupportRights;
 				if (item != null)
 				{
-					if (item.EditAnyRight != null && item.EditAnyRight.Count() > 0 &&
-					    !AccessControl.HasAnyRight(item.EditAnyRight.ToArray()))
+					if (item.AddAnyRight != null && item.AddAnyRight.Count() > 0 &&
+					    !AccessControl.HasAnyRight(item.AddAnyRight.ToArray()))
 						return false;
 				}
 
@@ -128,7 +128,7 @@ namespace BelviRo.ViewModels
 					?? _Conductor as ISupportRights;
 				if (item != null)
 				{
-					if (item.EditAnyRight != null && item.EditAnyRight.Count() > 0 && !AccessControl.HasAnyRight(item.EditAnyRight.ToArray()))
+					if (item.RemoveAnyRight != null && item.RemoveAnyRight.Count() > 0 && !AccessControl.HasAnyRight(item.RemoveAnyRight.ToArray()))
 						return false;
 				}
 

@@ -1,4 +1,4 @@
-using AccessControl;
+using static BelviRo.AccessControl;
 using System.Collections.Generic;
 
 namespace BelviRo.ViewModels

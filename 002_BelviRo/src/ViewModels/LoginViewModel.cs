@@ -10,7 +10,7 @@ using BelleLor;
 
 namespace BelviRo.ViewModels
 {
-	public class LoginViewModel : ValidatingScreen, IDialogWindowContent
+	public class LoginViewModel : ValidatingScreen, IDialogWindowContent, IHaveWindowSettings, IHaveDialogWindowSettings
 	{
 		public LoginViewModel()
 		{
@@ -85,8 +85,8 @@ namespace BelviRo.ViewModels
 
 		public void OnApply()
 		{
-			WELVOLOR.Core.L.Debug("");
-			WELVOLOR.Core.L.Debug("Enter method:}");
+			L.Debug("");
+			L.Debug("Enter method:}");
 
 
 			try
@@ -134,13 +134,13 @@ namespace BelviRo.ViewModels
 			}
 			catch (Exception exc)
 			{
-				WELVOLOR.Core.L.Exception(exc, "General exception");
+				L.Exception(exc, "General exception");
 				WELVOLORMessageBox.ShowException(exc);
 			}
 			finally
 			{
-				WELVOLOR.Core.L.Debug("Leave method");
-				WELVOLOR.Core.L.Debug("");
+				L.Debug("Leave method");
+				L.Debug("");
 			}
 		}
 

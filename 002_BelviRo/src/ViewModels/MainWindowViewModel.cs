@@ -62,9 +62,7 @@ namespace BelviRo.ViewModels
             // then leaves the selection null instead of failing the window.
             try
             {
-                // The stored value is used as a position in GetAllItems, but the setter saves the
-                // enum's numeric value. The two agree only while the enum values run 0, 1, 2 and
-                // so on in declaration order.
+                // The stored value is the position of the choice in RecordsToLoadVariants.
                 this._SelectedRecordsToLoad = RecordsToLoadVariants.Skip(Properties.Settings.Default.CasesRecordsToLoadIndex).First();
             }
             catch { }
@@ -80,7 +78,6 @@ namespace BelviRo.ViewModels
             }
             // Each setter below appends to Items. Assigning a second time adds a duplicate tab.
             this.AllPaymentsList = paymentsListViewModel;
-            // This setter does not add to Items, so private persons is not a conducted tab here.
             this.PrivatePersonsListViewModel = privatePersonsListViewModel;
             this.ActiveCriminalList = new CriminalListViewModel(windowManager, criminalRepository, CriminalListViewModel.CriminalListMode.Active);
             this.ArchiveCriminalList = new CriminalListViewModel(windowManager, criminalRepository, CriminalListViewModel.CriminalListMode.Archived);
@@ -273,6 +270,8 @@ namespace BelviRo.ViewModels
             set
             {
                 this._PrivatePersonsListViewModel = value;
+                this.Items.Add(value);
+
                 NotifyOfPropertyChange(() => PrivatePersonsListViewModel);
             }
         }
@@ -341,9 +340,9 @@ namespace BelviRo.ViewModels
                 // A null selection is kept in memory but not written to settings.
                 if (value != null)
                 {
-                    // The enum's numeric value is saved, and the constructor reads it back as a
-                    // position in the variants list.
-                    Properties.Settings.Default.CasesRecordsToLoadIndex = (int)value.Value;
+                    // The position in the variants list is saved, and the constructor reads it
+                    // back as such.
+                    Properties.Settings.Default.CasesRecordsToLoadIndex = RecordsToLoadVariants.ToList().IndexOf(value);
                     Properties.Settings.Default.Save();
                 }
 
@@ -422,7 +421,7 @@ namespace BelviRo.ViewModels
             SpinnerVisibility = Visibility.Visible;
             // The search runs after a 700 ms delay. The finally block hides the spinner even when
             // Search throws.
-            WELVOLOR.Core.Deferred.Execute(() =>
+            Deferred.Execute(() =>
             {
                 try
                 {
