@@ -72,8 +72,10 @@ namespace BelviRo.Views
             Loaded += (sender, e) =>
             {
                 ProductEditions.ApplyEditionLimits(this);
+                settingsPanel.RefreshRights();
                 RefreshCases();
             };
+            AccessControl.CacheUpdated += () => Dispatcher.BeginInvoke(new Action(settingsPanel.RefreshRights));
             Closed += (sender, e) => _ClockTimer.Stop();
         }
 
