@@ -36,7 +36,7 @@ namespace BelviRo
             builder.RegisterType<PaymentsRepository>().AsSelf();
             builder.RegisterType<KadStatWriterSync>().As<IKadStatWriterSync>();
             builder.RegisterType<KadStatWriter>().As<IKadStatWriterAsync>().SingleInstance();
-            builder.RegisterType<KadStatWebTransport>().As<IReportWebTransport>();
+            builder.Register(c => new KadStatWebTransport(Properties.Settings.Default.KadStatServerUrl)).As<IReportWebTransport>();
             builder.RegisterType<KadStatReportGenerator>().As<IReportSender>();
             builder.RegisterType<KadStatService>().AsSelf().SingleInstance();
             builder.RegisterAssemblyTypes(typeof(JudBootstrapper).Assembly).Where(x => x.Name.EndsWith("ViewModel")).AsSelf();
@@ -84,7 +84,8 @@ namespace BelviRo
             AccessControl.SetLoggedInUser(LoginCtrl.m_LoggedInUser);
 
             Container.Resolve<IWindowManager>().ShowWindow(Container.Resolve<MainWindowViewModel>());
-            Container.Resolve<KadStatService>().Start();
+            if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.KadStatServerUrl))
+                Container.Resolve<KadStatService>().Start();
         }
 
         /// <summary>

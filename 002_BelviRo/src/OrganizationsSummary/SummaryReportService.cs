@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using BelleLor;
+using AccessControl = BelviRo.AccessControl;
 using BelviRo.PrivatePersons.Services;
 using ClosedXML.Excel;
 using TelraDor;

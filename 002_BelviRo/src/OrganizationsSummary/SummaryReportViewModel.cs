@@ -6,6 +6,7 @@ using BelviRo.PluginReports.ViewModels;
 using BelviRo;
 using TelraDor;
 using BelleLor;
+using AccessControl = BelviRo.AccessControl;
 
 namespace OrganizationsSummary
 {

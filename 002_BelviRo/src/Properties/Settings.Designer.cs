@@ -94,5 +94,41 @@ namespace BelviRo.Properties {
                 this["ArbitrToken"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://egrul.nalog.ru/")]
+        public string EgrulUrl {
+            get {
+                return ((string)(this["EgrulUrl"]));
+            }
+            set {
+                this["EgrulUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.googleapis.com/calendar/v3/")]
+        public string GoogleCalendarApiUri {
+            get {
+                return ((string)(this["GoogleCalendarApiUri"]));
+            }
+            set {
+                this["GoogleCalendarApiUri"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://stats.example/update.php")]
+        public string KadStatServerUrl {
+            get {
+                return ((string)(this["KadStatServerUrl"]));
+            }
+            set {
+                this["KadStatServerUrl"] = value;
+            }
+        }
     }
 }

@@ -1,4 +1,4 @@
-using static BelleLor.AccessControl;
+using static BelviRo.AccessControl;
 using Caliburn.Micro;
 using BelleLor;
 using TelraDor;

@@ -1,7 +1,8 @@
 namespace BelviRo.Payments.ViewModels
 {
     using BelleLor;
-    using static BelleLor.AccessControl;
+    using static BelviRo.AccessControl;
+    using AccessControl = BelviRo.AccessControl;
     using Caliburn.Micro;
     using BelviRo.Payments.Services;
     using BelviRo.Validation;

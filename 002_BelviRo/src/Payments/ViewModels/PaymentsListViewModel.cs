@@ -1,4 +1,4 @@
-using static BelleLor.AccessControl;
+using static BelviRo.AccessControl;
 using BelviRo.Payments.Services;
 using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;
 using BelviRo.ViewModels;

@@ -2,7 +2,7 @@
 
 using System;
 using System.Collections.Generic;
-using static BelleLor.AccessControl;
+using static BelviRo.AccessControl;
 using Caliburn.Micro;
 using BelviRo.ViewModels;
 using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;

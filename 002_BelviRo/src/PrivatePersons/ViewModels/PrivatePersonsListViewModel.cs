@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using static BelleLor.AccessControl;
+using static BelviRo.AccessControl;
 using Caliburn.Micro;
 using BelviRo.PrivatePersons.Services;
 using static BelviRo.TemplatedReports.Models.ObjectSelectorFilterParameter;

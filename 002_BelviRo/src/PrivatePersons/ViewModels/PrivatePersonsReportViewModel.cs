@@ -4,7 +4,7 @@ using BelviRo.Validation;
 using TelraDor;
 using BelviRo.ViewModels;
 using System.Windows;
-using static BelviRo.FileEditor;
+using static BelviRo.NewFileEditor;
 using WELVOLOR.Core;
 using BelleLor;
 
