@@ -1,7 +1,6 @@
 using BelviRo.TemplatedReports;
 using BelviRo.TemplatedReports.Models;
 using BelviRo.TemplatedReports.Services;
-using WELVOLOR.Core.Services;
 using BelleLor;
 using System;
 using System.Collections.Generic;
@@ -282,6 +281,34 @@ namespace BelviRo.TemplatedReports
                 vm.ApplyDisplayNameFilterToFilterTypes(args.Pattern);
 
                 args.DataSource = vm.FilterTypes;
+            }
+            catch (Exception ex)
+            {
+                L.Exception(ex);
+                WELVOLORMessageBox.ShowException(ex);
+            }
+            finally
+            {
+                L.Debug("Leave method");
+            }
+        }
+
+        private void textFilterParameterAutocomplete_PatternChanged(object sender, TextBoxAutoComplete.AutoCompleteArgs args)
+        {
+            L.Debug("Enter method:");
+            try
+            {
+                // The suggestions of an autocomplete parameter come from the row's field.
+                var vm = (sender as FrameworkElement)?.DataContext as FilterListItemViewModel;
+                if (vm == null)
+                {
+                    L.Warn("vm == null");
+                    return;
+                }
+
+                vm.ApplyPatternToAutocompleteVariants(args.Pattern);
+
+                args.DataSource = vm.AutocompleteVariants;
             }
             catch (Exception ex)
             {

@@ -1,6 +1,4 @@
 using System;
-using TelraDor.Models;
-using JudUtils;
 
 namespace BelviRo.TemplatedReports.Models
 {

@@ -24,6 +24,29 @@ namespace BelviRo.TemplatedReports.Models
             _FilterListItemViewModel = filterListItemViewModel;
         }
 
+        /// <summary>
+        /// Restores a persisted value. The fields are set directly, so nothing is pushed into the
+        /// filter item; the item may be null when the value is only used to filter a report run.
+        /// </summary>
+        public DateTimeRelativeValueEnumModel(FilterListItemViewModel filterListItemViewModel, DateTimeRelativeValue value)
+            : this(filterListItemViewModel)
+        {
+            _ValueEnum = new EnumItem<DateTimeRelativeValueEnum>(value.ValueEnum);
+            _SelectedDateTime = value.DateTime;
+        }
+
+        /// <summary>
+        /// The persisted form: the option, and the date only for the explicit-date option.
+        /// </summary>
+        public DateTimeRelativeValue ToDateTimeRelativeValue()
+        {
+            return new DateTimeRelativeValue()
+            {
+                ValueEnum = ValueEnum == null ? DateTimeRelativeValueEnum.DateTime : ValueEnum.Value,
+                DateTime = ValueEnum != null && ValueEnum.Value == DateTimeRelativeValueEnum.DateTime ? SelectedDateTime : null
+            };
+        }
+
         public EnumItem<DateTimeRelativeValueEnum> ValueEnum
         {
             get { return _ValueEnum; }
@@ -125,7 +148,8 @@ namespace BelviRo.TemplatedReports.Models
                 return false;
             }
 
-            return dateTimeRelativeValueEnumModel.ValueEnum.Equals(ValueEnum);
+            // With the explicit-date option the chosen date must match too, as in GetHashCode.
+            return ValueEnum.Value != DateTimeRelativeValueEnum.DateTime || dateTimeRelativeValueEnumModel.SelectedDateTime == SelectedDateTime;
         }
 
         /// <summary>

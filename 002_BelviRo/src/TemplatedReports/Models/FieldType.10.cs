@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using TelraDor;
-using BelviRo.WPFClient;
 using BelviRo.TemplatedReports.Models;
 using Caliburn.Micro;
 

@@ -9,7 +9,7 @@ namespace BelviRo.TemplatedReports.Models
         /// Filters claims by their net payment total, where incoming counts as positive and
         /// outgoing as negative. Example: incoming 100, outgoing 30 and a removed 50 give 70.
         /// </summary>
-        private Func<IQueryable, ReportFilterComparison, object, VeltatecDataContext, IQueryable> paymentsSumFilteringExpression =
+        private static Func<IQueryable, ReportFilterComparison, object, VeltatecDataContext, IQueryable> paymentsSumFilteringExpression =
             (query, comparison, filterParameter, dataContext) => {
                 // The query must hold T_CLAIM rows, and the filter value should be a decimal,
                 // since any other type becomes null.

@@ -1,4 +1,3 @@
-using EntityDbAdapter;
 using TelraDor;
 using System;
 using System.Collections.Generic;
@@ -18,12 +17,8 @@ namespace BelviRo.TemplatedReports.Models
             {
                 // Each property read builds a new FieldType, so callers never share one instance.
                 return new FieldType() {
-                    Name = "Виконавці (список унікальних)",
-                    TryGetSelectorTable = (dataContext) => {
-                        // Null tells the caller that this field has no selector table.
-                        return null;
-                    },
-                    FilterMethodCreator = new FilterMethod((query, comparison, filterParameter, dataContext) =>
+                    DisplayName = "Виконавці (список унікальних)",
+                    FilterCallback = new DelegateFilter((query, comparison, filterParameter, dataContext) =>
                     {
                         // The as-casts give null on a query or parameter of another type, and the
                         // code after them dereferences both without a check.
@@ -44,7 +39,7 @@ namespace BelviRo.TemplatedReports.Models
                         // Comparisons other than Equal and NotEqual return the query unfiltered.
                         return cases;
                     }),
-                    ExpressionCreator = new CreatingExpression((dataContext) => Caster.Expr<T_CASE_INSPECTION, IEnumerable<EmployeeStruct>>(x => x.T_MINEMPLOYEE_CASE_INSPECTIONs.Where(c => c.EmploeeTypeId == 2).Select(c => new EmployeeStruct() { Surname = c.T_MINISTRY_EMPLOYEE.SURNAME, Name = c.T_MINISTRY_EMPLOYEE.NAME, Patronymic = c.T_MINISTRY_EMPLOYEE.PATRONYMIC })))
+                    GetSelectorExpressionCallback = new DelegateGetSelectorExpression((dataContext) => Caster.Expr<T_CASE_INSPECTION, IEnumerable<EmployeeStruct>>(x => x.T_MINEMPLOYEE_CASE_INSPECTIONs.Where(c => c.EmploeeTypeId == 2).Select(c => new EmployeeStruct() { Surname = c.T_MINISTRY_EMPLOYEE.SURNAME, Name = c.T_MINISTRY_EMPLOYEE.NAME, Patronymic = c.T_MINISTRY_EMPLOYEE.PATRONYMIC })))
                 };
             }
         }
@@ -58,9 +53,8 @@ namespace BelviRo.TemplatedReports.Models
             {
                 return new FieldType()
                 {
-                    Name = "Сума стягнень",
-                    TryGetSelectorTable = (dataContext) => null,
-                    FilterMethodCreator = new FilterMethod((query, comparison, filterParameter, dataContext) =>
+                    DisplayName = "Сума стягнень",
+                    FilterCallback = new DelegateFilter((query, comparison, filterParameter, dataContext) =>
                     {
                         IQueryable<T_CASE_EXECUTORY> executory = query as IQueryable<T_CASE_EXECUTORY>;
                         decimal? sum = filterParameter as decimal?;
@@ -90,9 +84,8 @@ namespace BelviRo.TemplatedReports.Models
             {
                 return new FieldType()
                 {
-                    Name = "Сума фактичного стягнення",
-                    TryGetSelectorTable = (dataContext) => null,
-                    FilterMethodCreator = new FilterMethod((query, comparison, filterParameter, dataContext) =>
+                    DisplayName = "Сума фактичного стягнення",
+                    FilterCallback = new DelegateFilter((query, comparison, filterParameter, dataContext) =>
                     {
                         IQueryable<T_CASE_EXECUTORY> executory = query as IQueryable<T_CASE_EXECUTORY>;
                         decimal? recoveredSum = filterParameter as decimal?;
@@ -121,13 +114,9 @@ namespace BelviRo.TemplatedReports.Models
             {
                 return new FieldType()
                 {
-                    Name = "Результат стягнення",
-                    TryGetSelectorTable = (dataContext) => new SelectorListTable { 
-                        TableName = nameof(T_DICTIONARY_MANUAL),
-                        NameFilter = dataContext.V_DICTIONARY_MANUALs.Where(x => x.DICMAN_TABLE_NAME == "T_JUD_PROCEED_RESULT").Select(x => x.g_list1).Distinct().ToList(),
-                        KeyFilter = dataContext.T_DICTIONARY_MANUALs.Where(x => x.TABLE_NAME == "T_JUD_PROCEED_RESULT").Select(x => x.KEY).Distinct().ToList()
-                    },
-                    FilterMethodCreator = new FilterMethod((query, comparison, filterParameter, dataContext) =>
+                    DisplayName = "Результат стягнення",
+                    ObjectSelectorType = typeof(T_EXECUTORY_PRECESS_RESULT),
+                    FilterCallback = new DelegateFilter((query, comparison, filterParameter, dataContext) =>
                     {
                         IQueryable<T_CASE_EXECUTORY> executory = query as IQueryable<T_CASE_EXECUTORY>;
 

@@ -20,7 +20,7 @@ namespace BelviRo.TemplatedReports.Models
         {
             // Each branch differs only in the entity type given to Caster.Expr. Any change to the
             // adapter projection has to be made in all four branches.
-            if (propertyObjectType == PropertyObjectType.Act)
+            if (propertyObjectType == PropertyObjectType.Case)
             {
                 // PropertiesCount counts only the values stored for this object type. Value takes
                 // the first value for this property and object id. If there is no value row, the
@@ -54,7 +54,7 @@ namespace BelviRo.TemplatedReports.Models
                                     PropertyType = propertyType
                                 }).FirstOrDefault());
             }
-            else if (propertyObjectType == PropertyObjectType.CaseExecutory)
+            else if (propertyObjectType == PropertyObjectType.Executary)
             {
                 // The projection is the same as for acts, but for T_CASE_EXECUTORY rows.
                 return
@@ -70,7 +70,7 @@ namespace BelviRo.TemplatedReports.Models
                                     PropertyType = propertyType
                                 }).FirstOrDefault());
             }
-            else if (propertyObjectType == PropertyObjectType.CaseInspection)
+            else if (propertyObjectType == PropertyObjectType.Inspection)
             {
                 // The projection is the same as for acts, but for T_CASE_INSPECTION rows.
                 return

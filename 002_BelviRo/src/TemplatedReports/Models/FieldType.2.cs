@@ -1,10 +1,4 @@
 using TelraDor;
-using TelraDor.BusinessLogic;
-using TelraDor.BusinessObjects;
-using TelraDor.Common;
-using TelraDor.Models;
-using TelraDor.Models.Load;
-using BelleLor.Win32;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,7 +40,7 @@ namespace BelviRo.TemplatedReports.Models
                 #region Stories
 
                 {
-                    ReportType.Stories,
+                    ReportType.Cases,
 
                     new List<FieldType>
                     {
@@ -108,6 +102,8 @@ namespace BelviRo.TemplatedReports.Models
 
                         },
 
+                        // Left out of the catalogue: T_ACT has no T_ACT_PERSON1 (claimant link), and no other field builds it.
+#if false
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseClaimant,
@@ -162,6 +158,7 @@ namespace BelviRo.TemplatedReports.Models
 
 
                         },
+#endif
 
                         new FieldType()
                         {
@@ -171,6 +168,8 @@ namespace BelviRo.TemplatedReports.Models
                             ObjectSelectorType = typeof(Dictionary_ActPers_List),
                             AllowGrouping = false,
 
+                            // T_ACT has no T_ACT_PERSON link; the defendants come from T_ACTPERSON_ACTs as in FieldType.5.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // The defendant filter reads T_ACT_PERSON, the same link the
@@ -205,9 +204,14 @@ namespace BelviRo.TemplatedReports.Models
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON.SHORT_NAME)
+#endif
+                            FilterCallback = new DelegateFilter(FiledTypes[0].GetQueryable),
+                            GetSelectorExpressionCallback = new DelegateGetSelectorExpression(FiledTypes[0].GetExpression)
 
                         },
 
+                        // Left out of the catalogue: T_ACT has no T_ACT_PERSON2 (interested party link), and no other field builds it.
+#if false
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseInterested,
@@ -252,7 +256,10 @@ namespace BelviRo.TemplatedReports.Models
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON2.SHORT_NAME)
 
                         },
+#endif
 
+                        // Left out of the catalogue: T_ACT has no T_ACT_PERSON3 (third party link), and no other field builds it.
+#if false
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseThirdParty,
@@ -295,12 +302,15 @@ namespace BelviRo.TemplatedReports.Models
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON3.SHORT_NAME)
 
                         },
+#endif
 
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseAbonentNumber,
                             DisplayName = "Номер абонента",
                             FilterParameterEditor = FilterParameterEditor.TextBox,
+                            // T_ACT has no T_ACT_PERSON links; the numbers come from T_ACTPERSON_ACTs as in FieldType.5.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // The abonent-number filter matches across all four person links
@@ -365,6 +375,9 @@ namespace BelviRo.TemplatedReports.Models
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON.AbonentNumber)
+#endif
+                            FilterCallback = new DelegateFilter(FiledTypes[1].GetQueryable),
+                            GetSelectorExpressionCallback = new DelegateGetSelectorExpression(FiledTypes[1].GetExpression)
 
                         },
 
@@ -380,9 +393,9 @@ namespace BelviRo.TemplatedReports.Models
                                 // autocomplete editor supplies text.
                                 var q = query as IQueryable<T_ACT>;
 
-                                // Null or a non-string parameter becomes null and is compared as
-                                // such.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name; null stays null and is
+                                // compared as such.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons; others leave the query alone.
                                 switch (comparison)
@@ -429,6 +442,8 @@ namespace BelviRo.TemplatedReports.Models
                             DisplayName = "Наименование суда",
                             FilterParameterEditor = FilterParameterEditor.ObjectSelector,
                             ObjectSelectorType = typeof(Dictionary_Court_List),
+                            // T_ACT has no T_COURT; the court of the latest instance is used as in FieldType.5.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // The court filter works by id, so renamed courts still match.
@@ -462,6 +477,9 @@ namespace BelviRo.TemplatedReports.Models
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_COURT.FullName)
+#endif
+                            FilterCallback = new DelegateFilter(FiledTypes[3].GetQueryable),
+                            GetSelectorExpressionCallback = new DelegateGetSelectorExpression(FiledTypes[3].GetExpression)
                         },
 
                         new FieldType()
@@ -476,8 +494,8 @@ namespace BelviRo.TemplatedReports.Models
                                 // text.
                                 var q = query as IQueryable<T_ACT>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons.
                                 switch (comparison)
@@ -526,8 +544,8 @@ namespace BelviRo.TemplatedReports.Models
                                 // The dispute type is matched by name.
                                 var q = query as IQueryable<T_ACT>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // Other comparisons leave the query unchanged.
                                 switch (comparison)
@@ -576,8 +594,8 @@ namespace BelviRo.TemplatedReports.Models
                                 // The subject of the dispute is matched by its Name column.
                                 var q = query as IQueryable<T_ACT>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons.
                                 switch (comparison)
@@ -626,8 +644,8 @@ namespace BelviRo.TemplatedReports.Models
                                 // The current stage is matched by name.
                                 var q = query as IQueryable<T_ACT>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // Other comparisons leave the query unchanged.
                                 switch (comparison)
@@ -1300,6 +1318,8 @@ namespace BelviRo.TemplatedReports.Models
                             FilterTypeEnum = FieldTypeEnum.CaseNextSessionDate,
                             DisplayName = "Дата следующего заседания",
                             FilterParameterEditor = FilterParameterEditor.DatePicker,
+                            // T_ACT has no T_ACT_TIMETABLE; the upcoming session is read from the chronology as in FieldType.6.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // Matches on any timetable entry of the case, not only the next
@@ -1377,6 +1397,9 @@ namespace BelviRo.TemplatedReports.Models
                                 return q;
                             },
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, DateTime?>(x => ((DateTime?)x.T_ACT_TIMETABLE.Where(y => y.DT_BEGIN > General.Now).OrderBy(y => y.DT_BEGIN).Select(y => y.DT_BEGIN).FirstOrDefault()))
+#endif
+                            FilterCallback = UpcomingSessionDate_Condition,
+                            GetSelectorExpressionCallback = UpcomingSessionDate_Emit
                         },
 
                         new FieldType()
@@ -1729,7 +1752,7 @@ namespace BelviRo.TemplatedReports.Models
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_MINISTRY_EMPLOYEE.FIO)
+                            GetSelectorExpressionCallback = MinistryEmployee_Emit
                         },
 
                         new FieldType()
@@ -1851,6 +1874,8 @@ namespace BelviRo.TemplatedReports.Models
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.NAME)
         },
 
+                        // Left out of the catalogue: T_ACT has no T_ACT_EMPLOYEE (executor links), and no other field builds it.
+#if false
         new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.CaseExecutor,
@@ -1894,7 +1919,10 @@ AllowGrouping = false,
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => ((x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_EMPLOYEE.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
 },
+#endif
 
+                        // Left out of the catalogue: T_ACT has no T_ACT_MINISTRY_GROUP (co-executor links), and no other field builds it.
+#if false
                         new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.CaseCoexecutor,
@@ -1938,6 +1966,7 @@ AllowGrouping = false,
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => ((x.T_ACT_MINISTRY_GROUP != null && x.T_ACT_MINISTRY_GROUP.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_MINISTRY_GROUP.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
 },
+#endif
 
                         new FieldType()
 {
@@ -1947,6 +1976,8 @@ FilterParameterEditor = FilterParameterEditor.ObjectSelector,
 ObjectSelectorType = typeof(Dictionary_ActPers_List),
 ObjectSelectorParam1 = Dictionary_ActPers_List.ActPersonViewMode.Groups,
 
+                            // T_ACT has no T_ACT_PERS_GROUP; the participants' groups are used as in FieldType.7.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // The participant group of the case, matched by id.
@@ -1979,13 +2010,18 @@ ObjectSelectorParam1 = Dictionary_ActPers_List.ActPersonViewMode.Groups,
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERS_GROUP.NAME)
+#endif
+                            FilterCallback = ObjectSelector.FilterSides.FilterCallback,
+                            GetSelectorExpressionCallback = ObjectSelector.ReportField_Present
 },
 
                         new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.CasePaymentsBalance,
 DisplayName = "Баланс по платежам",
-FilterParameterEditor = FilterParameterEditor.CurrencyBox,
+FilterParameterEditor = FilterParameterEditor.DecimalBox,
+                            // T_ACT has no PaymentSum; the balance is summed from T_PAYMENTs as in FieldType.8/.9.
+#if false
 FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // A money field for the payment balance.
@@ -2033,6 +2069,9 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                             },
 
 GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr((T_ACT x) => x.PaymentSum)
+#endif
+                            FilterCallback = new PaymentSumFilter().Apply,
+                            GetSelectorExpressionCallback = Get_PaymentsSumRemaining
 }
 
 }
@@ -2042,7 +2081,7 @@ GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr
                 #region PreTrial
 
                 {
-ReportType.PreTrial,
+ReportType.Claims,
 
                     new List<FieldType>
 {
@@ -2614,8 +2653,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                                 // The claim stage is matched by name.
                                 var q = query as IQueryable<T_CLAIM>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons.
                                 switch (comparison)
@@ -2987,7 +3026,7 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                                 // Returns the deferred query.
                                 return q;
                             },
-GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CLAIM, string>(x => x.T_MINISTRY_EMPLOYEE.FIO)
+GetSelectorExpressionCallback = Select_Judge
 },
 
 				new FieldType()
@@ -3108,8 +3147,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                                 // The dispute type is matched by name.
                                 var q = query as IQueryable<T_CLAIM>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons.
                                 switch (comparison)
@@ -3179,7 +3218,7 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                                 // Returns the deferred query.
                                 return q;
                             },
-GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CLAIM, string>(x => x.T_MINISTRY_EMPLOYEE1.FIO)
+GetSelectorExpressionCallback = new DelegateGetSelectorExpression(EmployeeOpinion)
 },
 
 				new FieldType()
@@ -3243,6 +3282,8 @@ ObjectSelectorType = typeof(Dictionary_MinDepartment_List),
 ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.JUDICAL_EMPLOEES,
 AllowGrouping = false,
 
+                            // T_CLAIM has no T_ACT_EMPLOYEE; the executors come from T_MINEMPLOYEE_CLAIMs as in FieldType.10.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // Executor link rows of the claim; closed rows count.
@@ -3275,6 +3316,9 @@ AllowGrouping = false,
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CLAIM, string>(x => ((x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_EMPLOYEE.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+#endif
+                            FilterCallback = PartyPlaintiffFilter,
+                            GetSelectorExpressionCallback = new DelegateGetSelectorExpression(PartyPlaintiff)
 },
 
 				new FieldType()
@@ -3286,6 +3330,8 @@ ObjectSelectorType = typeof(Dictionary_MinDepartment_List),
 ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES,
 AllowGrouping = false,
 
+                            // T_CLAIM has no T_ACT_MINISTRY_GROUP; the co-executors come from T_MINEMPLOYEE_CLAIMs as in FieldType.10.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // Co-executor group rows; closed rows count.
@@ -3318,13 +3364,18 @@ AllowGrouping = false,
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CLAIM, string>(x => ((x.T_ACT_MINISTRY_GROUP != null && x.T_ACT_MINISTRY_GROUP.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_MINISTRY_GROUP.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+#endif
+                            FilterCallback = PartyDefendantFilter,
+                            GetSelectorExpressionCallback = new DelegateGetSelectorExpression(PartyDefendant)
 },
 
 new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.ClaimPaymentsBalance,
 DisplayName = "Баланс по платежам",
-FilterParameterEditor = FilterParameterEditor.CurrencyBox,
+FilterParameterEditor = FilterParameterEditor.DecimalBox,
+                            // T_CLAIM has no PaymentsBalance; the filter sums T_PAYMENTs as in FieldType.11. No column: nothing builds the balance of a claim.
+#if false
 FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // A money field.
@@ -3372,6 +3423,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                             },
 
 GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr((T_CLAIM x) => x.PaymentsBalance)
+#endif
+                            FilterCallback = new DelegateFilter(paymentsSumFilteringExpression)
 }
 
 }
@@ -3381,7 +3434,7 @@ GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr
                 #region CaseInspection
 
                 {
-ReportType.CaseInspection,
+ReportType.Inspections,
 
                     new List<FieldType>
 {
@@ -3397,8 +3450,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                                 // A query of another type becomes null.
                                 var q = query as IQueryable<T_CASE_INSPECTION>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons.
                                 switch (comparison)
@@ -3445,8 +3498,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                                 // The inspection stage is matched by name.
                                 var q = query as IQueryable<T_CASE_INSPECTION>;
 
-                                // Any non-string parameter becomes null.
-                                string prm = filterParameter as string;
+                                // The picked object gives its name.
+                                string prm = filterParameter?.ToString();
 
                                 // The four text comparisons.
                                 switch (comparison)
@@ -4233,7 +4286,10 @@ GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr
 				// Returns the deferred query.
 				return q;
 			},
+// No column: T_MINISTRY_EMPLOYEE has no FIO, and nothing builds the name of an inspection's executor.
+#if false
 GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => x.T_MINISTRY_EMPLOYEE.FIO)
+#endif
 },
 			new FieldType()
 			{
@@ -4286,6 +4342,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                             },
 GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => x.T_MINISTRY_DEPARTMENT.NAME)
 },
+				// Left out of the catalogue: T_CASE_INSPECTION has no T_ACT_EMPLOYEE (executor links), and no other field builds it.
+#if false
 				new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.InspectionExecutors,
@@ -4328,6 +4386,7 @@ AllowGrouping = false,
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => ((x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_EMPLOYEE.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
 },
+#endif
 
 				new FieldType()
 {
@@ -4338,6 +4397,8 @@ ObjectSelectorType = typeof(Dictionary_MinDepartment_List),
 ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES,
 AllowGrouping = false,
 
+                            // T_CASE_INSPECTION has no T_ACT_MINISTRY_GROUP; the co-executors come from T_MINEMPLOYEE_CASE_INSPECTIONs as in FieldType.12.
+#if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
                                 // Co-executor group rows; closed rows count.
@@ -4370,6 +4431,9 @@ AllowGrouping = false,
                             },
 
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => ((x.T_ACT_MINISTRY_GROUP != null && x.T_ACT_MINISTRY_GROUP.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_MINISTRY_GROUP.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+#endif
+                            FilterCallback = ExecutorUniqueList.FilterCallback,
+                            GetSelectorExpressionCallback = ExecutorUniqueList.GetSelectorExpressionCallback
 }
 
 }
@@ -4379,7 +4443,7 @@ AllowGrouping = false,
                 #region Executory Process
 
 				{
-					ReportType.ExecutoryProcess,
+					ReportType.Executions,
 
 					new List<FieldType>    
 					{
@@ -4928,8 +4992,8 @@ AllowGrouping = false,
 								// The process result is matched by name.
 								var q = query as IQueryable<T_CASE_EXECUTORY>;
 
-								// Any non-string parameter becomes null.
-								string prm = filterParameter as string;
+								// The picked object gives its name.
+								string prm = filterParameter?.ToString();
 
 								// The four text comparisons.
 								switch (comparison)
@@ -5087,7 +5151,7 @@ AllowGrouping = false,
 								// Returns the deferred query.
 								return q;
 							},
-							GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_EXECUTORY, string>(x => x.T_MINISTRY_EMPLOYEE.FIO)
+							GetSelectorExpressionCallback = new DelegateGetSelectorExpression(ExecutorSelector)
 						},
 						new FieldType()
 						{
@@ -5183,7 +5247,7 @@ AllowGrouping = false,
 								return q;
 							},
 
-							GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_EXECUTORY, string>(x => x.T_MINISTRY_EMPLOYEE.FIO)
+							GetSelectorExpressionCallback = new DelegateGetSelectorExpression(ExecutorSelector)
 						},
 
 						new FieldType()
@@ -5195,6 +5259,8 @@ AllowGrouping = false,
 							ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.JUDICAL_EMPLOEES,
 							AllowGrouping = false,
 
+							// T_CASE_EXECUTORY has no T_CASE_RECEIVING; the co-executors come from T_MINEMPLOYEE_CASE_EXECUTORies as in FieldType.13.
+#if false
 							FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
 							{
 								// Co-executors come through the linked T_CASE_RECEIVING record's
@@ -5227,6 +5293,9 @@ AllowGrouping = false,
 								return q;
 							},
 							GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_EXECUTORY, string>(x => ((x.T_CASE_RECEIVING != null && x.T_CASE_RECEIVING.T_CASE_RECEIVING_MINISTRY.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_CASE_RECEIVING.T_CASE_RECEIVING_MINISTRY.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+#endif
+							FilterCallback = new DelegateFilter(EmployeeControllerFilter),
+							GetSelectorExpressionCallback = new DelegateGetSelectorExpression(EmployeeControllerSelector)
 						}
 					}
 				}
@@ -5246,24 +5315,6 @@ AllowGrouping = false,
             // is not kept.
             new ReportTemplateFields2();
         }
-
-        /// <summary>
-        /// Chooses the editor control, which in turn decides the runtime type the filter callback
-        /// receives.
-        /// </summary>
-        public FilterParameterEditor FilterParameterEditor { get; set; }
-
-        /// <summary>
-        /// Narrows a query by the chosen comparison and parameter; it must receive a query of its
-        /// report's entity type.
-        /// </summary>
-        public DelegateFilter FilterCallback { get; set; }
-
-        /// <summary>
-        /// Gives the column value; it has to stay translatable to SQL, since the selectors are
-        /// expression trees.
-        /// </summary>
-        public DelegateGetSelectorExpression GetSelectorExpressionCallback { get; set; }
 
     }
 }

@@ -6,7 +6,6 @@ using System.Data.Linq;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using BelviRo.Models;
 
 namespace BelviRo.TemplatedReports.Models
 {
@@ -62,7 +61,8 @@ namespace BelviRo.TemplatedReports.Models
         /// <summary>
         /// Builds the comparisons allowed for the current editor on each read. Selector and combo
         /// editors allow only Equal and NotEqual. Text editors also allow Contains and NotContains.
-        /// Number and date editors add the ordering comparisons. A checker allows only Equal. An
+        /// Number and date editors add the ordering comparisons; the money editor, whose
+        /// parameter is a CostFilterParameter, has the inclusive ones and Between. A checker allows only Equal. An
         /// editor not listed here returns an empty list.
         /// </summary>
         public IEnumerable<ReportFilterComparison> AllowedComparisonTypes
@@ -82,6 +82,8 @@ namespace BelviRo.TemplatedReports.Models
                         res = new List<ReportFilterComparison>() { ReportFilterComparison.Equal, ReportFilterComparison.NotEqual, ReportFilterComparison.Contains, ReportFilterComparison.NotContains };
                         break;
                     case BelviRo.TemplatedReports.Models.FilterParameterEditor.CurrencyBox:
+                        res = new List<ReportFilterComparison>() { ReportFilterComparison.Equal, ReportFilterComparison.NotEqual, ReportFilterComparison.LessThanOrEqual, ReportFilterComparison.GreaterThanOrEqual, ReportFilterComparison.Between };
+                        break;
                     case BelviRo.TemplatedReports.Models.FilterParameterEditor.DatePicker:
                     case BelviRo.TemplatedReports.Models.FilterParameterEditor.IntegerBox:
                     case BelviRo.TemplatedReports.Models.FilterParameterEditor.DecimalBox:
@@ -203,34 +205,34 @@ namespace BelviRo.TemplatedReports.Models
                                     FilterParameterEditor filterParameterEditor = FilterParameterEditor.TextBox;
                                     switch (p.PropertyType)
                                     {
-                                        case PropertyType.PT_STRING:
+                                        case PropertyType.Text:
                                             filterParameterEditor = FilterParameterEditor.TextBox;
                                             break;
-                                        case PropertyType.PT_MEMO:
+                                        case PropertyType.TextArea:
                                             filterParameterEditor = FilterParameterEditor.MultilineTextBox;
                                             break;
-                                        case PropertyType.PT_INTEGER:
+                                        case PropertyType.Integer:
                                             filterParameterEditor = FilterParameterEditor.IntegerBox;
                                             break;
-                                        case PropertyType.PT_FLOAT:
+                                        case PropertyType.Decimal:
                                             filterParameterEditor = FilterParameterEditor.DecimalBox;
                                             break;
-                                        case PropertyType.PT_CURRENCY:
+                                        case PropertyType.Currency:
                                             filterParameterEditor = FilterParameterEditor.CurrencyBox;
                                             break;
-                                        case PropertyType.PT_DATE:
+                                        case PropertyType.Date:
                                             filterParameterEditor = FilterParameterEditor.DatePicker;
                                             break;
-                                        case PropertyType.PT_DATETIME:
+                                        case PropertyType.DateTime:
                                             filterParameterEditor = FilterParameterEditor.DateTimePicker;
                                             break;
-                                        case PropertyType.PT_BOOL:
+                                        case PropertyType.Boolean:
                                             filterParameterEditor = FilterParameterEditor.Checker;
                                             break;
-                                        case PropertyType.PT_COMBO:
+                                        case PropertyType.Enumerator:
                                             filterParameterEditor = FilterParameterEditor.ComboBox;
                                             break;
-                                        case PropertyType.PT_DICTIONARY:
+                                        case PropertyType.DictionaryValues:
                                             filterParameterEditor = FilterParameterEditor.Autocomplete;
                                             if (string.IsNullOrWhiteSpace(p.DictionaryObjectTypeName))
                                             {
@@ -254,30 +256,30 @@ namespace BelviRo.TemplatedReports.Models
                                                 L.Exception(ex, "Type.GetType(p.DictionaryObjectTypeName) exception; p.DictionaryObjectTypeName={0}, p.Name={1}", p.DictionaryObjectTypeName, p.Name);
                                             }
                                             break;
-                                        case PropertyType.PT_RASSMOTR:
+                                        case PropertyType.Court:
                                             filterParameterEditor = FilterParameterEditor.ObjectSelector;
                                             tObjectSelectorType = typeof(Dictionary_Court_List);
                                             break;
-                                        case PropertyType.PT_ORGANIZATION:
-                                            filterParameterEditor = FilterParameterEditor.ObjectSelector;
-                                            tObjectSelectorType = typeof(Dictionary_MinDepartment_List);
-                                            tObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.DEPARTMENTS;
-                                            break;
-                                        case PropertyType.PT_OFFICIAL:
-                                            filterParameterEditor = FilterParameterEditor.ObjectSelector;
-                                            tObjectSelectorType = typeof(Dictionary_MinDepartment_List);
-                                            tObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES;
-                                            break;
-                                        case PropertyType.PT_PODRAZDELENIE:
+                                        case PropertyType.Organization:
                                             filterParameterEditor = FilterParameterEditor.ObjectSelector;
                                             tObjectSelectorType = typeof(Dictionary_MinDepartment_List);
                                             tObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.ORGANIZATIONS;
                                             break;
-                                        case PropertyType.PT_ACTPERS:
+                                        case PropertyType.Employee:
+                                            filterParameterEditor = FilterParameterEditor.ObjectSelector;
+                                            tObjectSelectorType = typeof(Dictionary_MinDepartment_List);
+                                            tObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES;
+                                            break;
+                                        case PropertyType.Department:
+                                            filterParameterEditor = FilterParameterEditor.ObjectSelector;
+                                            tObjectSelectorType = typeof(Dictionary_MinDepartment_List);
+                                            tObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.DEPARTMENTS;
+                                            break;
+                                        case PropertyType.Persons:
                                             filterParameterEditor = FilterParameterEditor.ObjectSelector;
                                             tObjectSelectorType = typeof(Dictionary_ActPers_List);
                                             break;
-                                        case PropertyType.PT_JRNL_DICTIONARY:
+                                        case PropertyType.Results:
                                             filterParameterEditor = FilterParameterEditor.Autocomplete;
                                             if (string.IsNullOrWhiteSpace(p.DictionaryObjectTypeName))
                                             {
@@ -303,27 +305,27 @@ namespace BelviRo.TemplatedReports.Models
                                     // not used by this code.
                                     switch (p.PropertyObjectType)
                                     {
-                                        case PropertyObjectType.POT_CASE: // 1
+                                        case PropertyObjectType.Case: // 1
                                             reportType = ReportType.Cases;
                                             archMode = ArchMode.CurrentOnly;
                                             break;
-                                        case PropertyObjectType.POT_GROUP: // 2
+                                        case PropertyObjectType.FirstInstance: // 2
                                             break;
-                                        case PropertyObjectType.POT_EXMEETING: // 3
+                                        case PropertyObjectType.Appeal: // 3
                                             break;
-                                        case PropertyObjectType.POT_EXMEETINGFULL: // 4
+                                        case PropertyObjectType.Cassation: // 4
                                             break;
-                                        case PropertyObjectType.POT_EXECUTION: // 5
+                                        case PropertyObjectType.Executary: // 5
                                             reportType = ReportType.Executions;
                                             break;
-                                        case PropertyObjectType.POT_PERSON: // 6
+                                        case PropertyObjectType.Supervision: // 6
                                             break;
-                                        case PropertyObjectType.POT_PRESENT: // 7
+                                        case PropertyObjectType.SupervisionSupCourt: // 7
                                             break;
-                                        case PropertyObjectType.POT_INSPECTION: // 8
+                                        case PropertyObjectType.Inspection: // 8
                                             reportType = ReportType.Inspections;
                                             break;
-                                        case PropertyObjectType.POT_CLAIM: // 9
+                                        case PropertyObjectType.Claim: // 9
                                             reportType = ReportType.Claims;
                                             break;
                                     }
@@ -346,8 +348,9 @@ namespace BelviRo.TemplatedReports.Models
                                             FilterCallback = (query, comparison, filterParameter, dataContext) =>
                                             {
                                                 // The filter accepts a single long, int or short, or
-                                                // a sequence of one of them. Each value is turned
-                                                // into a string id for SelectObjectByCustomProperty.
+                                                // a sequence of one of them, the objects picked in a
+                                                // selector, or a text. Each value is turned into a
+                                                // string for SelectObjectByCustomProperty.
                                                 // Any other parameter type throws. The check order
                                                 // matters only in that sequences and scalars are
                                                 // told apart by their runtime type.
@@ -376,6 +379,14 @@ namespace BelviRo.TemplatedReports.Models
                                                 {
                                                     ids = new List<string>() { ((short)filterParameter).ToString() };
                                                 }
+                                                else if (filterParameter is ObjectSelectorFilterParameter)
+                                                {
+                                                    ids = (filterParameter as ObjectSelectorFilterParameter).ObjectDefinitions.Select(fp => fp.Id.ToString()).ToList();
+                                                }
+                                                else if (filterParameter is string)
+                                                {
+                                                    ids = new List<string>() { (string)filterParameter };
+                                                }
                                                 else
                                                 {
                                                     throw new ArgumentException();
@@ -385,20 +396,19 @@ namespace BelviRo.TemplatedReports.Models
                                                             p.PropertyObjectType,
                                                             p.PropertyType,
                                                             ids);
-                                                IQueryable<T_OBJECT> tQery = null;
-                                                // Equal keeps rows that match one of the ids through
-                                                // an inner join. NotEqual keeps rows that have no
-                                                // match, using a group join and then !Any, which
-                                                // works like an anti-join. Every other comparison
+                                                IQueryable tQery = null;
+                                                // Equal keeps rows whose ID is among the matching
+                                                // objects. NotEqual keeps rows that have no match,
+                                                // which works like an anti-join. Every other comparison
                                                 // throws, even the ones that AllowedComparisonTypes
                                                 // offers for text or numeric editors.
                                                 switch (comparison)
                                                 {
                                                     case ReportFilterComparison.Equal:
-                                                        tQery = query.Join(tSelectByCustomProperty, o => o.ObjectId, s => s.ObjectId, (o, s) => o);
+                                                        tQery = query.WhereObjectIdIn(tSelectByCustomProperty.Select(s => s.ObjectId), true);
                                                         break;
                                                     case ReportFilterComparison.NotEqual:
-                                                        tQery = query.GroupJoin(tSelectByCustomProperty, o => o.ObjectId, s => s.ObjectId, (o, ss) => new { o = o, ss = ss }).Where(h => !h.ss.Any()).Select(h => h.o);
+                                                        tQery = query.WhereObjectIdIn(tSelectByCustomProperty.Select(s => s.ObjectId), false);
                                                         break;
                                                     default:
                                                         throw new ArgumentException();
@@ -407,10 +417,7 @@ namespace BelviRo.TemplatedReports.Models
                                             },
                                             GetSelectorExpressionCallback = (dataContext) =>
                                             {
-                                                return dataContext.Fn_SelectObjectByCustomProperty(
-                                                            p.Id,
-                                                            p.PropertyObjectType,
-                                                            p.PropertyType).Select(x => x.Value);
+                                                return p_ActCustomPropertiesSelector(p.Id, p.PropertyType, p.PropertyObjectType, dataContext);
                                             },
                                             ObjectSelectorType = tObjectSelectorType,
                                             ObjectSelectorParam1 = tObjectSelectorParam1

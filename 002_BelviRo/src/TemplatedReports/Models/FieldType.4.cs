@@ -55,12 +55,12 @@ namespace BelviRo.TemplatedReports.Models
                     Type convertToType = null;
                     switch (PropertyType)
                     {
-                        case PropertyType.Unknown:
+                        case PropertyType.NA:
                             break;
-                        case PropertyType.Char:
+                        case PropertyType.Enumerator:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.String:
+                        case PropertyType.Text:
                             convertToType = typeof(string);
                             break;
                         case PropertyType.Integer:
@@ -69,8 +69,8 @@ namespace BelviRo.TemplatedReports.Models
                         case PropertyType.Decimal:
                             convertToType = typeof(decimal);
                             break;
-                        case PropertyType.Double:
-                            // Double kinds convert to decimal, so ConvertedValue never holds a
+                        case PropertyType.Currency:
+                            // Currency kinds convert to decimal, so ConvertedValue never holds a
                             // double and the double and double? operators always return 0 or null.
                             convertToType = typeof(decimal);
                             break;
@@ -83,30 +83,30 @@ namespace BelviRo.TemplatedReports.Models
                         case PropertyType.Boolean:
                             convertToType = typeof(bool);
                             break;
-                        case PropertyType.Long:
-                            // Long kinds stay as text, so the int and decimal paths never see
-                            // them.
+                        case PropertyType.Persons:
+                            // Reference kinds (persons, courts, departments and the like) stay as
+                            // text, so the int and decimal paths never see them.
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.Memo:
+                        case PropertyType.TextArea:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.SomeObject:
+                        case PropertyType.Court:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.Email:
+                        case PropertyType.Department:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.Url:
+                        case PropertyType.Organization:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.Phone:
+                        case PropertyType.Employee:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.Image:
+                        case PropertyType.DictionaryValues:
                             convertToType = typeof(string);
                             break;
-                        case PropertyType.EntityId:
+                        case PropertyType.Results:
                             convertToType = typeof(string);
                             break;
                         default:

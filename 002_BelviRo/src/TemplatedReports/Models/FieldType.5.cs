@@ -24,7 +24,7 @@ namespace BelviRo.TemplatedReports.Models
                     {
                         return ((Expression<Func<T_ACT, IEnumerable<string>>>)
                                 (x => x.T_ACTPERSON_ACTs.Where(c => 
-                                    c.ACT_PERSON_TYPE == (long)PersonType.ActPersonType.Codefendant && c.IsIgnored == false).Select(c => c.T_ACT_PERSON.SHORT_NAME)))
+                                    c.ACT_PERSON_TYPE == (long)PersonType.Defendant && c.IsIgnored == false).Select(c => c.T_ACT_PERSON.SHORT_NAME)))
                                .Expr<T_ACT, IEnumerable<string>>();
                     }, (query, comparison, filterParameter, dataContext) =>
                     {
@@ -41,7 +41,7 @@ namespace BelviRo.TemplatedReports.Models
                                 result.Where(
                                     x =>
                                         x.T_ACTPERSON_ACTs.Any(
-                                            c => c.ACT_PERSON_TYPE == (long)PersonType.ActPersonType.Codefendant && ids.Contains(c.ACT_PERSON.Value) && c.IsIgnored == false));
+                                            c => c.ACT_PERSON_TYPE == (long)PersonType.Defendant && ids.Contains(c.ACT_PERSON.Value) && c.IsIgnored == false));
                         }
                         else if (comparison == ReportFilterComparison.NotEqual)
                         {
@@ -51,7 +51,7 @@ namespace BelviRo.TemplatedReports.Models
                                 result.Where(
                                     x =>
                                         x.T_ACTPERSON_ACTs.All(
-                                            c => c.IsIgnored == false && (c.ACT_PERSON_TYPE != (long)PersonType.ActPersonType.Codefendant || !ids.Contains(c.ACT_PERSON.Value))));
+                                            c => c.IsIgnored == false && (c.ACT_PERSON_TYPE != (long)PersonType.Defendant || !ids.Contains(c.ACT_PERSON.Value))));
                         }
 
                         return result;
@@ -198,6 +198,8 @@ namespace BelviRo.TemplatedReports.Models
         /// and the data context, and returns the narrowed query.
         /// </summary>
         public Func<IQueryable, ReportFilterComparison, object, VeltatecDataContext, IQueryable> GetQueryable { get; set; }
+
+        public FieldType() { }
 
         public FieldType(string title, Func<VeltatecDataContext, Expression> getExpression, Func<IQueryable, ReportFilterComparison, object, VeltatecDataContext, IQueryable> getQueryable)
         {

@@ -27,7 +27,7 @@ namespace BelviRo.TemplatedReports.Models
         /// <param name="filterParameter"></param>
         /// <param name="dataContext"></param>
         /// <returns></returns>
-        public IQueryable UpcomingSessionDate_Condition(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
+        public static IQueryable UpcomingSessionDate_Condition(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
         {
             // "Now" is read from the database, not from the local clock, so "upcoming" is judged
             // by the server's time.
@@ -124,7 +124,7 @@ namespace BelviRo.TemplatedReports.Models
         /// </summary>
         /// <param name="dataContext"></param>
         /// <returns></returns>
-        public Expression UpcomingSessionDate_Emit(VeltatecDataContext dataContext)
+        public static Expression UpcomingSessionDate_Emit(VeltatecDataContext dataContext)
         {
             DateTime now;
             using (var context = new VeltatecDataContext(DbSettingsCtrl.ConnectionString))
@@ -187,7 +187,7 @@ namespace BelviRo.TemplatedReports.Models
         /// </summary>
         /// <param name="dataContext"></param>
         /// <returns></returns>
-        public Expression MinistryEmployee_Emit(VeltatecDataContext dataContext) =>
+        public static Expression MinistryEmployee_Emit(VeltatecDataContext dataContext) =>
             Caster.Expr<T_ACT, EmployeeStruct>(x => new EmployeeStruct
             {
                 Surname = x.T_MINISTRY_EMPLOYEE.SURNAME,

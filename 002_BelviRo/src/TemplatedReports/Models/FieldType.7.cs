@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using TelraDor;
-using BelviRo.Other;
 using BelviRo;
 using ClosedXML.Excel;
 
@@ -16,27 +15,14 @@ namespace BelviRo.TemplatedReports.Models
         public class ObjectSelector
         {
             // Объявляет параметр фильтра по участникам дела
-            public static readonly FilterParameterDefinition FilterSides = new FilterParameterDefinition
+            public static readonly FieldType FilterSides = new FieldType
             {
-                Caption = "Список участников судебного дела",
-                // Значения, которые можно будет выбрать в качестве параметра фильтра
-                Operations = new ObservableCollectionEx<FilterParameterOperations>
-                {
-                    new FilterParameterOperations
-                    {
-                        // The comparison is stored by its enum name, so renaming
-                        // ReportFilterComparison members changes the stored values.
-                        Value = ReportFilterComparison.Equal.ToString(),
-                        Name = "Содержит хотя бы одного из",
-                    },
-                    new FilterParameterOperations
-                    {
-                        Value = ReportFilterComparison.NotEqual.ToString(),
-                        Name = "Не содержит ни одного из",
-                    }
-                },
+                DisplayName = "Список участников судебного дела",
+                // Значения, которые можно будет выбрать в качестве параметра фильтра: редактор выбора
+                // объектов даёт Equal ("Содержит хотя бы одного из") и NotEqual ("Не содержит ни одного из")
+                FilterParameterEditor = FilterParameterEditor.ObjectSelector,
                 // Функция, выполняющая фильтрацию
-                Filter = (query, comparison, filterParameter, dataContext) =>
+                FilterCallback = (query, comparison, filterParameter, dataContext) =>
                 {
                     // The filter expects a query over T_ACT. The parameter is expected to be an
                     // ObjectSelectorFilterParameter.
@@ -98,17 +84,8 @@ namespace BelviRo.TemplatedReports.Models
             };
 
             // Поле "Присутствующие участники"
-            public static IReportField ReportField_Present =>
-                new BaseReportField
-                {
-                    FieldId = new GuidReportFieldId("{91C4E64A-BE65-484C-A6E3-E158C286A8DB}"),
-                    Caption = "Присутствующие участники",
-                    EntityType = EntityTypes.T_ACT,
-                    //Содержимое ячейки "Динамически добавляемые в шаблон строки "
-                    ExpressionProvider = new ExpressionFieldProvider(
-                        GoverningBody: false,
-                        Present: true,
-                        FieldProvider: (dataContext) =>
+            public static DelegateGetSelectorExpression ReportField_Present =>
+                        (dataContext) =>
                         {
                             // Присутствующие на судебном заседании
                             Expression persons = System.Linq.Dynamic.Caster.Expr<T_ACT, IEnumerable<string>>(x =>
@@ -117,9 +94,7 @@ namespace BelviRo.TemplatedReports.Models
                             // group id. Two groups with the same name merge into one entry.
                             // Participants without a group produce a single null key.
                             return persons;
-                        }
-                    )
-                };
+                        };
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using System.Data;
 using TelraDor;
-using BelviRo.TemplatedReports.ParticipantDetailReports;
 namespace BelviRo.TemplatedReports.Models
 {
 	public partial class FieldType

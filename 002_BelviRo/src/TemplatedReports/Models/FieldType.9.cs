@@ -166,12 +166,6 @@ namespace BelviRo.TemplatedReports.Models
 
         #region Ведомство++
 
-        /// <summary> Ведомство++</summary>
-        public class DepartmentStruct
-        {
-            public string ShortName { get; set; }
-            public string Name { get; set; }
-        }
 
         /// <summary>
         /// Projects the claim's department into DepartmentStruct for a report column; property
@@ -206,13 +200,6 @@ namespace BelviRo.TemplatedReports.Models
 
         #region Судья++
 
-        /// <summary> Судья++</summary>
-        public class EmployeeStruct
-        {
-            public string Surname { get; set; }
-            public string Name { get; set; }
-            public string Patronymic { get; set; }
-        }
         /// <summary>
         /// Projects the judge (the claim's employee) into EmployeeStruct; each setter is found by
         /// name, so renaming a property breaks this at run time, not at compile time.

@@ -168,6 +168,11 @@ namespace BelviRo.TemplatedReports.Models
         CaseWatchCaseNumber,
         CaseWatchApplicant,
         CaseSuperWatchCaseNumber,
-        CaseSuperWatchApplicant
+        CaseSuperWatchApplicant,
+        /// <summary>
+        /// The date the first executor was set (T_ACT.FirtsExecutorSetDate); CaseMajorSetDate is
+        /// the date the current one was set.
+        /// </summary>
+        CaseFirstExecutorSetDate
     }
 }

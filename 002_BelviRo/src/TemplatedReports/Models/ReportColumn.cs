@@ -1,4 +1,3 @@
-using TelraDor.Models;
 
 namespace BelviRo.TemplatedReports.Models
 {

@@ -1,4 +1,3 @@
-using TelraDor.Models;
 
 namespace BelviRo.TemplatedReports.Models
 {
@@ -21,6 +20,7 @@ namespace BelviRo.TemplatedReports.Models
 
         #region Параметр фильтра
 
+        [Newtonsoft.Json.JsonConverter(typeof(FilterParameterJsonConverter))]
         public object Parameter { get; set; }
 
         #endregion

@@ -13,5 +13,9 @@ namespace BelviRo.TemplatedReports.Models
         GreaterThanOrEqual = 5,
         Contains = 6,
         NotContains = 7,
+        /// <summary>
+        /// Between two sums, both included (CostFilterParameter).
+        /// </summary>
+        Between = 8,
     }
 }

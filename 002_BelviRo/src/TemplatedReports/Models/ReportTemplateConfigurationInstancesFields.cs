@@ -4,9 +4,6 @@ using System.Linq;
 using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using TelraDor;
-using JudUniversal.TemplatedReports;
-using JudUniversal.TemplatedReports.Extensions;
-using PSKservice.Common.FilterParametrs;
 
 namespace BelviRo.TemplatedReports.Models
 {
@@ -492,9 +489,9 @@ namespace BelviRo.TemplatedReports.Models
 				},
 
 				// Надзор
-				GetInstanceCourtNameFieldType("Надзор", FieldTypeEnum.CaseWatchCourtName, InstanceType.Watch),
-				GetInstanceHistoryFieldType("Надзор", FieldTypeEnum.CaseWatchHistory, InstanceType.Watch),
-				GetInstanceNextCourtSessionFieldType("Надзор", FieldTypeEnum.CaseWatchNextMeeting, InstanceType.Watch),
+				GetInstanceCourtNameFieldType("Надзор", FieldTypeEnum.CaseWatchCourtName, InstanceType.WatchSubject),
+				GetInstanceHistoryFieldType("Надзор", FieldTypeEnum.CaseWatchHistory, InstanceType.WatchSubject),
+				GetInstanceNextCourtSessionFieldType("Надзор", FieldTypeEnum.CaseWatchNextMeeting, InstanceType.WatchSubject),
 				new FieldType
 				{
 					FilterTypeEnum = FieldTypeEnum.CaseWatchStartDate,
@@ -507,7 +504,7 @@ namespace BelviRo.TemplatedReports.Models
 						// to T_WATCH_SUBJECTs.
 						var instances = query as IQueryable<T_ACT>;
 						var filter = filterParameter as DateTimeRelativeValueEnumModel;
-						var instanceType = InstanceType.Watch;
+						var instanceType = InstanceType.WatchSubject;
 						if (filter != null)
 						{
 							DateTime? start, end;
@@ -551,7 +548,7 @@ namespace BelviRo.TemplatedReports.Models
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, DateTime?>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUBJECTs.FirstOrDefault().DT_START)
 				},
 				new FieldType
@@ -569,16 +566,16 @@ namespace BelviRo.TemplatedReports.Models
 						var ids = filter.ObjectDefinitions.Select(x => x.Id).ToList();
 						if (comparison == ReportFilterComparison.Equal)
 							instances = instances.Where(x =>
-								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUBJECTs.
+								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUBJECTs.
 									Any(v => v.T_WATCH_STAGE != null && ids.Contains(v.T_WATCH_STAGE.ID)));
 						else if (comparison == ReportFilterComparison.NotEqual)
 							instances = instances.Where(x =>
-								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUBJECTs.
+								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUBJECTs.
 									All(v => v.T_WATCH_STAGE == null || !ids.Contains(v.T_WATCH_STAGE.ID)));
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, string>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUBJECTs.FirstOrDefault().T_WATCH_STAGE.NAME)
 				},
 				new FieldType
@@ -596,22 +593,22 @@ namespace BelviRo.TemplatedReports.Models
 						{
 							case ReportFilterComparison.Equal:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.Any(v => (v.NUMBER ?? "") != "" && v.NUMBER == prm));
 								break;
 							case ReportFilterComparison.NotEqual:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.All(v => (v.NUMBER ?? "") == "" || v.NUMBER != prm));
 								break;
 							case ReportFilterComparison.Contains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.Any(v => (v.NUMBER ?? "") != "" && v.NUMBER.Contains(prm)));
 								break;
 							case ReportFilterComparison.NotContains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.Any(v => (v.NUMBER ?? "") != "" && !v.NUMBER.Contains(prm)));
 								break;
 
@@ -619,7 +616,7 @@ namespace BelviRo.TemplatedReports.Models
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, string>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUBJECTs.FirstOrDefault().NUMBER)
 				},
 				new FieldType
@@ -636,22 +633,22 @@ namespace BelviRo.TemplatedReports.Models
 						{
 							case ReportFilterComparison.Equal:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.Any(v => (v.COMPLAINT ?? "") != "" && v.COMPLAINT == prm));
 								break;
 							case ReportFilterComparison.NotEqual:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.All(v => (v.COMPLAINT ?? "") == "" || v.COMPLAINT != prm));
 								break;
 							case ReportFilterComparison.Contains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.Any(v => (v.COMPLAINT ?? "") != "" && v.COMPLAINT.Contains(prm)));
 								break;
 							case ReportFilterComparison.NotContains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUBJECTs.Any(v => (v.COMPLAINT ?? "") != "" && !v.COMPLAINT.Contains(prm)));
 								break;
 
@@ -659,14 +656,14 @@ namespace BelviRo.TemplatedReports.Models
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, string>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.Watch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSubject).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUBJECTs.FirstOrDefault().COMPLAINT)
 				},
 
 				// Надзор (Верховный суд РФ)
-				GetInstanceCourtNameFieldType("Надзор (ВС РФ)", FieldTypeEnum.CaseSuperWatchCourtName, InstanceType.SuperWatch),
-				GetInstanceHistoryFieldType("Надзор (ВС РФ)", FieldTypeEnum.CaseSuperWatchHistory, InstanceType.SuperWatch),
-				GetInstanceNextCourtSessionFieldType("Надзор (ВС РФ)", FieldTypeEnum.CaseSuperWatchNextMeeting, InstanceType.SuperWatch),
+				GetInstanceCourtNameFieldType("Надзор (ВС РФ)", FieldTypeEnum.CaseSuperWatchCourtName, InstanceType.WatchSupCourt),
+				GetInstanceHistoryFieldType("Надзор (ВС РФ)", FieldTypeEnum.CaseSuperWatchHistory, InstanceType.WatchSupCourt),
+				GetInstanceNextCourtSessionFieldType("Надзор (ВС РФ)", FieldTypeEnum.CaseSuperWatchNextMeeting, InstanceType.WatchSupCourt),
 				new FieldType
 				{
 					FilterTypeEnum = FieldTypeEnum.CaseSuperWatchStartDate,
@@ -679,7 +676,7 @@ namespace BelviRo.TemplatedReports.Models
 						// applied to T_WATCH_SUP_COURT_RFs.
 						var instances = query as IQueryable<T_ACT>;
 						var filter = filterParameter as DateTimeRelativeValueEnumModel;
-						var instanceType = InstanceType.SuperWatch;
+						var instanceType = InstanceType.WatchSupCourt;
 						if (filter != null)
 						{
 							DateTime? start, end;
@@ -723,7 +720,7 @@ namespace BelviRo.TemplatedReports.Models
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, DateTime?>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUP_COURT_RFs.FirstOrDefault().DT_START)
 				},
 				new FieldType
@@ -741,16 +738,16 @@ namespace BelviRo.TemplatedReports.Models
 						var ids = filter.ObjectDefinitions.Select(x => x.Id).ToList();
 						if (comparison == ReportFilterComparison.Equal)
 							instances = instances.Where(x =>
-								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUP_COURT_RFs.
+								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUP_COURT_RFs.
 									Any(v => v.T_WATCH_STAGE != null && ids.Contains(v.T_WATCH_STAGE.ID)));
 						else if (comparison == ReportFilterComparison.NotEqual)
 							instances = instances.Where(x =>
-								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUP_COURT_RFs.
+								x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().T_WATCH_SUP_COURT_RFs.
 									All(v => v.T_WATCH_STAGE == null || !ids.Contains(v.T_WATCH_STAGE.ID)));
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, string>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUP_COURT_RFs.FirstOrDefault().T_WATCH_STAGE.NAME)
 				},
 				new FieldType
@@ -768,22 +765,22 @@ namespace BelviRo.TemplatedReports.Models
 						{
 							case ReportFilterComparison.Equal:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.Any(v => (v.NUMBER ?? "") != "" && v.NUMBER == prm));
 								break;
 							case ReportFilterComparison.NotEqual:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.All(v => (v.NUMBER ?? "") == "" || v.NUMBER != prm));
 								break;
 							case ReportFilterComparison.Contains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.Any(v => (v.NUMBER ?? "") != "" && v.NUMBER.Contains(prm)));
 								break;
 							case ReportFilterComparison.NotContains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.Any(v => (v.NUMBER ?? "") != "" && !v.NUMBER.Contains(prm)));
 								break;
 
@@ -791,7 +788,7 @@ namespace BelviRo.TemplatedReports.Models
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, string>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUP_COURT_RFs.FirstOrDefault().NUMBER)
 				},
 				new FieldType
@@ -808,22 +805,22 @@ namespace BelviRo.TemplatedReports.Models
 						{
 							case ReportFilterComparison.Equal:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.Any(v => (v.COMPLAINT ?? "") != "" && v.COMPLAINT == prm));
 								break;
 							case ReportFilterComparison.NotEqual:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.All(v => (v.COMPLAINT ?? "") == "" || v.COMPLAINT != prm));
 								break;
 							case ReportFilterComparison.Contains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.Any(v => (v.COMPLAINT ?? "") != "" && v.COMPLAINT.Contains(prm)));
 								break;
 							case ReportFilterComparison.NotContains:
 								instances = instances.Where(x =>
-									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+									x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 										T_WATCH_SUP_COURT_RFs.Any(v => (v.COMPLAINT ?? "") != "" && !v.COMPLAINT.Contains(prm)));
 								break;
 
@@ -831,7 +828,7 @@ namespace BelviRo.TemplatedReports.Models
 						return instances;
 					},
 					GetSelectorExpressionCallback = dataContext => Caster.Expr<T_ACT, string>(x =>
-						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.SuperWatch).OrderByDescending(c => c.ID).FirstOrDefault().
+						x.T_INSTANCEs.Where(c => c.INSTANCE_TYPE == (long)InstanceType.WatchSupCourt).OrderByDescending(c => c.ID).FirstOrDefault().
 							T_WATCH_SUP_COURT_RFs.FirstOrDefault().COMPLAINT)
 				}
 			});

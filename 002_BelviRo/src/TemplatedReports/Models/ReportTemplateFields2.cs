@@ -5,14 +5,7 @@ using System.Linq;
 using System.Windows; 
 using System.Windows.Controls; 
 using System.Linq.Dynamic; 
-using BelviRo.Models;
-using BelviRo.Pages;
 using System.ComponentModel.DataAnnotations;
-using BelviRo.TemplatedReports.ObjectSelectors;
-using BelviRo.Reports;
-using BelviRo.Controls;
-using BelviRo.Reports.DatabasePrepare;
-using BelviRo.TemplatedReports.Definitions;
 using BelviRo.TemplatedReports.Models;
 
 namespace BelviRo.TemplatedReports.Models
@@ -116,7 +109,7 @@ namespace BelviRo.TemplatedReports.Models
                 },
                 new FieldType()
                 {
-                    FilterTypeEnum = FieldTypeEnum.CaseMajorSetDate,
+                    FilterTypeEnum = FieldTypeEnum.CaseFirstExecutorSetDate,
                     DisplayName = "Исполнитель назначен впервые",
                     FilterParameterEditor = FilterParameterEditor.DatePicker,
                     FilterCallback = (query, comparison, filterParameter, dataContext) =>

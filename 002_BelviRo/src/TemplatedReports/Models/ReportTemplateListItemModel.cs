@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using JudUtils;
 
 namespace BelviRo.TemplatedReports.Models
 {

@@ -56,6 +56,22 @@ namespace BelviRo.TemplatedReports.Models
 
     #region Private members
 
+    private IValidationRule<ReportTemplateViewModel> _FiltersErrorRule;
+
+    /// <summary>
+    /// The filters rule reports the first filter's error, which is known only when the rule is
+    /// checked, not when it is registered.
+    /// </summary>
+    public override string this[string columnName]
+    {
+      get
+      {
+        if (columnName == "Filters")
+          _FiltersErrorRule.Message(Filters.Where(x => !string.IsNullOrWhiteSpace(x.Error)).Select(x => x.Error).FirstOrDefault());
+        return base[columnName];
+      }
+    }
+
     /// <summary>
     /// Rewrites Order as the list position (0..Count-1); the Move*CanExecute checks read Order, so
     /// this must run after every add, remove or move or the arrows enable wrongly.

@@ -40,9 +40,9 @@ namespace BelviRo.TemplatedReports.Models
         .Condition(x => string.IsNullOrWhiteSpace(x.Name))
         .Message("Необходимо заполнить поле 'Название отчёта'");
 
-      this.AddValidationRule(x => x.Filters)
-        .Condition(x => Filters.Any(c => !string.IsNullOrWhiteSpace(c.Error)))
-        .Message(Filters.Where(x => !string.IsNullOrWhiteSpace(x.Error)).Select(x => x.Error).FirstOrDefault());
+      // The message is the first filter's error, set each time the rule is checked (this[]).
+      _FiltersErrorRule = this.AddValidationRule(x => x.Filters)
+        .Condition(x => Filters.Any(c => !string.IsNullOrWhiteSpace(c.Error)));
 
       //Проверяем, что колонки выбраны
       this.AddValidationRule(x => x.Columns)
