@@ -10,8 +10,8 @@ namespace BelviRo.TemplatedReports
 {
     /// <summary>
     /// The screen of report templates. A host shows it as it is (for example
-    /// m_Border.Child = new ReportTemplateListView() in ReportPanel); it loads the list each time
-    /// it becomes visible.
+    /// m_Border.Child = new ReportTemplateListView() in ReportPanel) or in its own window
+    /// (ShowDialog); it loads the list each time it becomes visible.
     /// </summary>
     public partial class ReportTemplateListView : UserControl
     {
@@ -24,6 +24,33 @@ namespace BelviRo.TemplatedReports
                 new ReportTemplateService(ViewManager.Default, new FileViewerService()),
                 new ReportTemplateCopyService());
             DataContext = _Model;
+        }
+
+        /// <summary>
+        /// The list in a window of its own, for a host that opens it from a menu or a button.
+        /// </summary>
+        public static void ShowDialog()
+        {
+            try
+            {
+                WELVOLORWindow window = new WELVOLORWindow();
+                window.Title = "Шаблоны отчётов";
+                window.MinHeight = 400;
+                window.MinWidth = 700;
+
+                window.buttonClose.Visibility = Visibility.Visible;
+                window.buttonCancel.Visibility = Visibility.Collapsed;
+                window.buttonApply.Visibility = Visibility.Collapsed;
+                window.buttonOK.Visibility = Visibility.Collapsed;
+
+                window.ContentGrid.Child = new ReportTemplateListView();
+                window.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                L.Exception(ex, "General exception", "");
+                WELVOLORMessageBox.ShowException(ex);
+            }
         }
 
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
