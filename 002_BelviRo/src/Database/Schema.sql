@@ -1,0 +1,1889 @@
+-- Database "JudicalSystem" (schema dbo), version 1.0.0: the first migration, which
+-- DistribUpdater.DoWork runs on a new (0.0.0) database in one transaction, batch by batch
+-- (a batch ends at a line "GO").
+-- The database is to be created with a Cyrillic collation (for example Cyrillic_General_CI_AS),
+-- since the text columns are VarChar.
+--
+-- Tables: one for each Table<T> of TelraDor.VeltatecDataContext and of BelleLor's
+-- ActivationDataContext and UpdaterDataContext, as their [Table]/[Column] attributes give them;
+-- foreign keys from their [Association(IsForeignKey = true)] attributes.
+-- <generated tables>
+CREATE TABLE [dbo].[T_WATCH_SUP_COURT_RF] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE] BigInt NOT NULL,
+	[COMPLAINT] VarChar(MAX) NULL,
+	[DT_COMPLAINT] DateTime NULL,
+	[COMPLAINT_NUM] VarChar(MAX) NULL,
+	[WATCH_STAGE] BigInt NULL,
+	[INSTANCE_RESULT] VarChar(MAX) NULL,
+	[DEBT_RECOVERY] Decimal(18,2) NULL,
+	[STATE_DUTY] Decimal(18,2) NULL,
+	[STATE_DUTY_DOC] VarChar(MAX) NULL,
+	[DT_START] DateTime NULL,
+	[ADDITION_INF] VarChar(MAX) NULL,
+	[NUMBER] VarChar(MAX) NULL,
+	[STATE_DUTY_DATE] DateTime NULL,
+	[WATCH_STAGE_DATE] DateTime NULL,
+	CONSTRAINT [PK_T_WATCH_SUP_COURT_RF] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_ISSUE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	CONSTRAINT [PK_T_ACT_ISSUE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_ISSUE_REGISTER] (
+	[ID] Int NOT NULL,
+	[Name] VarChar(50) NULL,
+	CONSTRAINT [PK_T_ACT_ISSUE_REGISTER] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_PERSON_CONTACT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[PersonId] BigInt NULL,
+	[IsMain] Bit NOT NULL,
+	CONSTRAINT [PK_T_ACT_PERSON_CONTACT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_PERSON_GROUP] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(255) NOT NULL,
+	[Description] VarChar(MAX) NULL,
+	[ParentGroupId] BigInt NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_ACT_PERSON_GROUP] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_PERSON_TYPE] (
+	[ID] BigInt NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_ACT_PERSON_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_STATE] (
+	[ID] Int NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_ACT_STATE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_STATUS] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_ACT_STATUS] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACTPERSON_ACT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[ACT_PERSON] BigInt NULL,
+	[ACT] BigInt NULL,
+	[ACT_PERSON_TYPE] BigInt NULL,
+	[IsKadLink] Bit NOT NULL,
+	[IsIgnored] Bit NOT NULL,
+	CONSTRAINT [PK_T_ACTPERSON_ACT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_APPEAL] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE] BigInt NOT NULL,
+	[INSTANCE_RESULT] BigInt NULL,
+	[DEBT_RECOVERY] Decimal(18,2) NULL,
+	[STATE_DUTY] Decimal(18,2) NULL,
+	[STATE_DUTY_DOC] VarChar(MAX) NULL,
+	[DT_START] DateTime NULL,
+	[ADDITION_INFO] VarChar(MAX) NULL,
+	[NUMBER] VarChar(MAX) NULL,
+	[STATE_DUTY_DATE] DateTime NULL,
+	[APPEL_NAME] VarChar(MAX) NULL,
+	[APPEL_DATA] DateTime NULL,
+	[APPEL_NUMBER] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_APPEAL] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_APPEAL_RESULT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	[Description] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_APPEAL_RESULT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_ACT_PERSON_COURT_SESSION_CHRONOLOGY] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[ChronologyId] BigInt NULL,
+	[ActPersonId] BigInt NULL,
+	CONSTRAINT [PK_T_BIND_ACT_PERSON_COURT_SESSION_CHRONOLOGY] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_CLAIM_ACT] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[ClaimId] BigInt NOT NULL,
+	[ActId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_BIND_CLAIM_ACT] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_CLAIM_INSPECTION] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[ClaimId] BigInt NOT NULL,
+	[InspectionId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_BIND_CLAIM_INSPECTION] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_INSPECTION_ACT] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[InspectionId] BigInt NOT NULL,
+	[ActId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_BIND_INSPECTION_ACT] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[JudgeId] BigInt NULL,
+	[ChronologyId] BigInt NULL,
+	[Role] VarChar(MAX) NULL,
+	[InstanceId] BigInt NULL,
+	CONSTRAINT [PK_T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_PROPERTY_OBJECT_TYPE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[PropertyId] BigInt NOT NULL,
+	[PropertyObjectTypeId] BigInt NULL,
+	CONSTRAINT [PK_T_BIND_PROPERTY_OBJECT_TYPE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CASE_HISTORY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[DATE] DateTime NULL,
+	[DESCRIPTION] VarChar(MAX) NULL,
+	[CASE_ID] BigInt NOT NULL,
+	[EVENT_TYPE_ID] BigInt NOT NULL,
+	CONSTRAINT [PK_T_CASE_HISTORY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CASE_HISTORY_TYPE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_CASE_HISTORY_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CASE_INSPECTION] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[IsRemoved] Bit NOT NULL,
+	[OrganizationId] BigInt NULL,
+	[StateAgencyId] BigInt NULL,
+	[Unscheduled] Bit NOT NULL,
+	[SubjectDescription] VarChar(MAX) NULL,
+	[PeriodInspectionDateFrom] DateTime NULL,
+	[PeriodInspectionDateTo] DateTime NULL,
+	[PrescriptionDate] DateTime NULL,
+	[PrescriptionNumber] VarChar(255) NULL,
+	[InspectionDateFrom] DateTime NULL,
+	[InspectionDateTo] DateTime NULL,
+	[InspectionSuspendedDate] DateTime NULL,
+	[PotentialRisks] VarChar(MAX) NULL,
+	[InspectionStageId] BigInt NULL,
+	[SolutionDate] DateTime NULL,
+	[SolutionNumber] VarChar(255) NULL,
+	[RiskDescriptions] VarChar(MAX) NULL,
+	[SolutionStartDate] DateTime NULL,
+	[AppealDate] DateTime NULL,
+	[MajorExecutorId] BigInt NOT NULL,
+	[ActStateId] Int NOT NULL,
+	CONSTRAINT [PK_T_CASE_INSPECTION] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CASSATION] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE] BigInt NOT NULL,
+	[CASSATION_RESULT] BigInt NULL,
+	[DEBT_RECOVERY] Decimal(18,2) NULL,
+	[STATE_DUTY] Decimal(18,2) NULL,
+	[STATE_DUTY_DOC] VarChar(MAX) NULL,
+	[DT_START] DateTime NULL,
+	[ADDITION_INFO] VarChar(MAX) NULL,
+	[NUMBER] VarChar(MAX) NULL,
+	[STATE_DUTY_DATE] DateTime NULL,
+	[CASSATION_NAME] VarChar(MAX) NULL,
+	[CASSATION_DATA] DateTime NULL,
+	[CASSATION_NUMBER] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_CASSATION] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CLAIM] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[CardActPersonId] BigInt NULL,
+	[CardStateContractNumber] VarChar(MAX) NULL,
+	[CardStateContractDate] DateTime NULL,
+	[CardStateContractEndDate] DateTime NULL,
+	[CardResponsibleMinistryDepartmentId] BigInt NULL,
+	[CardMemorandumNumber] VarChar(MAX) NULL,
+	[CardMemorandumDate] DateTime NULL,
+	[RequestNumber] VarChar(MAX) NULL,
+	[RequestDate] DateTime NULL,
+	[FeeMemorandumNumber] VarChar(MAX) NULL,
+	[FeeMemorandumDate] DateTime NULL,
+	[FeeSum] Decimal(19,5) NULL,
+	[ClaimNumber] VarChar(MAX) NULL,
+	[ClaimDate] DateTime NULL,
+	[ClaimSum] Decimal(19,5) NULL,
+	[ClaimContractCancellation] Bit NULL,
+	[PaidDocumentNumber] VarChar(MAX) NULL,
+	[PaidDate] DateTime NULL,
+	[PaidSum] Decimal(19,5) NULL,
+	[ClaimStageId] BigInt NULL,
+	[OrganizationId] BigInt NULL,
+	[ManagerId] BigInt NULL,
+	[DisputId] BigInt NULL,
+	[BasicRequirements] VarChar(MAX) NULL,
+	[OtherRequirements] VarChar(MAX) NULL,
+	[WhereSent] VarChar(MAX) NULL,
+	[ActStateId] Int NOT NULL,
+	[MajorExecutorId] BigInt NULL,
+	CONSTRAINT [PK_T_CLAIM] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CLAIMS_STAGE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_CLAIMS_STAGE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_COURT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[COURT_TYPE] BigInt NULL,
+	[TITLE] VarChar(MAX) NULL,
+	[FullName] VarChar(MAX) NULL,
+	[Url] VarChar(MAX) NULL,
+	[KadId] VarChar(50) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_COURT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY_GOOGLE_SYNC] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[UserId] BigInt NOT NULL,
+	[CourtSessionChronologyId] BigInt NOT NULL,
+	[GoogleCalendarEntryId] VarChar(255) NULL,
+	[GoogleCalendarEntrySyncTime] DateTime NULL,
+	CONSTRAINT [PK_T_COURT_SESSION_CHRONOLOGY_GOOGLE_SYNC] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_COURT_SESSION_RESULT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	CONSTRAINT [PK_T_COURT_SESSION_RESULT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_DISPUT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	[Description] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_DISPUT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_DOCUMENT_TEMPLATE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Category] BigInt NULL,
+	[Name] VarChar(MAX) NULL,
+	[FileBytes] VarBinary(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[FileName] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_DOCUMENT_TEMPLATE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_DOCUMENT_TEMPLATE_CATEGORY] (
+	[Id] BigInt NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_DOCUMENT_TEMPLATE_CATEGORY] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_EMPLOEE_CASE_ACCESS] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[EmploeeId] BigInt NOT NULL,
+	[AccessDepartmentId] BigInt NULL,
+	[AccessEmploeeId] BigInt NULL,
+	CONSTRAINT [PK_T_EMPLOEE_CASE_ACCESS] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_EXECUTION] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE] BigInt NOT NULL,
+	[WHO] VarChar(MAX) NULL,
+	[DOC] VarChar(MAX) NULL,
+	[NUMBER] VarChar(MAX) NULL,
+	[DT_NUMBER] DateTime NULL,
+	[DT_FIRST] DateTime NULL,
+	[EXECUTION_INFO] VarChar(MAX) NULL,
+	[PoliceLetterNumber] VarChar(MAX) NULL,
+	[PoliceLetterDate] DateTime NULL,
+	[ExecProcessResolutionNumber] VarChar(MAX) NULL,
+	[ExecProcessResolutionDate] DateTime NULL,
+	[PenaltyDocumentNumber] VarChar(MAX) NULL,
+	[PenaltyDocumentDate] DateTime NULL,
+	[PenaltySum] Decimal(19,5) NULL,
+	CONSTRAINT [PK_T_EXECUTION] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_EXECUTORY_PRECESS_RESULT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_EXECUTORY_PRECESS_RESULT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_FILES] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[FILE_NAME] VarChar(MAX) NULL,
+	[ACT] BigInt NULL,
+	[INSTANCE] BigInt NULL,
+	[DESCRIPTION] VarChar(MAX) NULL,
+	[REMOVE] Bit NOT NULL,
+	[Data] VarBinary(MAX) NULL,
+	[ClaimId] BigInt NULL,
+	[KadGuid] VarChar(36) NULL,
+	[KadImportDateTime] DateTime NULL,
+	[IsWebLink] Bit NULL,
+	[WebUrl] VarChar(MAX) NULL,
+	[ChronologyId] BigInt NULL,
+	[TaskOutgoingId] BigInt NULL,
+	[InspectionId] BigInt NULL,
+	[FieldIdentifier] VarChar(1000) NULL,
+	[CaseExecutoryId] BigInt NULL,
+	CONSTRAINT [PK_T_FILES] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_FIRST_INSTANCE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE] BigInt NOT NULL,
+	[NUMBER] VarChar(MAX) NULL,
+	[INSTANCE_RESULT] BigInt NULL,
+	[DEBT_RECOVERY] Decimal(18,2) NULL,
+	[DT_START] DateTime NULL,
+	[ADDITION_INFO] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_FIRST_INSTANCE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_FIRST_INSTANCE_DEPTOR] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[DEBTOR] BigInt NOT NULL,
+	[DEBT_SUMM] VarChar(MAX) NULL,
+	[FIRST_INSTANCE] BigInt NOT NULL,
+	[INFO] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_FIRST_INSTANCE_DEPTOR] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_FIRST_INSTANCE_RESULT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[RESULT] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	CONSTRAINT [PK_T_FIRST_INSTANCE_RESULT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_HELP_CONFIGURATION] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[JsonConfiguration] VarChar(MAX) NOT NULL,
+	CONSTRAINT [PK_T_HELP_CONFIGURATION] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_INSTANCE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[ACT] BigInt NOT NULL,
+	[COURT] BigInt NULL,
+	[INSTANCE_TYPE] BigInt NOT NULL,
+	[DUTY_RETURN] Bit NULL,
+	[StateID] BigInt NULL,
+	[KadGuid] VarChar(36) NULL,
+	[KadImportDateTime] DateTime NULL,
+	CONSTRAINT [PK_T_INSTANCE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_INSTANCE_STATE] (
+	[ID] BigInt NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_INSTANCE_STATE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_INSTANCE_TYPE] (
+	[ID] BigInt NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_INSTANCE_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_INVESTIGATION_STAGE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(255) NOT NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_INVESTIGATION_STAGE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_JUDGE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[CourtId] BigInt NULL,
+	[Name] VarChar(MAX) NULL,
+	[Code] VarChar(MAX) NULL,
+	[DepartmentPhone] VarChar(MAX) NULL,
+	[JudgePhone] VarChar(MAX) NULL,
+	[KadId] VarChar(50) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_JUDGE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_JURISDICTION] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_JURISDICTION] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_LAST_ACT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[USER] BigInt NOT NULL,
+	[ACT] BigInt NOT NULL,
+	[OpenDateTime] DateTime NOT NULL,
+	CONSTRAINT [PK_T_LAST_ACT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_LICENCE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[HardwareId] VarChar(50) NULL,
+	[ComputerName] VarChar(MAX) NULL,
+	[LicenceKey] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_LICENCE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MAJOR_EXECUTOR] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	CONSTRAINT [PK_T_MAJOR_EXECUTOR] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINEMPLOYEE_ACT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[MINISTRY_EMPLOYEE] BigInt NULL,
+	[ACT] BigInt NULL,
+	[MINEMPLOYEE_TYPE] Int NULL,
+	CONSTRAINT [PK_T_MINEMPLOYEE_ACT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINEMPLOYEE_ACT_TYPE] (
+	[ID] Int NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_MINEMPLOYEE_ACT_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINEMPLOYEE_CASE_EXECUTORY] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[ExecutoryId] BigInt NOT NULL,
+	[EmployeeId] BigInt NOT NULL,
+	[EmploeeTypeId] Int NOT NULL,
+	CONSTRAINT [PK_T_MINEMPLOYEE_CASE_EXECUTORY] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINEMPLOYEE_CASE_INSPECTION] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[InspectionId] BigInt NOT NULL,
+	[EmployeeId] BigInt NOT NULL,
+	[EmploeeTypeId] Int NOT NULL,
+	CONSTRAINT [PK_T_MINEMPLOYEE_CASE_INSPECTION] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINEMPLOYEE_CLAIM] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[ClaimId] BigInt NOT NULL,
+	[EmployeeId] BigInt NOT NULL,
+	[EmploeeTypeId] Int NOT NULL,
+	CONSTRAINT [PK_T_MINEMPLOYEE_CLAIM] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINISTRY_DEPARTMENT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[ADDITIONAL] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[ParentDepartment] BigInt NULL,
+	[IsJudicalWork] Bit NOT NULL,
+	[ShortName] VarChar(100) NULL,
+	[IsOrganization] Bit NOT NULL,
+	CONSTRAINT [PK_T_MINISTRY_DEPARTMENT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINISTRY_STATUS] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_MINISTRY_STATUS] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_NOTICE] (
+	[ID] Int IDENTITY(1,1) NOT NULL,
+	[Time] DateTime NOT NULL,
+	[ACT] BigInt NULL,
+	[InstanceType] BigInt NULL,
+	[INSTANCE] BigInt NULL,
+	[IsApply] Bit NULL,
+	[USER] BigInt NULL,
+	[NoticeType] Int NULL,
+	CONSTRAINT [PK_T_NOTICE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_NOTICE_TYPE] (
+	[ID] Int IDENTITY(1,1) NOT NULL,
+	[Text] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_NOTICE_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PAYMENT] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CaseId] BigInt NULL,
+	[ClaimId] BigInt NULL,
+	[ActPersonId] BigInt NULL,
+	[IsOutgoing] Bit NOT NULL,
+	[PaymentSum] Decimal(15,2) NOT NULL,
+	[PaymentCategoryId] BigInt NULL,
+	[IsRemoved] Bit NOT NULL,
+	[PaymentDate] DateTime NULL,
+	CONSTRAINT [PK_T_PAYMENT] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PAYMENT_CATEGORY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(255) NOT NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_PAYMENT_CATEGORY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_POSITION] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_POSITION] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PROPERTY_ENUMERATOR] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(255) NULL,
+	[PropertyId] BigInt NULL,
+	CONSTRAINT [PK_T_PROPERTY_ENUMERATOR] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PROPERTY_GROUP] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_PROPERTY_GROUP] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PROPERTY_OBJECT_TYPE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(255) NOT NULL,
+	[EnumNumber] Int NOT NULL,
+	CONSTRAINT [PK_T_PROPERTY_OBJECT_TYPE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PROPERTY_TYPE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(255) NULL,
+	[GroupName] VarChar(255) NULL,
+	[EnumNumber] Int NOT NULL,
+	CONSTRAINT [PK_T_PROPERTY_TYPE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PROPERTY_VALUE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[PropertyId] BigInt NOT NULL,
+	[Value] VarChar(MAX) NULL,
+	[ObjectId] BigInt NOT NULL,
+	[ObjectTypeId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_PROPERTY_VALUE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_R_BIND_DEPARTMENT_RIGHT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[DepartmentId] BigInt NOT NULL,
+	[RightId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_R_BIND_DEPARTMENT_RIGHT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_R_BIND_USER_RIGHT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[UserId] BigInt NOT NULL,
+	[RightId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_R_BIND_USER_RIGHT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_R_RIGHT] (
+	[ID] BigInt NOT NULL,
+	[Name] VarChar(MAX) NOT NULL,
+	[GroupName] VarChar(MAX) NOT NULL,
+	CONSTRAINT [PK_T_R_RIGHT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_RIGHT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_RIGHT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_STATE_AGENCIES] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_STATE_AGENCIES] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_CHAT_MESSAGE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Text] VarChar(255) NOT NULL,
+	[OutgoingTaskId] BigInt NOT NULL,
+	[MinistryEmploeeId] BigInt NOT NULL,
+	[CreationDateTime] DateTime NOT NULL,
+	CONSTRAINT [PK_T_TASK_CHAT_MESSAGE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_INGOING] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CreationDate] DateTime NOT NULL,
+	[TaskOutgoingId] BigInt NOT NULL,
+	[RecipientId] BigInt NOT NULL,
+	[StateId] BigInt NOT NULL,
+	[LastReviewDate] DateTime NULL,
+	[ViewDate] DateTime NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_TASK_INGOING] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_INGOING_STATE] (
+	[Id] BigInt NOT NULL,
+	[Name] VarChar(50) NOT NULL,
+	CONSTRAINT [PK_T_TASK_INGOING_STATE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_NOTICE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CreationDateTime] DateTime NOT NULL,
+	[AccessDate] DateTime NULL,
+	[Description] VarChar(MAX) NULL,
+	[Title] VarChar(255) NOT NULL,
+	[TaskOutgoingId] BigInt NULL,
+	[TaskIngoingId] BigInt NULL,
+	[EmploeeId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_TASK_NOTICE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_OUTGOING] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CreationDate] DateTime NOT NULL,
+	[SenderId] BigInt NOT NULL,
+	[DueDate] DateTime NULL,
+	[PerformanceDate] DateTime NULL,
+	[Description] VarChar(MAX) NULL,
+	[PriorityId] BigInt NULL,
+	[CaseId] BigInt NULL,
+	[InstanceId] BigInt NULL,
+	[SessionChronologyId] BigInt NULL,
+	[StateId] BigInt NOT NULL,
+	[Title] VarChar(255) NOT NULL,
+	[ArchiveDateTime] DateTime NULL,
+	[ViewDate] DateTime NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_TASK_OUTGOING] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_OUTGOING_PRIORITY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_TASK_OUTGOING_PRIORITY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TASK_OUTGOING_STATE] (
+	[Id] BigInt NOT NULL,
+	[Name] VarChar(50) NOT NULL,
+	CONSTRAINT [PK_T_TASK_OUTGOING_STATE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+IF OBJECT_ID(N'[dbo].[T_UPDATE_DISTRIB]', N'U') IS NULL
+CREATE TABLE [dbo].[T_UPDATE_DISTRIB] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[Distrib] VarBinary(MAX) NULL,
+	[Major] Int NULL,
+	[Minor] Int NULL,
+	[Revision] Int NULL,
+	[StartupExe] VarChar(50) NULL,
+	CONSTRAINT [PK_T_UPDATE_DISTRIB] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_USER_TYPE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] NChar(20) NULL,
+	CONSTRAINT [PK_T_USER_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_WATCH_STAGE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	[Description] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_WATCH_STAGE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_WATCH_SUBJECT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE] BigInt NOT NULL,
+	[COMPLAINT] VarChar(MAX) NULL,
+	[DT_COMPLAINT] DateTime NULL,
+	[COMPLAINT_NUM] VarChar(MAX) NULL,
+	[WATCH_STAGE] BigInt NULL,
+	[INSTANCE_RESULT] VarChar(MAX) NULL,
+	[DEBT_RECOVERY] Decimal(18,2) NULL,
+	[STATE_DUTY] Decimal(18,2) NULL,
+	[STATE_DUTY_DOC] VarChar(MAX) NULL,
+	[DT_START] DateTime NULL,
+	[ADDITION_INF] VarChar(MAX) NULL,
+	[NUMBER] VarChar(MAX) NULL,
+	[STATE_DUTY_DATE] DateTime NULL,
+	[WATCH_STAGE_DATE] DateTime NULL,
+	CONSTRAINT [PK_T_WATCH_SUBJECT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_USER] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[LOGIN] NChar(30) NOT NULL,
+	[PASSWORD] NChar(20) NULL,
+	[RIGHTS] BigInt NULL,
+	[TYPE] BigInt NULL,
+	[GoogleLogin] VarChar(MAX) NULL,
+	[GooglePassword] VarChar(MAX) NULL,
+	[GoogleSyncSessionsWithoutExecutor] Bit NOT NULL,
+	[IsSyncGoogleCalendar] Bit NOT NULL,
+	[StartSyncDateTime] DateTime NULL,
+	[EmploeeId] BigInt NULL,
+	[IsRemoved] Bit NULL,
+	[IsBlocked] Bit NULL,
+	[PasswordHash] VarChar(MAX) NULL,
+	[PasswordSalt] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_USER] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_TRIGRAM] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[Trigram] NChar(3) NOT NULL,
+	CONSTRAINT [PK_T_TRIGRAM] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_ACTPERSON_TRIGRAM] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[ActPersonid] BigInt NOT NULL,
+	[TrigramId] BigInt NOT NULL,
+	[Multiplicity] Int NOT NULL,
+	CONSTRAINT [PK_T_BIND_ACTPERSON_TRIGRAM] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_KAD_STAT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[StatDate] DateTime NULL,
+	[LicenceKey] VarChar(MAX) NULL,
+	[ComputerName] VarChar(MAX) NULL,
+	[SyncButtonCounter] BigInt NOT NULL,
+	[NewImportCounter] BigInt NOT NULL,
+	[NewImportWebRequestsCounter] BigInt NOT NULL,
+	[SyncWebRequestsCounter] BigInt NOT NULL,
+	CONSTRAINT [PK_T_KAD_STAT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_KAD_STAT_REPORTS] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[ReportDate] DateTime NULL,
+	[ReportGuid] UniqueIdentifier NULL,
+	CONSTRAINT [PK_T_KAD_STAT_REPORTS] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_KAD_IMPORT_CONFIG] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[DoNotCreateDisputTypes] Bit NULL,
+	[UseLocalDateTimeOffset] Bit NOT NULL,
+	[TimeZoneId] VarChar(1000) NULL,
+	[DoNotImportCasePrice] Bit NULL,
+	[DoNotImportActIssue] Bit NULL,
+	[DoNotImportActPersons] Bit NULL,
+	CONSTRAINT [PK_T_KAD_IMPORT_CONFIG] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_CONTRACT] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[ContractDate] DateTime NULL,
+	[ContractNumber] VarChar(MAX) NULL,
+	[ContractSum] Decimal(18,2) NULL,
+	[ContractKindId] BigInt NOT NULL,
+	[CrimeCaseId] BigInt NOT NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_CRIME_CONTRACT] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_CONTRACT_KIND] (
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	CONSTRAINT [PK_T_CRIME_CONTRACT_KIND] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_BIND_ACTPERSON_CASE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[PersonId] BigInt NOT NULL,
+	[CaseId] BigInt NOT NULL,
+	[Role] Int NULL,
+	CONSTRAINT [PK_T_CRIME_BIND_ACTPERSON_CASE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_CASE_STATE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	CONSTRAINT [PK_T_CRIME_CASE_STATE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_CASE_CATEGORY] (
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	CONSTRAINT [PK_T_CRIME_CASE_CATEGORY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_LAW_OFFICER] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[DivisionId] BigInt NULL,
+	[MobilePhone] VarChar(MAX) NULL,
+	[WorkPhone] VarChar(MAX) NULL,
+	[Email] VarChar(MAX) NULL,
+	[Comment] VarChar(MAX) NULL,
+	[Name] VarChar(MAX) NULL,
+	[Patronymic] VarChar(MAX) NULL,
+	[Surname] VarChar(MAX) NULL,
+	[IsRemoved] Bit NULL,
+	CONSTRAINT [PK_T_CRIME_LAW_OFFICER] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_BIND_PROCEEDING_OFFICER_CASE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CrimeCaseId] BigInt NOT NULL,
+	[LawOfficerId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_CRIME_BIND_PROCEEDING_OFFICER_CASE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_DOCUMENT] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CriminalCaseId] BigInt NULL,
+	[Title] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[DocumentDate] DateTime NULL,
+	[Kind] VarChar(50) NULL,
+	[FileId] BigInt NULL,
+	CONSTRAINT [PK_T_DOCUMENT] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_BIND_LAW_ENFORCEMENT_OFFICER_CASE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[CrimeCaseId] BigInt NOT NULL,
+	[LawOfficerId] BigInt NOT NULL,
+	CONSTRAINT [PK_T_CRIME_BIND_LAW_ENFORCEMENT_OFFICER_CASE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_DIVISION] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Title] VarChar(MAX) NULL,
+	[Address] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NULL,
+	CONSTRAINT [PK_T_CRIME_DIVISION] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_COURT_TYPE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_COURT_TYPE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CRIME_CASE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[IsRemoved] Bit NULL,
+	[MainTab_ActName] VarChar(MAX) NULL,
+	[MainTab_ActDate] DateTime NULL,
+	[MainTab_InfoLizing] VarChar(MAX) NULL,
+	[MainTab_Executer] BigInt NULL,
+	[MainTab_Department] BigInt NULL,
+	[MainTab_Problem] VarChar(MAX) NULL,
+	[MainTab_StateId] BigInt NULL,
+	[MainTab_CategoryId] BigInt NULL,
+	[MainTab_IsOutgoing] Bit NULL,
+	[MainTab_CriminalSum] Decimal(18,2) NULL,
+	[ProceedingTab_Number] VarChar(MAX) NULL,
+	[ProceedingTab_Date] DateTime NULL,
+	[ProceedingTab_CrimCode] VarChar(MAX) NULL,
+	[ProceedingTab_Reason] VarChar(MAX) NULL,
+	[ProceedingTab_Basis] VarChar(MAX) NULL,
+	[ProceedingTab_Division] BigInt NULL,
+	[ProceedingTab_Comment] VarChar(MAX) NULL,
+	[ProceedingTab_More] VarChar(MAX) NULL,
+	[EnforcementTab_Number] VarChar(MAX) NULL,
+	[EnforcementTab_Date] DateTime NULL,
+	[EnforcementTab_CrimCode] VarChar(MAX) NULL,
+	[EnforcementTab_Division] BigInt NULL,
+	[EnforcementTab_Comment] VarChar(MAX) NULL,
+	[EnforcementTab_More] VarChar(MAX) NULL,
+	[HearingTab_Number] VarChar(MAX) NULL,
+	[HearingTab_Date] DateTime NULL,
+	[HearingTab_Judge] BigInt NULL,
+	[HearingTab_Result] VarChar(MAX) NULL,
+	[HearingTab_Resume] VarChar(MAX) NULL,
+	[HearingTab_Comment] VarChar(MAX) NULL,
+	[HearingTab_More] VarChar(MAX) NULL,
+	[DocumentsTab_Comment] VarChar(MAX) NULL,
+	[DocumentsTab_More] VarChar(MAX) NULL,
+	[IsArchived] Bit NULL,
+	[IsPurged] Bit NULL,
+	CONSTRAINT [PK_T_CRIME_CASE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[INSTANCE_TYPE] BigInt NULL,
+	[INSTANCE] BigInt NULL,
+	[DT_DATE] DateTime NULL,
+	[RESULT] BigInt NULL,
+	[Comment] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[IsFromKad] Bit NOT NULL,
+	[KadId] VarChar(50) NULL,
+	[DocumentPublishDate] DateTime NULL,
+	[CriminalCaseId] BigInt NULL,
+	CONSTRAINT [PK_T_COURT_SESSION_CHRONOLOGY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_PROPERTY] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	[DefaultValue] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	[IsRequired] Bit NULL,
+	[PropertyGroupId] BigInt NULL,
+	[PropertyTypeId] BigInt NOT NULL,
+	[PropertyTypeTag] VarChar(MAX) NULL,
+	[Tag] VarChar(MAX) NULL,
+	[PropertyOrder] Int NULL,
+	CONSTRAINT [PK_T_PROPERTY] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_REPORT_TEMPLATE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Name] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[ReportConfig] VarChar(MAX) NULL,
+	[OwnerId] BigInt NULL,
+	CONSTRAINT [PK_T_REPORT_TEMPLATE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_CASE_EXECUTORY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[IsRemoved] Bit NOT NULL,
+	[OrganizationId] BigInt NULL,
+	[ContractorId] BigInt NULL,
+	[ExecutoryDate] DateTime NULL,
+	[Sum] Decimal(16,2) NOT NULL,
+	[OtherActionToCommit] VarChar(MAX) NULL,
+	[IsEnforcement] Bit NOT NULL,
+	[ForcingDate] DateTime NULL,
+	[IsTransferredToBanks] Bit NOT NULL,
+	[TransferredToBanksComment] VarChar(MAX) NULL,
+	[IsTransferredToBailiff] Bit NOT NULL,
+	[BailiffName] VarChar(1000) NULL,
+	[IsTransferredToTreasury] Bit NOT NULL,
+	[ResultId] BigInt NULL,
+	[RecoveredSum] Decimal(16,2) NOT NULL,
+	[OtherActionCommited] VarChar(MAX) NULL,
+	[ResultComment] VarChar(MAX) NULL,
+	[MajorExecutorId] BigInt NOT NULL,
+	[ActStateId] Int NOT NULL,
+	[CaseId] BigInt NULL,
+	[IssueDate] DateTime NULL,
+	CONSTRAINT [PK_T_CASE_EXECUTORY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BANCRUPTCY_CASE_STATE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[Description] VarChar(MAX) NULL,
+	[IsRemoved] Bit NOT NULL,
+	CONSTRAINT [PK_T_BANCRUPTCY_CASE_STATE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NUMBER] VarChar(50) NULL,
+	[DT_SRC_DOC] DateTime NULL,
+	[JURISDICTION] BigInt NULL,
+	[MINISTRY_STATUS] BigInt NULL,
+	[DISPUT] BigInt NULL,
+	[DEMAND] VarChar(MAX) NULL,
+	[PRICE] Decimal(15,2) NULL,
+	[ACTUAL_PRICE] Decimal(15,2) NULL,
+	[ACT_STATUS] BigInt NULL,
+	[DT_START] DateTime NULL,
+	[MAJOR_EXECUTOR] BigInt NULL,
+	[DT_END] DateTime NULL,
+	[ACT_STATE] Int NULL,
+	[DT_RESOLUTION] DateTime NULL,
+	[ACT_ISSUE] BigInt NULL,
+	[ACT_ISSUE_REGISTER] Int NULL,
+	[CounterClaimCaseNumber] VarChar(MAX) NULL,
+	[CounterClaimCaseDate] DateTime NULL,
+	[CounterClaimSum] Decimal(19,5) NULL,
+	[CounterClaimComment] VarChar(MAX) NULL,
+	[ClaimId] BigInt NULL,
+	[ActCreated] Bit NULL,
+	[PREVIOUS_MAJOR_EXECUTOR] BigInt NULL,
+	[MajorEmloee] BigInt NULL,
+	[PreviousMajorEmploee] BigInt NULL,
+	[KadGuid] VarChar(36) NULL,
+	[KadImportDateTime] DateTime NULL,
+	[CreateDateTime] DateTime NULL,
+	[MajorExecutorSetDateTime] DateTime NULL,
+	[Comment] VarChar(MAX) NULL,
+	[OrganizationId] BigInt NULL,
+	[ImpactAssessment] VarChar(MAX) NULL,
+	[AppealDeadlineDate] DateTime NULL,
+	[MeasureDescription] VarChar(MAX) NULL,
+	[DAMAGE] Decimal(15,2) NULL,
+	[LastChronologyDate] DateTime NULL,
+	[ClaimantPersonNames] VarChar(1000) NULL,
+	[DefendantPersonNames] VarChar(1000) NULL,
+	[CurrentCourtName] VarChar(255) NULL,
+	[CurrentInstanceTypeName] VarChar(255) NULL,
+	[NextCourtSession] DateTime NULL,
+	[CurrentInstanceId] BigInt NULL,
+	[ChangesDateTime] DateTime NULL,
+	[ChangesEmploeeId] BigInt NULL,
+	[FirtsExecutorSetDate] DateTime NULL,
+	[IsBankruptcy] Bit NULL,
+	[BankruptcyCaseStateId] BigInt NULL,
+	[BancruptcyProcedureInitiator] VarChar(MAX) NULL,
+	[BancruptcyManagerBonus] Decimal(15,2) NULL,
+	[BancruptcyCreditorsClaims] Decimal(15,2) NULL,
+	[BancruptcyManagerName] VarChar(MAX) NULL,
+	[BancruptcySumClaimed] Decimal(15,2) NULL,
+	CONSTRAINT [PK_T_ACT] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_BIND_CASE2CASE] (
+	[Id] BigInt IDENTITY(1,1) NOT NULL,
+	[Case1Id] BigInt NULL,
+	[Case2Id] BigInt NULL,
+	CONSTRAINT [PK_T_BIND_CASE2CASE] PRIMARY KEY CLUSTERED ([Id] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_ACT_PERSON] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[SHORT_NAME] VarChar(MAX) NULL,
+	[LONG_NAME] VarChar(MAX) NULL,
+	[ADDRESS] VarChar(MAX) NULL,
+	[INN] Decimal(25,0) NULL,
+	[PERSON_TYPE] Bit NOT NULL,
+	[IsRemoved] Bit NOT NULL,
+	[OGRN] VarChar(50) NULL,
+	[KPP] VarChar(50) NULL,
+	[RegisterDate] DateTime NULL,
+	[Surname] VarChar(MAX) NULL,
+	[Name] VarChar(MAX) NULL,
+	[Patronomyc] VarChar(MAX) NULL,
+	[BirthDate] DateTime NULL,
+	[PassportNumber] VarChar(250) NULL,
+	[PassportCode] VarChar(250) NULL,
+	[PassportWhoIssued] VarChar(250) NULL,
+	[PassportDateIssued] VarChar(250) NULL,
+	[Comment] VarChar(MAX) NULL,
+	[LastUseDate] DateTime NULL,
+	[KadGuid] VarChar(36) NULL,
+	[KadImportDateTime] DateTime NULL,
+	[GroupId] BigInt NULL,
+	[EIO] VarChar(MAX) NULL,
+	[AbonentNumber] VarChar(MAX) NULL,
+	[WorkAddress] VarChar(MAX) NULL,
+	[IsOurPerson] Bit NULL,
+	[MergedToPersonId] BigInt NULL,
+	[PrivateHousehold] Bit NULL,
+	[DebtSum] Decimal(12,2) NULL,
+	[FeeSum] Decimal(12,2) NULL,
+	[PassedToCollectorsDate] DateTime NULL,
+	[PassedToCourtDate] DateTime NULL,
+	[ExecutiveDocumentsDate] DateTime NULL,
+	[ReturnedByCourtDate] DateTime NULL,
+	[RejectedDate] DateTime NULL,
+	[OrganizationId] BigInt NULL,
+	[CreationDate] DateTime NULL,
+	[RegionCode] Int NULL,
+	CONSTRAINT [PK_T_ACT_PERSON] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINEMPLOYEE_PROPERTY] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[MINISTRY_EMPLOYEE] BigInt NULL,
+	[PROPERTY] BigInt NULL,
+	[InList] Bit NOT NULL,
+	[InEditor] Bit NOT NULL,
+	CONSTRAINT [PK_T_MINEMPLOYEE_PROPERTY] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_MINISTRY_EMPLOYEE] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[NAME] VarChar(MAX) NULL,
+	[SURNAME] VarChar(MAX) NULL,
+	[PATRONYMIC] VarChar(MAX) NULL,
+	[MINISTRY_DEPARTMENT] BigInt NULL,
+	[IsRemoved] Bit NOT NULL,
+	[Gender] Int NULL,
+	[PhoneNumber] VarChar(50) NULL,
+	[Additional] VarChar(1000) NULL,
+	[BirthDate] DateTime NULL,
+	[MobilPhoneNumber] VarChar(50) NULL,
+	[Email] VarChar(255) NULL,
+	[PositionId] BigInt NULL,
+	[LimitProperties] Bit NOT NULL,
+	CONSTRAINT [PK_T_MINISTRY_EMPLOYEE] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+CREATE TABLE [dbo].[T_SETTINGS] (
+	[ID] BigInt IDENTITY(1,1) NOT NULL,
+	[PreventCheckRequireFields] Bit NOT NULL,
+	[MaxFileSizeMb] INT NOT NULL,
+	[FsspApiKey] VarChar(MAX) NULL,
+	CONSTRAINT [PK_T_SETTINGS] PRIMARY KEY CLUSTERED ([ID] ASC)
+)
+GO
+ALTER TABLE [dbo].[T_WATCH_SUP_COURT_RF] ADD CONSTRAINT [FK_T_WATCH_SUP_COURT_RF_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_WATCH_SUP_COURT_RF] ADD CONSTRAINT [FK_T_WATCH_SUP_COURT_RF_WATCH_STAGE_T_WATCH_STAGE] FOREIGN KEY ([WATCH_STAGE]) REFERENCES [dbo].[T_WATCH_STAGE] ([ID])
+GO
+ALTER TABLE [dbo].[T_ACT_PERSON_CONTACT] ADD CONSTRAINT [FK_T_ACT_PERSON_CONTACT_PersonId_T_ACT_PERSON] FOREIGN KEY ([PersonId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_ACT_PERSON_GROUP] ADD CONSTRAINT [FK_T_ACT_PERSON_GROUP_ParentGroupId_T_ACT_PERSON_GROUP] FOREIGN KEY ([ParentGroupId]) REFERENCES [dbo].[T_ACT_PERSON_GROUP] ([Id])
+GO
+ALTER TABLE [dbo].[T_ACTPERSON_ACT] ADD CONSTRAINT [FK_T_ACTPERSON_ACT_ACT_PERSON_TYPE_T_ACT_PERSON_TYPE] FOREIGN KEY ([ACT_PERSON_TYPE]) REFERENCES [dbo].[T_ACT_PERSON_TYPE] ([ID])
+ALTER TABLE [dbo].[T_ACTPERSON_ACT] ADD CONSTRAINT [FK_T_ACTPERSON_ACT_ACT_T_ACT] FOREIGN KEY ([ACT]) REFERENCES [dbo].[T_ACT] ([ID])
+ALTER TABLE [dbo].[T_ACTPERSON_ACT] ADD CONSTRAINT [FK_T_ACTPERSON_ACT_ACT_PERSON_T_ACT_PERSON] FOREIGN KEY ([ACT_PERSON]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_APPEAL] ADD CONSTRAINT [FK_T_APPEAL_INSTANCE_RESULT_T_APPEAL_RESULT] FOREIGN KEY ([INSTANCE_RESULT]) REFERENCES [dbo].[T_APPEAL_RESULT] ([ID])
+ALTER TABLE [dbo].[T_APPEAL] ADD CONSTRAINT [FK_T_APPEAL_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_ACT_PERSON_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_BIND_ACT_PERSON_COURT_SESSION_CHRONOLOGY_ChronologyId_T_COURT_SESSION_CHRONOLOGY] FOREIGN KEY ([ChronologyId]) REFERENCES [dbo].[T_COURT_SESSION_CHRONOLOGY] ([ID])
+ALTER TABLE [dbo].[T_BIND_ACT_PERSON_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_BIND_ACT_PERSON_COURT_SESSION_CHRONOLOGY_ActPersonId_T_ACT_PERSON] FOREIGN KEY ([ActPersonId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_CLAIM_ACT] ADD CONSTRAINT [FK_T_BIND_CLAIM_ACT_ClaimId_T_CLAIM] FOREIGN KEY ([ClaimId]) REFERENCES [dbo].[T_CLAIM] ([ID])
+ALTER TABLE [dbo].[T_BIND_CLAIM_ACT] ADD CONSTRAINT [FK_T_BIND_CLAIM_ACT_ActId_T_ACT] FOREIGN KEY ([ActId]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_CLAIM_INSPECTION] ADD CONSTRAINT [FK_T_BIND_CLAIM_INSPECTION_InspectionId_T_CASE_INSPECTION] FOREIGN KEY ([InspectionId]) REFERENCES [dbo].[T_CASE_INSPECTION] ([ID])
+ALTER TABLE [dbo].[T_BIND_CLAIM_INSPECTION] ADD CONSTRAINT [FK_T_BIND_CLAIM_INSPECTION_ClaimId_T_CLAIM] FOREIGN KEY ([ClaimId]) REFERENCES [dbo].[T_CLAIM] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_INSPECTION_ACT] ADD CONSTRAINT [FK_T_BIND_INSPECTION_ACT_InspectionId_T_CASE_INSPECTION] FOREIGN KEY ([InspectionId]) REFERENCES [dbo].[T_CASE_INSPECTION] ([ID])
+ALTER TABLE [dbo].[T_BIND_INSPECTION_ACT] ADD CONSTRAINT [FK_T_BIND_INSPECTION_ACT_ActId_T_ACT] FOREIGN KEY ([ActId]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY_InstanceId_T_INSTANCE] FOREIGN KEY ([InstanceId]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY_JudgeId_T_JUDGE] FOREIGN KEY ([JudgeId]) REFERENCES [dbo].[T_JUDGE] ([ID])
+ALTER TABLE [dbo].[T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_BIND_JUDGE_COURT_SESSION_CHRONOLOGY_ChronologyId_T_COURT_SESSION_CHRONOLOGY] FOREIGN KEY ([ChronologyId]) REFERENCES [dbo].[T_COURT_SESSION_CHRONOLOGY] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_PROPERTY_OBJECT_TYPE] ADD CONSTRAINT [FK_T_BIND_PROPERTY_OBJECT_TYPE_PropertyObjectTypeId_T_PROPERTY_OBJECT_TYPE] FOREIGN KEY ([PropertyObjectTypeId]) REFERENCES [dbo].[T_PROPERTY_OBJECT_TYPE] ([Id])
+ALTER TABLE [dbo].[T_BIND_PROPERTY_OBJECT_TYPE] ADD CONSTRAINT [FK_T_BIND_PROPERTY_OBJECT_TYPE_PropertyId_T_PROPERTY] FOREIGN KEY ([PropertyId]) REFERENCES [dbo].[T_PROPERTY] ([Id])
+GO
+ALTER TABLE [dbo].[T_CASE_HISTORY] ADD CONSTRAINT [FK_T_CASE_HISTORY_EVENT_TYPE_ID_T_CASE_HISTORY_TYPE] FOREIGN KEY ([EVENT_TYPE_ID]) REFERENCES [dbo].[T_CASE_HISTORY_TYPE] ([ID])
+ALTER TABLE [dbo].[T_CASE_HISTORY] ADD CONSTRAINT [FK_T_CASE_HISTORY_CASE_ID_T_ACT] FOREIGN KEY ([CASE_ID]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_CASE_INSPECTION] ADD CONSTRAINT [FK_T_CASE_INSPECTION_ActStateId_T_ACT_STATE] FOREIGN KEY ([ActStateId]) REFERENCES [dbo].[T_ACT_STATE] ([ID])
+ALTER TABLE [dbo].[T_CASE_INSPECTION] ADD CONSTRAINT [FK_T_CASE_INSPECTION_InspectionStageId_T_INVESTIGATION_STAGE] FOREIGN KEY ([InspectionStageId]) REFERENCES [dbo].[T_INVESTIGATION_STAGE] ([ID])
+ALTER TABLE [dbo].[T_CASE_INSPECTION] ADD CONSTRAINT [FK_T_CASE_INSPECTION_OrganizationId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([OrganizationId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_CASE_INSPECTION] ADD CONSTRAINT [FK_T_CASE_INSPECTION_StateAgencyId_T_STATE_AGENCIES] FOREIGN KEY ([StateAgencyId]) REFERENCES [dbo].[T_STATE_AGENCIES] ([ID])
+ALTER TABLE [dbo].[T_CASE_INSPECTION] ADD CONSTRAINT [FK_T_CASE_INSPECTION_MajorExecutorId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MajorExecutorId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_CASSATION] ADD CONSTRAINT [FK_T_CASSATION_CASSATION_RESULT_T_APPEAL_RESULT] FOREIGN KEY ([CASSATION_RESULT]) REFERENCES [dbo].[T_APPEAL_RESULT] ([ID])
+ALTER TABLE [dbo].[T_CASSATION] ADD CONSTRAINT [FK_T_CASSATION_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+GO
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_ActStateId_T_ACT_STATE] FOREIGN KEY ([ActStateId]) REFERENCES [dbo].[T_ACT_STATE] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_ClaimStageId_T_CLAIMS_STAGE] FOREIGN KEY ([ClaimStageId]) REFERENCES [dbo].[T_CLAIMS_STAGE] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_DisputId_T_DISPUT] FOREIGN KEY ([DisputId]) REFERENCES [dbo].[T_DISPUT] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_OrganizationId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([OrganizationId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_CardResponsibleMinistryDepartmentId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([CardResponsibleMinistryDepartmentId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_CardActPersonId_T_ACT_PERSON] FOREIGN KEY ([CardActPersonId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_ManagerId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([ManagerId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+ALTER TABLE [dbo].[T_CLAIM] ADD CONSTRAINT [FK_T_CLAIM_MajorExecutorId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MajorExecutorId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_COURT] ADD CONSTRAINT [FK_T_COURT_COURT_TYPE_T_COURT_TYPE] FOREIGN KEY ([COURT_TYPE]) REFERENCES [dbo].[T_COURT_TYPE] ([ID])
+GO
+ALTER TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY_GOOGLE_SYNC] ADD CONSTRAINT [FK_T_COURT_SESSION_CHRONOLOGY_GOOGLE_SYNC_UserId_T_USER] FOREIGN KEY ([UserId]) REFERENCES [dbo].[T_USER] ([ID])
+ALTER TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY_GOOGLE_SYNC] ADD CONSTRAINT [FK_T_COURT_SESSION_CHRONOLOGY_GOOGLE_SYNC_CourtSessionChronologyId_T_COURT_SESSION_CHRONOLOGY] FOREIGN KEY ([CourtSessionChronologyId]) REFERENCES [dbo].[T_COURT_SESSION_CHRONOLOGY] ([ID])
+GO
+ALTER TABLE [dbo].[T_DOCUMENT_TEMPLATE] ADD CONSTRAINT [FK_T_DOCUMENT_TEMPLATE_Category_T_DOCUMENT_TEMPLATE_CATEGORY] FOREIGN KEY ([Category]) REFERENCES [dbo].[T_DOCUMENT_TEMPLATE_CATEGORY] ([Id])
+GO
+ALTER TABLE [dbo].[T_EMPLOEE_CASE_ACCESS] ADD CONSTRAINT [FK_T_EMPLOEE_CASE_ACCESS_AccessDepartmentId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([AccessDepartmentId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_EMPLOEE_CASE_ACCESS] ADD CONSTRAINT [FK_T_EMPLOEE_CASE_ACCESS_EmploeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([EmploeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+ALTER TABLE [dbo].[T_EMPLOEE_CASE_ACCESS] ADD CONSTRAINT [FK_T_EMPLOEE_CASE_ACCESS_AccessEmploeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([AccessEmploeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_EXECUTION] ADD CONSTRAINT [FK_T_EXECUTION_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+GO
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_InspectionId_T_CASE_INSPECTION] FOREIGN KEY ([InspectionId]) REFERENCES [dbo].[T_CASE_INSPECTION] ([ID])
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_ClaimId_T_CLAIM] FOREIGN KEY ([ClaimId]) REFERENCES [dbo].[T_CLAIM] ([ID])
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_TaskOutgoingId_T_TASK_OUTGOING] FOREIGN KEY ([TaskOutgoingId]) REFERENCES [dbo].[T_TASK_OUTGOING] ([Id])
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_ChronologyId_T_COURT_SESSION_CHRONOLOGY] FOREIGN KEY ([ChronologyId]) REFERENCES [dbo].[T_COURT_SESSION_CHRONOLOGY] ([ID])
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_CaseExecutoryId_T_CASE_EXECUTORY] FOREIGN KEY ([CaseExecutoryId]) REFERENCES [dbo].[T_CASE_EXECUTORY] ([ID])
+ALTER TABLE [dbo].[T_FILES] ADD CONSTRAINT [FK_T_FILES_ACT_T_ACT] FOREIGN KEY ([ACT]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_FIRST_INSTANCE] ADD CONSTRAINT [FK_T_FIRST_INSTANCE_INSTANCE_RESULT_T_FIRST_INSTANCE_RESULT] FOREIGN KEY ([INSTANCE_RESULT]) REFERENCES [dbo].[T_FIRST_INSTANCE_RESULT] ([ID])
+ALTER TABLE [dbo].[T_FIRST_INSTANCE] ADD CONSTRAINT [FK_T_FIRST_INSTANCE_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+GO
+ALTER TABLE [dbo].[T_FIRST_INSTANCE_DEPTOR] ADD CONSTRAINT [FK_T_FIRST_INSTANCE_DEPTOR_FIRST_INSTANCE_T_FIRST_INSTANCE] FOREIGN KEY ([FIRST_INSTANCE]) REFERENCES [dbo].[T_FIRST_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_FIRST_INSTANCE_DEPTOR] ADD CONSTRAINT [FK_T_FIRST_INSTANCE_DEPTOR_DEBTOR_T_ACT_PERSON] FOREIGN KEY ([DEBTOR]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_INSTANCE] ADD CONSTRAINT [FK_T_INSTANCE_COURT_T_COURT] FOREIGN KEY ([COURT]) REFERENCES [dbo].[T_COURT] ([ID])
+ALTER TABLE [dbo].[T_INSTANCE] ADD CONSTRAINT [FK_T_INSTANCE_StateID_T_INSTANCE_STATE] FOREIGN KEY ([StateID]) REFERENCES [dbo].[T_INSTANCE_STATE] ([ID])
+ALTER TABLE [dbo].[T_INSTANCE] ADD CONSTRAINT [FK_T_INSTANCE_INSTANCE_TYPE_T_INSTANCE_TYPE] FOREIGN KEY ([INSTANCE_TYPE]) REFERENCES [dbo].[T_INSTANCE_TYPE] ([ID])
+ALTER TABLE [dbo].[T_INSTANCE] ADD CONSTRAINT [FK_T_INSTANCE_ACT_T_ACT] FOREIGN KEY ([ACT]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_JUDGE] ADD CONSTRAINT [FK_T_JUDGE_CourtId_T_COURT] FOREIGN KEY ([CourtId]) REFERENCES [dbo].[T_COURT] ([ID])
+GO
+ALTER TABLE [dbo].[T_LAST_ACT] ADD CONSTRAINT [FK_T_LAST_ACT_USER_T_USER] FOREIGN KEY ([USER]) REFERENCES [dbo].[T_USER] ([ID])
+ALTER TABLE [dbo].[T_LAST_ACT] ADD CONSTRAINT [FK_T_LAST_ACT_ACT_T_ACT] FOREIGN KEY ([ACT]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINEMPLOYEE_ACT] ADD CONSTRAINT [FK_T_MINEMPLOYEE_ACT_MINEMPLOYEE_TYPE_T_MINEMPLOYEE_ACT_TYPE] FOREIGN KEY ([MINEMPLOYEE_TYPE]) REFERENCES [dbo].[T_MINEMPLOYEE_ACT_TYPE] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_ACT] ADD CONSTRAINT [FK_T_MINEMPLOYEE_ACT_ACT_T_ACT] FOREIGN KEY ([ACT]) REFERENCES [dbo].[T_ACT] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_ACT] ADD CONSTRAINT [FK_T_MINEMPLOYEE_ACT_MINISTRY_EMPLOYEE_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MINISTRY_EMPLOYEE]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CASE_EXECUTORY_EmploeeTypeId_T_MINEMPLOYEE_ACT_TYPE] FOREIGN KEY ([EmploeeTypeId]) REFERENCES [dbo].[T_MINEMPLOYEE_ACT_TYPE] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CASE_EXECUTORY_ExecutoryId_T_CASE_EXECUTORY] FOREIGN KEY ([ExecutoryId]) REFERENCES [dbo].[T_CASE_EXECUTORY] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CASE_EXECUTORY_EmployeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([EmployeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CASE_INSPECTION] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CASE_INSPECTION_EmploeeTypeId_T_MINEMPLOYEE_ACT_TYPE] FOREIGN KEY ([EmploeeTypeId]) REFERENCES [dbo].[T_MINEMPLOYEE_ACT_TYPE] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CASE_INSPECTION] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CASE_INSPECTION_InspectionId_T_CASE_INSPECTION] FOREIGN KEY ([InspectionId]) REFERENCES [dbo].[T_CASE_INSPECTION] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CASE_INSPECTION] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CASE_INSPECTION_EmployeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([EmployeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CLAIM] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CLAIM_ClaimId_T_CLAIM] FOREIGN KEY ([ClaimId]) REFERENCES [dbo].[T_CLAIM] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CLAIM] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CLAIM_EmploeeTypeId_T_MINEMPLOYEE_ACT_TYPE] FOREIGN KEY ([EmploeeTypeId]) REFERENCES [dbo].[T_MINEMPLOYEE_ACT_TYPE] ([ID])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_CLAIM] ADD CONSTRAINT [FK_T_MINEMPLOYEE_CLAIM_EmployeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([EmployeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINISTRY_DEPARTMENT] ADD CONSTRAINT [FK_T_MINISTRY_DEPARTMENT_ParentDepartment_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([ParentDepartment]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+GO
+ALTER TABLE [dbo].[T_NOTICE] ADD CONSTRAINT [FK_T_NOTICE_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_NOTICE] ADD CONSTRAINT [FK_T_NOTICE_InstanceType_T_INSTANCE_TYPE] FOREIGN KEY ([InstanceType]) REFERENCES [dbo].[T_INSTANCE_TYPE] ([ID])
+ALTER TABLE [dbo].[T_NOTICE] ADD CONSTRAINT [FK_T_NOTICE_NoticeType_T_NOTICE_TYPE] FOREIGN KEY ([NoticeType]) REFERENCES [dbo].[T_NOTICE_TYPE] ([ID])
+ALTER TABLE [dbo].[T_NOTICE] ADD CONSTRAINT [FK_T_NOTICE_USER_T_USER] FOREIGN KEY ([USER]) REFERENCES [dbo].[T_USER] ([ID])
+ALTER TABLE [dbo].[T_NOTICE] ADD CONSTRAINT [FK_T_NOTICE_ACT_T_ACT] FOREIGN KEY ([ACT]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_PAYMENT] ADD CONSTRAINT [FK_T_PAYMENT_ClaimId_T_CLAIM] FOREIGN KEY ([ClaimId]) REFERENCES [dbo].[T_CLAIM] ([ID])
+ALTER TABLE [dbo].[T_PAYMENT] ADD CONSTRAINT [FK_T_PAYMENT_PaymentCategoryId_T_PAYMENT_CATEGORY] FOREIGN KEY ([PaymentCategoryId]) REFERENCES [dbo].[T_PAYMENT_CATEGORY] ([ID])
+ALTER TABLE [dbo].[T_PAYMENT] ADD CONSTRAINT [FK_T_PAYMENT_CaseId_T_ACT] FOREIGN KEY ([CaseId]) REFERENCES [dbo].[T_ACT] ([ID])
+ALTER TABLE [dbo].[T_PAYMENT] ADD CONSTRAINT [FK_T_PAYMENT_ActPersonId_T_ACT_PERSON] FOREIGN KEY ([ActPersonId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_PROPERTY_ENUMERATOR] ADD CONSTRAINT [FK_T_PROPERTY_ENUMERATOR_PropertyId_T_PROPERTY] FOREIGN KEY ([PropertyId]) REFERENCES [dbo].[T_PROPERTY] ([Id])
+GO
+ALTER TABLE [dbo].[T_PROPERTY_VALUE] ADD CONSTRAINT [FK_T_PROPERTY_VALUE_ObjectTypeId_T_PROPERTY_OBJECT_TYPE] FOREIGN KEY ([ObjectTypeId]) REFERENCES [dbo].[T_PROPERTY_OBJECT_TYPE] ([Id])
+ALTER TABLE [dbo].[T_PROPERTY_VALUE] ADD CONSTRAINT [FK_T_PROPERTY_VALUE_PropertyId_T_PROPERTY] FOREIGN KEY ([PropertyId]) REFERENCES [dbo].[T_PROPERTY] ([Id])
+GO
+ALTER TABLE [dbo].[T_R_BIND_DEPARTMENT_RIGHT] ADD CONSTRAINT [FK_T_R_BIND_DEPARTMENT_RIGHT_DepartmentId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([DepartmentId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_R_BIND_DEPARTMENT_RIGHT] ADD CONSTRAINT [FK_T_R_BIND_DEPARTMENT_RIGHT_RightId_T_R_RIGHT] FOREIGN KEY ([RightId]) REFERENCES [dbo].[T_R_RIGHT] ([ID])
+GO
+ALTER TABLE [dbo].[T_R_BIND_USER_RIGHT] ADD CONSTRAINT [FK_T_R_BIND_USER_RIGHT_RightId_T_R_RIGHT] FOREIGN KEY ([RightId]) REFERENCES [dbo].[T_R_RIGHT] ([ID])
+ALTER TABLE [dbo].[T_R_BIND_USER_RIGHT] ADD CONSTRAINT [FK_T_R_BIND_USER_RIGHT_UserId_T_USER] FOREIGN KEY ([UserId]) REFERENCES [dbo].[T_USER] ([ID])
+GO
+ALTER TABLE [dbo].[T_TASK_CHAT_MESSAGE] ADD CONSTRAINT [FK_T_TASK_CHAT_MESSAGE_OutgoingTaskId_T_TASK_OUTGOING] FOREIGN KEY ([OutgoingTaskId]) REFERENCES [dbo].[T_TASK_OUTGOING] ([Id])
+ALTER TABLE [dbo].[T_TASK_CHAT_MESSAGE] ADD CONSTRAINT [FK_T_TASK_CHAT_MESSAGE_MinistryEmploeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MinistryEmploeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_TASK_INGOING] ADD CONSTRAINT [FK_T_TASK_INGOING_StateId_T_TASK_INGOING_STATE] FOREIGN KEY ([StateId]) REFERENCES [dbo].[T_TASK_INGOING_STATE] ([Id])
+ALTER TABLE [dbo].[T_TASK_INGOING] ADD CONSTRAINT [FK_T_TASK_INGOING_TaskOutgoingId_T_TASK_OUTGOING] FOREIGN KEY ([TaskOutgoingId]) REFERENCES [dbo].[T_TASK_OUTGOING] ([Id])
+ALTER TABLE [dbo].[T_TASK_INGOING] ADD CONSTRAINT [FK_T_TASK_INGOING_RecipientId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([RecipientId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_TASK_NOTICE] ADD CONSTRAINT [FK_T_TASK_NOTICE_TaskIngoingId_T_TASK_INGOING] FOREIGN KEY ([TaskIngoingId]) REFERENCES [dbo].[T_TASK_INGOING] ([Id])
+ALTER TABLE [dbo].[T_TASK_NOTICE] ADD CONSTRAINT [FK_T_TASK_NOTICE_TaskOutgoingId_T_TASK_OUTGOING] FOREIGN KEY ([TaskOutgoingId]) REFERENCES [dbo].[T_TASK_OUTGOING] ([Id])
+ALTER TABLE [dbo].[T_TASK_NOTICE] ADD CONSTRAINT [FK_T_TASK_NOTICE_EmploeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([EmploeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_TASK_OUTGOING] ADD CONSTRAINT [FK_T_TASK_OUTGOING_InstanceId_T_INSTANCE] FOREIGN KEY ([InstanceId]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_TASK_OUTGOING] ADD CONSTRAINT [FK_T_TASK_OUTGOING_PriorityId_T_TASK_OUTGOING_PRIORITY] FOREIGN KEY ([PriorityId]) REFERENCES [dbo].[T_TASK_OUTGOING_PRIORITY] ([ID])
+ALTER TABLE [dbo].[T_TASK_OUTGOING] ADD CONSTRAINT [FK_T_TASK_OUTGOING_StateId_T_TASK_OUTGOING_STATE] FOREIGN KEY ([StateId]) REFERENCES [dbo].[T_TASK_OUTGOING_STATE] ([Id])
+ALTER TABLE [dbo].[T_TASK_OUTGOING] ADD CONSTRAINT [FK_T_TASK_OUTGOING_SessionChronologyId_T_COURT_SESSION_CHRONOLOGY] FOREIGN KEY ([SessionChronologyId]) REFERENCES [dbo].[T_COURT_SESSION_CHRONOLOGY] ([ID])
+ALTER TABLE [dbo].[T_TASK_OUTGOING] ADD CONSTRAINT [FK_T_TASK_OUTGOING_CaseId_T_ACT] FOREIGN KEY ([CaseId]) REFERENCES [dbo].[T_ACT] ([ID])
+ALTER TABLE [dbo].[T_TASK_OUTGOING] ADD CONSTRAINT [FK_T_TASK_OUTGOING_SenderId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([SenderId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_WATCH_SUBJECT] ADD CONSTRAINT [FK_T_WATCH_SUBJECT_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_WATCH_SUBJECT] ADD CONSTRAINT [FK_T_WATCH_SUBJECT_WATCH_STAGE_T_WATCH_STAGE] FOREIGN KEY ([WATCH_STAGE]) REFERENCES [dbo].[T_WATCH_STAGE] ([ID])
+GO
+ALTER TABLE [dbo].[T_USER] ADD CONSTRAINT [FK_T_USER_RIGHTS_T_RIGHT] FOREIGN KEY ([RIGHTS]) REFERENCES [dbo].[T_RIGHT] ([ID])
+ALTER TABLE [dbo].[T_USER] ADD CONSTRAINT [FK_T_USER_TYPE_T_USER_TYPE] FOREIGN KEY ([TYPE]) REFERENCES [dbo].[T_USER_TYPE] ([ID])
+ALTER TABLE [dbo].[T_USER] ADD CONSTRAINT [FK_T_USER_EmploeeId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([EmploeeId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_ACTPERSON_TRIGRAM] ADD CONSTRAINT [FK_T_BIND_ACTPERSON_TRIGRAM_TrigramId_T_TRIGRAM] FOREIGN KEY ([TrigramId]) REFERENCES [dbo].[T_TRIGRAM] ([ID])
+ALTER TABLE [dbo].[T_BIND_ACTPERSON_TRIGRAM] ADD CONSTRAINT [FK_T_BIND_ACTPERSON_TRIGRAM_ActPersonid_T_ACT_PERSON] FOREIGN KEY ([ActPersonid]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_CRIME_CONTRACT] ADD CONSTRAINT [FK_T_CRIME_CONTRACT_ContractKindId_T_CRIME_CONTRACT_KIND] FOREIGN KEY ([ContractKindId]) REFERENCES [dbo].[T_CRIME_CONTRACT_KIND] ([ID])
+ALTER TABLE [dbo].[T_CRIME_CONTRACT] ADD CONSTRAINT [FK_T_CRIME_CONTRACT_CrimeCaseId_T_CRIME_CASE] FOREIGN KEY ([CrimeCaseId]) REFERENCES [dbo].[T_CRIME_CASE] ([Id])
+GO
+ALTER TABLE [dbo].[T_CRIME_BIND_ACTPERSON_CASE] ADD CONSTRAINT [FK_T_CRIME_BIND_ACTPERSON_CASE_CaseId_T_CRIME_CASE] FOREIGN KEY ([CaseId]) REFERENCES [dbo].[T_CRIME_CASE] ([Id])
+ALTER TABLE [dbo].[T_CRIME_BIND_ACTPERSON_CASE] ADD CONSTRAINT [FK_T_CRIME_BIND_ACTPERSON_CASE_PersonId_T_ACT_PERSON] FOREIGN KEY ([PersonId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+GO
+ALTER TABLE [dbo].[T_CRIME_LAW_OFFICER] ADD CONSTRAINT [FK_T_CRIME_LAW_OFFICER_DivisionId_T_CRIME_DIVISION] FOREIGN KEY ([DivisionId]) REFERENCES [dbo].[T_CRIME_DIVISION] ([Id])
+GO
+ALTER TABLE [dbo].[T_CRIME_BIND_PROCEEDING_OFFICER_CASE] ADD CONSTRAINT [FK_T_CRIME_BIND_PROCEEDING_OFFICER_CASE_CrimeCaseId_T_CRIME_CASE] FOREIGN KEY ([CrimeCaseId]) REFERENCES [dbo].[T_CRIME_CASE] ([Id])
+ALTER TABLE [dbo].[T_CRIME_BIND_PROCEEDING_OFFICER_CASE] ADD CONSTRAINT [FK_T_CRIME_BIND_PROCEEDING_OFFICER_CASE_LawOfficerId_T_CRIME_LAW_OFFICER] FOREIGN KEY ([LawOfficerId]) REFERENCES [dbo].[T_CRIME_LAW_OFFICER] ([Id])
+GO
+ALTER TABLE [dbo].[T_DOCUMENT] ADD CONSTRAINT [FK_T_DOCUMENT_CriminalCaseId_T_CRIME_CASE] FOREIGN KEY ([CriminalCaseId]) REFERENCES [dbo].[T_CRIME_CASE] ([Id])
+ALTER TABLE [dbo].[T_DOCUMENT] ADD CONSTRAINT [FK_T_DOCUMENT_FileId_T_FILES] FOREIGN KEY ([FileId]) REFERENCES [dbo].[T_FILES] ([ID])
+GO
+ALTER TABLE [dbo].[T_CRIME_BIND_LAW_ENFORCEMENT_OFFICER_CASE] ADD CONSTRAINT [FK_T_CRIME_BIND_LAW_ENFORCEMENT_OFFICER_CASE_CrimeCaseId_T_CRIME_CASE] FOREIGN KEY ([CrimeCaseId]) REFERENCES [dbo].[T_CRIME_CASE] ([Id])
+ALTER TABLE [dbo].[T_CRIME_BIND_LAW_ENFORCEMENT_OFFICER_CASE] ADD CONSTRAINT [FK_T_CRIME_BIND_LAW_ENFORCEMENT_OFFICER_CASE_LawOfficerId_T_CRIME_LAW_OFFICER] FOREIGN KEY ([LawOfficerId]) REFERENCES [dbo].[T_CRIME_LAW_OFFICER] ([Id])
+GO
+ALTER TABLE [dbo].[T_CRIME_CASE] ADD CONSTRAINT [FK_T_CRIME_CASE_MainTab_Department_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([MainTab_Department]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_CRIME_CASE] ADD CONSTRAINT [FK_T_CRIME_CASE_HearingTab_Judge_T_JUDGE] FOREIGN KEY ([HearingTab_Judge]) REFERENCES [dbo].[T_JUDGE] ([ID])
+ALTER TABLE [dbo].[T_CRIME_CASE] ADD CONSTRAINT [FK_T_CRIME_CASE_MainTab_StateId_T_CRIME_CASE_STATE] FOREIGN KEY ([MainTab_StateId]) REFERENCES [dbo].[T_CRIME_CASE_STATE] ([ID])
+ALTER TABLE [dbo].[T_CRIME_CASE] ADD CONSTRAINT [FK_T_CRIME_CASE_ProceedingTab_Division_T_CRIME_DIVISION] FOREIGN KEY ([ProceedingTab_Division]) REFERENCES [dbo].[T_CRIME_DIVISION] ([Id])
+ALTER TABLE [dbo].[T_CRIME_CASE] ADD CONSTRAINT [FK_T_CRIME_CASE_EnforcementTab_Division_T_CRIME_DIVISION] FOREIGN KEY ([EnforcementTab_Division]) REFERENCES [dbo].[T_CRIME_DIVISION] ([Id])
+ALTER TABLE [dbo].[T_CRIME_CASE] ADD CONSTRAINT [FK_T_CRIME_CASE_MainTab_Executer_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MainTab_Executer]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_COURT_SESSION_CHRONOLOGY_CriminalCaseId_T_CRIME_CASE] FOREIGN KEY ([CriminalCaseId]) REFERENCES [dbo].[T_CRIME_CASE] ([Id])
+ALTER TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_COURT_SESSION_CHRONOLOGY_INSTANCE_T_INSTANCE] FOREIGN KEY ([INSTANCE]) REFERENCES [dbo].[T_INSTANCE] ([ID])
+ALTER TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_COURT_SESSION_CHRONOLOGY_RESULT_T_COURT_SESSION_RESULT] FOREIGN KEY ([RESULT]) REFERENCES [dbo].[T_COURT_SESSION_RESULT] ([ID])
+ALTER TABLE [dbo].[T_COURT_SESSION_CHRONOLOGY] ADD CONSTRAINT [FK_T_COURT_SESSION_CHRONOLOGY_INSTANCE_TYPE_T_INSTANCE_TYPE] FOREIGN KEY ([INSTANCE_TYPE]) REFERENCES [dbo].[T_INSTANCE_TYPE] ([ID])
+GO
+ALTER TABLE [dbo].[T_PROPERTY] ADD CONSTRAINT [FK_T_PROPERTY_PropertyTypeId_T_PROPERTY_TYPE] FOREIGN KEY ([PropertyTypeId]) REFERENCES [dbo].[T_PROPERTY_TYPE] ([Id])
+ALTER TABLE [dbo].[T_PROPERTY] ADD CONSTRAINT [FK_T_PROPERTY_PropertyGroupId_T_PROPERTY_GROUP] FOREIGN KEY ([PropertyGroupId]) REFERENCES [dbo].[T_PROPERTY_GROUP] ([ID])
+GO
+ALTER TABLE [dbo].[T_REPORT_TEMPLATE] ADD CONSTRAINT [FK_T_REPORT_TEMPLATE_OwnerId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([OwnerId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_CASE_EXECUTORY_ActStateId_T_ACT_STATE] FOREIGN KEY ([ActStateId]) REFERENCES [dbo].[T_ACT_STATE] ([ID])
+ALTER TABLE [dbo].[T_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_CASE_EXECUTORY_ResultId_T_EXECUTORY_PRECESS_RESULT] FOREIGN KEY ([ResultId]) REFERENCES [dbo].[T_EXECUTORY_PRECESS_RESULT] ([ID])
+ALTER TABLE [dbo].[T_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_CASE_EXECUTORY_OrganizationId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([OrganizationId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_CASE_EXECUTORY_CaseId_T_ACT] FOREIGN KEY ([CaseId]) REFERENCES [dbo].[T_ACT] ([ID])
+ALTER TABLE [dbo].[T_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_CASE_EXECUTORY_ContractorId_T_ACT_PERSON] FOREIGN KEY ([ContractorId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+ALTER TABLE [dbo].[T_CASE_EXECUTORY] ADD CONSTRAINT [FK_T_CASE_EXECUTORY_MajorExecutorId_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MajorExecutorId]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_DISPUT_T_DISPUT] FOREIGN KEY ([DISPUT]) REFERENCES [dbo].[T_DISPUT] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_JURISDICTION_T_JURISDICTION] FOREIGN KEY ([JURISDICTION]) REFERENCES [dbo].[T_JURISDICTION] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_MINISTRY_STATUS_T_MINISTRY_STATUS] FOREIGN KEY ([MINISTRY_STATUS]) REFERENCES [dbo].[T_MINISTRY_STATUS] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_ACT_STATUS_T_ACT_STATUS] FOREIGN KEY ([ACT_STATUS]) REFERENCES [dbo].[T_ACT_STATUS] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_BankruptcyCaseStateId_T_BANCRUPTCY_CASE_STATE] FOREIGN KEY ([BankruptcyCaseStateId]) REFERENCES [dbo].[T_BANCRUPTCY_CASE_STATE] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_MAJOR_EXECUTOR_T_MAJOR_EXECUTOR] FOREIGN KEY ([MAJOR_EXECUTOR]) REFERENCES [dbo].[T_MAJOR_EXECUTOR] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_ACT_ISSUE_T_ACT_ISSUE] FOREIGN KEY ([ACT_ISSUE]) REFERENCES [dbo].[T_ACT_ISSUE] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_ACT_ISSUE_REGISTER_T_ACT_ISSUE_REGISTER] FOREIGN KEY ([ACT_ISSUE_REGISTER]) REFERENCES [dbo].[T_ACT_ISSUE_REGISTER] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_ACT_STATE_T_ACT_STATE] FOREIGN KEY ([ACT_STATE]) REFERENCES [dbo].[T_ACT_STATE] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_ClaimId_T_CLAIM] FOREIGN KEY ([ClaimId]) REFERENCES [dbo].[T_CLAIM] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_OrganizationId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([OrganizationId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_MajorEmloee_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MajorEmloee]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+ALTER TABLE [dbo].[T_ACT] ADD CONSTRAINT [FK_T_ACT_PreviousMajorEmploee_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([PreviousMajorEmploee]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_BIND_CASE2CASE] ADD CONSTRAINT [FK_T_BIND_CASE2CASE_Case1Id_T_ACT] FOREIGN KEY ([Case1Id]) REFERENCES [dbo].[T_ACT] ([ID])
+ALTER TABLE [dbo].[T_BIND_CASE2CASE] ADD CONSTRAINT [FK_T_BIND_CASE2CASE_Case2Id_T_ACT] FOREIGN KEY ([Case2Id]) REFERENCES [dbo].[T_ACT] ([ID])
+GO
+ALTER TABLE [dbo].[T_ACT_PERSON] ADD CONSTRAINT [FK_T_ACT_PERSON_MergedToPersonId_T_ACT_PERSON] FOREIGN KEY ([MergedToPersonId]) REFERENCES [dbo].[T_ACT_PERSON] ([ID])
+ALTER TABLE [dbo].[T_ACT_PERSON] ADD CONSTRAINT [FK_T_ACT_PERSON_GroupId_T_ACT_PERSON_GROUP] FOREIGN KEY ([GroupId]) REFERENCES [dbo].[T_ACT_PERSON_GROUP] ([Id])
+ALTER TABLE [dbo].[T_ACT_PERSON] ADD CONSTRAINT [FK_T_ACT_PERSON_OrganizationId_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([OrganizationId]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINEMPLOYEE_PROPERTY] ADD CONSTRAINT [FK_T_MINEMPLOYEE_PROPERTY_PROPERTY_T_PROPERTY] FOREIGN KEY ([PROPERTY]) REFERENCES [dbo].[T_PROPERTY] ([Id])
+ALTER TABLE [dbo].[T_MINEMPLOYEE_PROPERTY] ADD CONSTRAINT [FK_T_MINEMPLOYEE_PROPERTY_MINISTRY_EMPLOYEE_T_MINISTRY_EMPLOYEE] FOREIGN KEY ([MINISTRY_EMPLOYEE]) REFERENCES [dbo].[T_MINISTRY_EMPLOYEE] ([ID])
+GO
+ALTER TABLE [dbo].[T_MINISTRY_EMPLOYEE] ADD CONSTRAINT [FK_T_MINISTRY_EMPLOYEE_MINISTRY_DEPARTMENT_T_MINISTRY_DEPARTMENT] FOREIGN KEY ([MINISTRY_DEPARTMENT]) REFERENCES [dbo].[T_MINISTRY_DEPARTMENT] ([ID])
+ALTER TABLE [dbo].[T_MINISTRY_EMPLOYEE] ADD CONSTRAINT [FK_T_MINISTRY_EMPLOYEE_PositionId_T_POSITION] FOREIGN KEY ([PositionId]) REFERENCES [dbo].[T_POSITION] ([ID])
+GO
+-- </generated tables>
+
+-- Stored procedures the data context maps ([Function] of VeltatecDataContext).
+
+-- Participants of a case of one type (T_ACT_PERSON_TYPE: 1 claimant, 2 defendant, 3 interested
+-- party, 4 third party; NULL: all), links ignored by the KAD import left out.
+CREATE PROCEDURE [dbo].[PR_GET_ACTPERSON_BYACT]
+	@actID BigInt,
+	@actPersType BigInt
+AS
+BEGIN
+	SET NOCOUNT ON;
+	SELECT
+		COALESCE(p.[SHORT_NAME], p.[LONG_NAME]) AS [PersShortName],
+		COALESCE(p.[LONG_NAME], p.[SHORT_NAME]) AS [PersLongName]
+	FROM [dbo].[T_ACTPERSON_ACT] ap
+	JOIN [dbo].[T_ACT_PERSON] p ON p.[ID] = ap.[ACT_PERSON]
+	WHERE ap.[ACT] = @actID
+		AND (@actPersType IS NULL OR ap.[ACT_PERSON_TYPE] = @actPersType)
+		AND ap.[IsIgnored] = 0
+	ORDER BY ap.[ID];
+END
+GO
+
+-- The court sessions of an instance after the given moment, in date order.
+CREATE PROCEDURE [dbo].[PR_GET_CHRONOLOGY_LATER]
+	@InstanceID BigInt,
+	@Date DateTime
+AS
+BEGIN
+	SET NOCOUNT ON;
+	SELECT c.[DT_DATE], CONVERT(VarChar(50), r.[NAME]) AS [NAME]
+	FROM [dbo].[T_COURT_SESSION_CHRONOLOGY] c
+	LEFT JOIN [dbo].[T_COURT_SESSION_RESULT] r ON r.[ID] = c.[RESULT]
+	WHERE c.[INSTANCE] = @InstanceID
+		AND c.[IsRemoved] = 0
+		AND c.[DT_DATE] > @Date
+	ORDER BY c.[DT_DATE], c.[ID];
+END
+GO
+
+-- The latest court stage of a case: the instance (not deleted) of its latest dated session, with
+-- the case's stage name (T_ACT_STATUS).
+CREATE PROCEDURE [dbo].[PR_GET_MAX_CHRONOLOGY]
+	@actID BigInt
+AS
+BEGIN
+	SET NOCOUNT ON;
+	SELECT TOP 1 i.[ID] AS [InstanceID], CONVERT(VarChar(65), s.[NAME]) AS [ActStatus]
+	FROM [dbo].[T_COURT_SESSION_CHRONOLOGY] c
+	JOIN [dbo].[T_INSTANCE] i ON i.[ID] = c.[INSTANCE]
+	JOIN [dbo].[T_ACT] a ON a.[ID] = i.[ACT]
+	LEFT JOIN [dbo].[T_ACT_STATUS] s ON s.[ID] = a.[ACT_STATUS]
+	WHERE i.[ACT] = @actID
+		AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		AND c.[IsRemoved] = 0
+		AND c.[DT_DATE] IS NOT NULL
+	ORDER BY c.[DT_DATE] DESC, c.[ID] DESC;
+END
+GO
+
+-- For each instance, its last court session between @from and @to (NULL: no bound), of cases
+-- that are neither archived nor deleted, in date order (as the weekly hearings report reads them).
+CREATE PROCEDURE [dbo].[PR_GET_COURT_CHRONOLOGY]
+	@from DateTime,
+	@to DateTime
+AS
+BEGIN
+	SET NOCOUNT ON;
+	SELECT
+		c.[DT_DATE] AS [Chr_date],
+		ct.[TITLE] AS [Court_Title],
+		a.[NUMBER] AS [Act_Number],
+		CONVERT(VarChar(50), r.[NAME]) AS [Result],
+		e.[NAME] AS [MajorName],
+		e.[SURNAME] AS [MajorSurname],
+		e.[PATRONYMIC] AS [MajorPatronymic],
+		iss.[Name] AS [ActDemand],
+		i.[ID] AS [InstanceID],
+		a.[ID] AS [ActID]
+	FROM [dbo].[T_COURT_SESSION_CHRONOLOGY] c
+	JOIN [dbo].[T_INSTANCE] i ON i.[ID] = c.[INSTANCE]
+	JOIN [dbo].[T_ACT] a ON a.[ID] = i.[ACT]
+	LEFT JOIN [dbo].[T_COURT] ct ON ct.[ID] = i.[COURT]
+	LEFT JOIN [dbo].[T_COURT_SESSION_RESULT] r ON r.[ID] = c.[RESULT]
+	LEFT JOIN [dbo].[T_MINISTRY_EMPLOYEE] e ON e.[ID] = a.[MajorEmloee]
+	LEFT JOIN [dbo].[T_ACT_ISSUE] iss ON iss.[ID] = a.[ACT_ISSUE]
+	WHERE c.[IsRemoved] = 0
+		AND (a.[ACT_STATE] IS NULL OR a.[ACT_STATE] NOT IN (2, 3, 4))
+		AND c.[DT_DATE] = (
+			SELECT MAX(l.[DT_DATE])
+			FROM [dbo].[T_COURT_SESSION_CHRONOLOGY] l
+			WHERE l.[INSTANCE] = c.[INSTANCE]
+				AND l.[IsRemoved] = 0
+				AND (@from IS NULL OR l.[DT_DATE] >= @from)
+				AND (@to IS NULL OR l.[DT_DATE] <= @to))
+	ORDER BY c.[DT_DATE], c.[ID];
+END
+GO
+
+-- The notices of active cases that are due (yearly ones, stored in the year 1800, during their
+-- month up to a week after their day), accepted (@isApply = 1) or not (0); NULL: both.
+CREATE PROCEDURE [dbo].[PR_GET_NOTICES]
+	@isApply Bit
+AS
+BEGIN
+	SET NOCOUNT ON;
+	DECLARE @now DateTime = GETDATE();
+	SELECT
+		n.[Time] AS [NoticeDate],
+		a.[NUMBER] AS [ActNumber],
+		t.[Text] AS [NoticeText],
+		it.[NAME] AS [InstanceName],
+		u.[LOGIN] AS [WhoApply],
+		n.[IsApply],
+		a.[ID] AS [ActID],
+		n.[ID] AS [NoticeID]
+	FROM [dbo].[T_NOTICE] n
+	JOIN [dbo].[T_ACT] a ON a.[ID] = n.[ACT]
+	LEFT JOIN [dbo].[T_NOTICE_TYPE] t ON t.[ID] = n.[NoticeType]
+	LEFT JOIN [dbo].[T_INSTANCE] i ON i.[ID] = n.[INSTANCE]
+	LEFT JOIN [dbo].[T_INSTANCE_TYPE] it ON it.[ID] = COALESCE(i.[INSTANCE_TYPE], n.[InstanceType])
+	LEFT JOIN [dbo].[T_USER] u ON u.[ID] = n.[USER]
+	WHERE (@isApply IS NULL OR n.[IsApply] = @isApply)
+		AND a.[ACT_STATE] = 1
+		AND ((YEAR(n.[Time]) <> 1800 AND n.[Time] <= @now)
+			OR (YEAR(n.[Time]) = 1800 AND MONTH(n.[Time]) = MONTH(@now) AND DAY(n.[Time]) + 7 >= DAY(@now)))
+	ORDER BY n.[Time], n.[ID];
+END
+GO
+
+-- Queues a court session notice (T_NOTICE_TYPE 4) due the day before each coming session of an
+-- active case that has none for that instance and day yet; returns how many it queued.
+CREATE PROCEDURE [dbo].[PR_ANALIZE_NOTICE]
+AS
+BEGIN
+	SET NOCOUNT ON;
+	DECLARE @today Date = CAST(GETDATE() AS Date);
+	INSERT INTO [dbo].[T_NOTICE] ([Time], [ACT], [InstanceType], [INSTANCE], [IsApply], [USER], [NoticeType])
+	SELECT DISTINCT DATEADD(DAY, -1, CAST(CAST(c.[DT_DATE] AS Date) AS DateTime)), i.[ACT], i.[INSTANCE_TYPE], i.[ID], 0, NULL, 4
+	FROM [dbo].[T_COURT_SESSION_CHRONOLOGY] c
+	JOIN [dbo].[T_INSTANCE] i ON i.[ID] = c.[INSTANCE]
+	JOIN [dbo].[T_ACT] a ON a.[ID] = i.[ACT]
+	WHERE c.[IsRemoved] = 0
+		AND c.[DT_DATE] >= @today
+		AND a.[ACT_STATE] = 1
+		AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		AND NOT EXISTS (
+			SELECT 1 FROM [dbo].[T_NOTICE] n
+			WHERE n.[INSTANCE] = i.[ID]
+				AND n.[NoticeType] = 4
+				AND n.[Time] = DATEADD(DAY, -1, CAST(CAST(c.[DT_DATE] AS Date) AS DateTime)));
+	DECLARE @queued Int = @@ROWCOUNT;
+	RETURN @queued;
+END
+GO
+
+-- The cases statistics: one row for each case, participant and court session of the case (the
+-- screen folds them into one line a case), of cases not deleted. A NULL parameter is no filter:
+-- @dateFrom/@dateTo bound the case's document date (the days included), @jurisdiction,
+-- @minStatus, @disput and @actStatus are the case's dictionary ids, @chroneResult a session
+-- result the case has, @instance an instance type the case has, @instanceResult the result of
+-- such an instance (first instance, appeal or cassation), @demandText a part of the demands;
+-- @showPaidClaims = 0 leaves out cases whose claim is paid, @showUnpaidClaims = 0 those whose
+-- claim is not.
+CREATE PROCEDURE [dbo].[PR_GET_ACT_STATISTIC]
+	@dateFrom DateTime,
+	@dateTo DateTime,
+	@jurisdiction BigInt,
+	@minStatus BigInt,
+	@disput BigInt,
+	@actStatus BigInt,
+	@chroneResult BigInt,
+	@instance BigInt,
+	@instanceResult BigInt,
+	@demandText VarChar(255),
+	@showPaidClaims Bit,
+	@showUnpaidClaims Bit
+AS
+BEGIN
+	SET NOCOUNT ON;
+	SELECT
+		a.[ID] AS [ActID],
+		a.[DT_SRC_DOC] AS [ActDateDocument],
+		j.[NAME] AS [Jurisdiction],
+		ap.[ACT_PERSON_TYPE] AS [PersType],
+		COALESCE(p.[SHORT_NAME], p.[LONG_NAME]) AS [PersShortName],
+		ms.[NAME] AS [MinistryStatus],
+		d.[NAME] AS [Disput],
+		a.[DEMAND] AS [ActDemand],
+		CONVERT(VarChar(65), st.[NAME]) AS [ActStatus],
+		fi.[CourtName] AS [FirstInsCourtName],
+		c.[INSTANCE_TYPE] AS [ChronologyType],
+		c.[DT_DATE] AS [ChronologyDate],
+		CONVERT(VarChar(50), r.[NAME]) AS [ChronologyResult],
+		fi.[Result] AS [FIRes],
+		apr.[Result] AS [APRes],
+		car.[Result] AS [CARes],
+		wsr.[Result] AS [WSRes],
+		wrf.[Result] AS [WRFRes],
+		ex.[DOC] AS [ExecDoc],
+		ex.[DT_NUMBER] AS [ExecDate],
+		ex.[EXECUTION_INFO] AS [ExecInfo],
+		e.[NAME] AS [MajExecName],
+		e.[SURNAME] AS [MajExecSurName],
+		e.[PATRONYMIC] AS [MajExecPatr],
+		cl.[ClaimDate] AS [ClaimDate],
+		cl.[CardMemorandumNumber] AS [ClaimCardMemorandumNumber],
+		ex.[NUMBER] AS [ExecDoc1],
+		ex.[DT_FIRST] AS [ExecDate1],
+		ex.[PoliceLetterDate] AS [ExecPoliceLetterDate],
+		ex.[PoliceLetterNumber] AS [ExecPoliceLetterNumber],
+		ex.[ExecProcessResolutionDate] AS [ExecProcessResolutionDate],
+		ex.[ExecProcessResolutionNumber] AS [ExecProcessResolutionNumber]
+	FROM [dbo].[T_ACT] a
+	LEFT JOIN [dbo].[T_JURISDICTION] j ON j.[ID] = a.[JURISDICTION]
+	LEFT JOIN [dbo].[T_MINISTRY_STATUS] ms ON ms.[ID] = a.[MINISTRY_STATUS]
+	LEFT JOIN [dbo].[T_DISPUT] d ON d.[ID] = a.[DISPUT]
+	LEFT JOIN [dbo].[T_ACT_STATUS] st ON st.[ID] = a.[ACT_STATUS]
+	LEFT JOIN [dbo].[T_MINISTRY_EMPLOYEE] e ON e.[ID] = a.[MajorEmloee]
+	LEFT JOIN [dbo].[T_CLAIM] cl ON cl.[ID] = a.[ClaimId]
+	LEFT JOIN [dbo].[T_ACTPERSON_ACT] ap ON ap.[ACT] = a.[ID] AND ap.[IsIgnored] = 0
+	LEFT JOIN [dbo].[T_ACT_PERSON] p ON p.[ID] = ap.[ACT_PERSON]
+	LEFT JOIN ([dbo].[T_INSTANCE] ci
+		JOIN [dbo].[T_COURT_SESSION_CHRONOLOGY] c ON c.[INSTANCE] = ci.[ID] AND c.[IsRemoved] = 0)
+		ON ci.[ACT] = a.[ID] AND (ci.[StateID] IS NULL OR ci.[StateID] <> 2)
+	LEFT JOIN [dbo].[T_COURT_SESSION_RESULT] r ON r.[ID] = c.[RESULT]
+	OUTER APPLY (
+		SELECT TOP 1 ct.[TITLE] AS [CourtName], fr.[RESULT] AS [Result]
+		FROM [dbo].[T_INSTANCE] i
+		LEFT JOIN [dbo].[T_COURT] ct ON ct.[ID] = i.[COURT]
+		LEFT JOIN [dbo].[T_FIRST_INSTANCE] x ON x.[INSTANCE] = i.[ID]
+		LEFT JOIN [dbo].[T_FIRST_INSTANCE_RESULT] fr ON fr.[ID] = x.[INSTANCE_RESULT]
+		WHERE i.[ACT] = a.[ID] AND i.[INSTANCE_TYPE] = 1 AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		ORDER BY i.[ID] DESC) fi
+	OUTER APPLY (
+		SELECT TOP 1 ar.[NAME] AS [Result]
+		FROM [dbo].[T_INSTANCE] i
+		JOIN [dbo].[T_APPEAL] x ON x.[INSTANCE] = i.[ID]
+		LEFT JOIN [dbo].[T_APPEAL_RESULT] ar ON ar.[ID] = x.[INSTANCE_RESULT]
+		WHERE i.[ACT] = a.[ID] AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		ORDER BY i.[ID] DESC) apr
+	OUTER APPLY (
+		SELECT TOP 1 ar.[NAME] AS [Result]
+		FROM [dbo].[T_INSTANCE] i
+		JOIN [dbo].[T_CASSATION] x ON x.[INSTANCE] = i.[ID]
+		LEFT JOIN [dbo].[T_APPEAL_RESULT] ar ON ar.[ID] = x.[CASSATION_RESULT]
+		WHERE i.[ACT] = a.[ID] AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		ORDER BY i.[ID] DESC) car
+	OUTER APPLY (
+		SELECT TOP 1 x.[INSTANCE_RESULT] AS [Result]
+		FROM [dbo].[T_INSTANCE] i
+		JOIN [dbo].[T_WATCH_SUBJECT] x ON x.[INSTANCE] = i.[ID]
+		WHERE i.[ACT] = a.[ID] AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		ORDER BY i.[ID] DESC) wsr
+	OUTER APPLY (
+		SELECT TOP 1 x.[INSTANCE_RESULT] AS [Result]
+		FROM [dbo].[T_INSTANCE] i
+		JOIN [dbo].[T_WATCH_SUP_COURT_RF] x ON x.[INSTANCE] = i.[ID]
+		WHERE i.[ACT] = a.[ID] AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		ORDER BY i.[ID] DESC) wrf
+	OUTER APPLY (
+		SELECT TOP 1 x.[DOC], x.[DT_NUMBER], x.[EXECUTION_INFO], x.[NUMBER], x.[DT_FIRST],
+			x.[PoliceLetterDate], x.[PoliceLetterNumber], x.[ExecProcessResolutionDate], x.[ExecProcessResolutionNumber]
+		FROM [dbo].[T_INSTANCE] i
+		JOIN [dbo].[T_EXECUTION] x ON x.[INSTANCE] = i.[ID]
+		WHERE i.[ACT] = a.[ID] AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+		ORDER BY i.[ID] DESC) ex
+	WHERE (a.[ACT_STATE] IS NULL OR a.[ACT_STATE] NOT IN (3, 4))
+		AND (@dateFrom IS NULL OR a.[DT_SRC_DOC] >= CAST(@dateFrom AS Date))
+		AND (@dateTo IS NULL OR a.[DT_SRC_DOC] < DATEADD(DAY, 1, CAST(@dateTo AS Date)))
+		AND (@jurisdiction IS NULL OR a.[JURISDICTION] = @jurisdiction)
+		AND (@minStatus IS NULL OR a.[MINISTRY_STATUS] = @minStatus)
+		AND (@disput IS NULL OR a.[DISPUT] = @disput)
+		AND (@actStatus IS NULL OR a.[ACT_STATUS] = @actStatus)
+		AND (@demandText IS NULL OR a.[DEMAND] LIKE '%' + @demandText + '%')
+		AND (@chroneResult IS NULL OR EXISTS (
+			SELECT 1 FROM [dbo].[T_INSTANCE] i
+			JOIN [dbo].[T_COURT_SESSION_CHRONOLOGY] x ON x.[INSTANCE] = i.[ID]
+			WHERE i.[ACT] = a.[ID] AND x.[IsRemoved] = 0 AND x.[RESULT] = @chroneResult))
+		AND (@instance IS NULL OR EXISTS (
+			SELECT 1 FROM [dbo].[T_INSTANCE] i
+			WHERE i.[ACT] = a.[ID] AND i.[INSTANCE_TYPE] = @instance AND (i.[StateID] IS NULL OR i.[StateID] <> 2)))
+		AND (@instanceResult IS NULL OR EXISTS (
+			SELECT 1 FROM [dbo].[T_INSTANCE] i
+			LEFT JOIN [dbo].[T_FIRST_INSTANCE] f ON f.[INSTANCE] = i.[ID]
+			LEFT JOIN [dbo].[T_APPEAL] x ON x.[INSTANCE] = i.[ID]
+			LEFT JOIN [dbo].[T_CASSATION] y ON y.[INSTANCE] = i.[ID]
+			WHERE i.[ACT] = a.[ID] AND (i.[StateID] IS NULL OR i.[StateID] <> 2)
+				AND (@instance IS NULL OR i.[INSTANCE_TYPE] = @instance)
+				AND @instanceResult IN (f.[INSTANCE_RESULT], x.[INSTANCE_RESULT], y.[CASSATION_RESULT])))
+		AND (@showPaidClaims IS NULL OR @showPaidClaims = 1 OR cl.[ID] IS NULL
+			OR NOT (cl.[PaidDate] IS NOT NULL OR ISNULL(cl.[PaidSum], 0) > 0))
+		AND (@showUnpaidClaims IS NULL OR @showUnpaidClaims = 1 OR cl.[ID] IS NULL
+			OR cl.[PaidDate] IS NOT NULL OR ISNULL(cl.[PaidSum], 0) > 0)
+	ORDER BY a.[DT_SRC_DOC], a.[ID], c.[DT_DATE], ap.[ID];
+END
+GO
+
+-- Rows the program looks up by fixed ids or keys.
+
+-- Levels of T_USER.RIGHTS (UsersCtrl.UserRight).
+SET IDENTITY_INSERT [dbo].[T_RIGHT] ON;
+INSERT INTO [dbo].[T_RIGHT] ([ID], [NAME]) VALUES (1, N'Нет доступа');
+INSERT INTO [dbo].[T_RIGHT] ([ID], [NAME]) VALUES (2, N'Чтение');
+INSERT INTO [dbo].[T_RIGHT] ([ID], [NAME]) VALUES (3, N'Чтение и запись');
+SET IDENTITY_INSERT [dbo].[T_RIGHT] OFF;
+GO
+
+-- Account types (UsersCtrl.AccountType).
+SET IDENTITY_INSERT [dbo].[T_USER_TYPE] ON;
+INSERT INTO [dbo].[T_USER_TYPE] ([ID], [NAME]) VALUES (1, N'Доменная');
+INSERT INTO [dbo].[T_USER_TYPE] ([ID], [NAME]) VALUES (2, N'Внутренняя');
+SET IDENTITY_INSERT [dbo].[T_USER_TYPE] OFF;
+GO
+
+-- The first administrator (ID 1, as LoginViewModel asks for it): login "admin", initial password
+-- "admin" (salted SHA-256, as LoginViewModel.CheckPassword checks it), to be changed by the
+-- administrator.
+SET IDENTITY_INSERT [dbo].[T_USER] ON;
+INSERT INTO [dbo].[T_USER] ([ID], [LOGIN], [PASSWORD], [RIGHTS], [TYPE], [GoogleSyncSessionsWithoutExecutor], [IsSyncGoogleCalendar], [IsRemoved], [IsBlocked], [PasswordHash], [PasswordSalt]) VALUES (1, N'admin', NULL, 3, 2, 0, 0, NULL, 0, N'F3399240FB5ED4C380A44274743F6388939FA2D909CE30E8DEF32F1F8A50FB9B', N'TIDCMSgUGQVs');
+SET IDENTITY_INSERT [dbo].[T_USER] OFF;
+GO
+
+-- The rights of the access control (AccessControl.Right, by value), and all of them for the
+-- first administrator.
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (1, N'Просмотр всех дел', N'Дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (2, N'Просмотр и изменение всех дел', N'Дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (3, N'Добавление, изменение и удаление своих дел', N'Дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (4, N'Просмотр уголовных дел', N'Уголовные дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (5, N'Добавление, изменение и удаление всех уголовных дел', N'Уголовные дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (6, N'Добавление, изменение и удаление своих уголовных дел', N'Уголовные дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (7, N'Смена ответственного исполнителя уголовного дела', N'Уголовные дела');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (8, N'Просмотр всех платежей', N'Платежи');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (9, N'Просмотр своих платежей', N'Платежи');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (10, N'Добавление, изменение и удаление всех платежей', N'Платежи');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (11, N'Добавление, изменение и удаление своих платежей', N'Платежи');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (12, N'Справочник «Категории платежей»', N'Платежи');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (13, N'Просмотр всех физических лиц', N'Физические лица');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (14, N'Просмотр физических лиц своей организации', N'Физические лица');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (15, N'Добавление, изменение и удаление всех физических лиц', N'Физические лица');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (16, N'Добавление, изменение и удаление физических лиц своей организации', N'Физические лица');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (17, N'Сводный отчёт по своей организации', N'Отчёты');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (18, N'Сводный отчёт по любой организации', N'Отчёты');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (19, N'Свои шаблоны отчётов', N'Отчёты');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (20, N'Все шаблоны отчётов', N'Отчёты');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (21, N'Шаблоны документов', N'Отчёты');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (22, N'Создание исходящих поручений', N'Поручения');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (23, N'Настройка прав доступа', N'Администрирование');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (24, N'Настройка организационной структуры', N'Администрирование');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (25, N'Справочник «Виды спора»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (26, N'Справочник «Подведомственности»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (27, N'Справочник «Предметы спора»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (28, N'Справочники «Стадии дел» и «Стадии банкротных дел»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (29, N'Справочник «Стадии проверки»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (30, N'Справочник «Стадии претензии»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (31, N'Справочник «Госорганы/Регуляторы»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (32, N'Справочник «Статусы нашей организации в деле»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (33, N'Справочник «Тип хронологической записи»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (34, N'Справочник «Результаты первой инстанции и кассации»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (35, N'Справочник «Результаты апелляции»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (36, N'Справочник «Результаты надзора»', N'Справочники');
+INSERT INTO [dbo].[T_R_RIGHT] ([ID], [Name], [GroupName]) VALUES (37, N'Справочник «Результаты исполнительного производства»', N'Справочники');
+INSERT INTO [dbo].[T_R_BIND_USER_RIGHT] ([UserId], [RightId]) SELECT 1, [ID] FROM [dbo].[T_R_RIGHT];
+GO
+
+-- Case states (BelviRo.CaseState).
+INSERT INTO [dbo].[T_ACT_STATE] ([ID], [NAME]) VALUES (0, N'Не указано');
+INSERT INTO [dbo].[T_ACT_STATE] ([ID], [NAME]) VALUES (1, N'На рассмотрении');
+INSERT INTO [dbo].[T_ACT_STATE] ([ID], [NAME]) VALUES (2, N'В архиве');
+INSERT INTO [dbo].[T_ACT_STATE] ([ID], [NAME]) VALUES (3, N'Удалено');
+INSERT INTO [dbo].[T_ACT_STATE] ([ID], [NAME]) VALUES (4, N'Удалено безвозвратно');
+GO
+
+-- Instance types (BelviRo.InstanceType; Act, 0, is the case itself and no instance), with the
+-- names of Common.GetNameInstance.
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (1, N'Первая инстанция');
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (2, N'Апелляция');
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (3, N'Кассация');
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (4, N'Надзор (субъект)');
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (5, N'Надзор (Верховный Суд РФ)');
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (6, N'Исполнительное производство');
+INSERT INTO [dbo].[T_INSTANCE_TYPE] ([ID], [NAME]) VALUES (7, N'Общая юрисдикция');
+GO
+
+-- Instance states (BelviRo.InstanceState).
+INSERT INTO [dbo].[T_INSTANCE_STATE] ([ID], [Name]) VALUES (1, N'Действующая');
+INSERT INTO [dbo].[T_INSTANCE_STATE] ([ID], [Name]) VALUES (2, N'Удалена');
+GO
+
+-- Participant types (BelviRo.PersonType).
+INSERT INTO [dbo].[T_ACT_PERSON_TYPE] ([ID], [NAME]) VALUES (1, N'Истец');
+INSERT INTO [dbo].[T_ACT_PERSON_TYPE] ([ID], [NAME]) VALUES (2, N'Ответчик');
+INSERT INTO [dbo].[T_ACT_PERSON_TYPE] ([ID], [NAME]) VALUES (3, N'Заинтересованное лицо');
+INSERT INTO [dbo].[T_ACT_PERSON_TYPE] ([ID], [NAME]) VALUES (4, N'Третье лицо');
+GO
+
+-- Employee roles in a case (BelviRo.EmployeeType).
+INSERT INTO [dbo].[T_MINEMPLOYEE_ACT_TYPE] ([ID], [NAME]) VALUES (1, N'Исполнитель');
+INSERT INTO [dbo].[T_MINEMPLOYEE_ACT_TYPE] ([ID], [NAME]) VALUES (2, N'Соисполнитель');
+GO
+
+-- Notice types (BelviRo.NoticeType).
+SET IDENTITY_INSERT [dbo].[T_NOTICE_TYPE] ON;
+INSERT INTO [dbo].[T_NOTICE_TYPE] ([ID], [Text]) VALUES (1, N'Решение вступает в законную силу');
+INSERT INTO [dbo].[T_NOTICE_TYPE] ([ID], [Text]) VALUES (2, N'Возврат государственной пошлины');
+INSERT INTO [dbo].[T_NOTICE_TYPE] ([ID], [Text]) VALUES (3, N'Отсутствуют документы по делу');
+INSERT INTO [dbo].[T_NOTICE_TYPE] ([ID], [Text]) VALUES (4, N'Судебное заседание');
+SET IDENTITY_INSERT [dbo].[T_NOTICE_TYPE] OFF;
+GO
+
+-- Court session results: the ids of BelviRo.SessionResult and the KAD ids of BelviRo.Common.
+SET IDENTITY_INSERT [dbo].[T_COURT_SESSION_RESULT] ON;
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (1, N'Досудебная подготовка окончена', 0, N'5BC76198-E2C0-41C4-BA9D-E77446962B78');
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (2, N'Отложено', 0, N'FCDC78AC-4A90-49B0-8806-762B3C2ED6FB');
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (3, N'Объявлен перерыв', 0, N'B8FBECFD-0D76-408B-8D82-D3F0C4DEA776');
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (4, N'Приостановлено', 0, N'5B6D8675-7BB5-433E-A565-F610EF7AD9D8');
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (5, N'Решение принято', 0, N'A3A4ACC7-9DB2-4BC7-AF5A-0CD90E5E6D1E');
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (6, N'Судебное заседание', 0, N'AAD2C151-D872-4A3D-B89F-6BCAEBCB8827');
+INSERT INTO [dbo].[T_COURT_SESSION_RESULT] ([ID], [NAME], [IsRemoved], [KadId]) VALUES (7, N'Начало заседания', 0, N'82258273-DAE0-4C18-8E01-343F1FEFD2B3');
+SET IDENTITY_INSERT [dbo].[T_COURT_SESSION_RESULT] OFF;
+GO
+
+-- Property value types (TelraDor.PropertyType by EnumNumber; NA, 0, is no type).
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Строка', N'Значения', 1);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Многострочный текст', N'Значения', 2);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Целое число', N'Значения', 3);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Дробное число', N'Значения', 4);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Денежная сумма', N'Значения', 5);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Дата', N'Значения', 6);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Дата и время', N'Значения', 7);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Да/Нет', N'Значения', 8);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Перечисление', N'Значения', 9);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Участники дела', N'Ссылки', 10);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Суд', N'Ссылки', 11);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Подразделение', N'Ссылки', 12);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Организация', N'Ссылки', 13);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Сотрудник', N'Ссылки', 14);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Словарь', N'Ссылки', 15);
+INSERT INTO [dbo].[T_PROPERTY_TYPE] ([Name], [GroupName], [EnumNumber]) VALUES (N'Результат заседания', N'Ссылки', 16);
+GO
+
+-- Objects that properties are bound to (TelraDor.PropertyObjectType by EnumNumber).
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Дело', 1);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Первая инстанция', 2);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Апелляция', 3);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Кассация', 4);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Исполнительное производство', 5);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Надзор (субъект)', 6);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Надзор (Верховный Суд РФ)', 7);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Проверка', 8);
+INSERT INTO [dbo].[T_PROPERTY_OBJECT_TYPE] ([Name], [EnumNumber]) VALUES (N'Претензия', 9);
+GO
+
+-- Task states (BelviRo.TaskOutgoingState, BelviRo.TaskIngoingState) and priorities.
+INSERT INTO [dbo].[T_TASK_OUTGOING_STATE] ([Id], [Name]) VALUES (0, N'Не отправлено');
+INSERT INTO [dbo].[T_TASK_OUTGOING_STATE] ([Id], [Name]) VALUES (1, N'Не выполнено');
+INSERT INTO [dbo].[T_TASK_OUTGOING_STATE] ([Id], [Name]) VALUES (2, N'Выполнено частично');
+INSERT INTO [dbo].[T_TASK_OUTGOING_STATE] ([Id], [Name]) VALUES (3, N'Выполнено');
+INSERT INTO [dbo].[T_TASK_OUTGOING_STATE] ([Id], [Name]) VALUES (4, N'Отменено');
+INSERT INTO [dbo].[T_TASK_INGOING_STATE] ([Id], [Name]) VALUES (0, N'В работе');
+INSERT INTO [dbo].[T_TASK_INGOING_STATE] ([Id], [Name]) VALUES (1, N'Ответ подготовлен');
+INSERT INTO [dbo].[T_TASK_INGOING_STATE] ([Id], [Name]) VALUES (2, N'Отклонено');
+INSERT INTO [dbo].[T_TASK_INGOING_STATE] ([Id], [Name]) VALUES (3, N'Отменено');
+SET IDENTITY_INSERT [dbo].[T_TASK_OUTGOING_PRIORITY] ON;
+INSERT INTO [dbo].[T_TASK_OUTGOING_PRIORITY] ([ID], [Name]) VALUES (1, N'Высокий');
+INSERT INTO [dbo].[T_TASK_OUTGOING_PRIORITY] ([ID], [Name]) VALUES (2, N'Обычный');
+INSERT INTO [dbo].[T_TASK_OUTGOING_PRIORITY] ([ID], [Name]) VALUES (3, N'Низкий');
+SET IDENTITY_INSERT [dbo].[T_TASK_OUTGOING_PRIORITY] OFF;
+GO
+
+-- Document template categories (1: the case templates that the export to Word offers).
+INSERT INTO [dbo].[T_DOCUMENT_TEMPLATE_CATEGORY] ([Id], [Name]) VALUES (1, N'Документы по делу');
+GO
+
+-- The KAD import settings: everything imported, dates in the local time zone (as
+-- SynchronisationParameters starts).
+INSERT INTO [dbo].[T_KAD_IMPORT_CONFIG] ([DoNotCreateDisputTypes], [UseLocalDateTimeOffset], [TimeZoneId], [DoNotImportCasePrice], [DoNotImportActIssue], [DoNotImportActPersons]) VALUES (0, 1, NULL, 0, 0, 0);
