@@ -68,6 +68,8 @@ namespace BelviRo
             comboPersonType.SelectedIndex = 0;
 
             exportToWord.ExportWholeCase += exportToWord_ExportWholeCase;
+            exportToWord.ExportWholeClaim += exportToWord_ExportWholeClaim;
+            exportToWord.ExportByTemplate += template => ReportGenerator.OpenTemplateDocument(template, m_Act);
         }
 
         /// <summary>
@@ -553,6 +555,24 @@ namespace BelviRo
                     return;
                 }
                 DocGenerator.GenerateCaseDocument(m_Act, exportInstances ? LoadInstances() : new List<T_INSTANCE>());
+            }
+            catch (Exception ex)
+            {
+                L.Exception(ex, "General exception");
+                WELVOLORMessageBox.ShowException(ex);
+            }
+        }
+
+        private void exportToWord_ExportWholeClaim()
+        {
+            try
+            {
+                if (m_Act.T_CLAIM == null)
+                {
+                    WELVOLORMessageBox.Show("К делу не привязана претензия", "Вывод в MS Word", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    return;
+                }
+                DocGenerator.GenerateClaimDocument(m_Act.T_CLAIM);
             }
             catch (Exception ex)
             {

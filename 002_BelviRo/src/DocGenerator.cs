@@ -49,6 +49,44 @@ namespace BelviRo
         }
 
         /// <summary>
+        /// Exports the card of a claim (the case card's "whole claim" export).
+        /// </summary>
+        public static void GenerateClaimDocument(T_CLAIM claim)
+        {
+            string fileName = NewDocumentPath("Претензия " + claim.ClaimNumber);
+            using (FileStream stream = File.Create(fileName))
+            {
+                WriteClaimDocument(stream, claim);
+            }
+            Open(fileName);
+        }
+
+        public static void WriteClaimDocument(Stream stream, T_CLAIM claim)
+        {
+            using (WordprocessingDocument document = WordprocessingDocument.Create(stream, WordprocessingDocumentType.Document))
+            {
+                Body body = new Body();
+                document.AddMainDocumentPart().Document = new Document(body);
+                body.Append(Heading("Претензия № " + claim.ClaimNumber, 32));
+                body.Append(MakeTable(new List<string[]>
+                {
+                    Row("Дата претензии", Format(claim.ClaimDate)),
+                    Row("Сумма претензии", Format(claim.ClaimSum)),
+                    Row("Организация", claim.T_MINISTRY_DEPARTMENT == null ? null : claim.T_MINISTRY_DEPARTMENT.NAME),
+                    Row("Вид спора", claim.T_DISPUT == null ? null : claim.T_DISPUT.NAME),
+                    Row("Стадия", claim.T_CLAIMS_STAGE == null ? null : claim.T_CLAIMS_STAGE.NAME),
+                    Row("Основные требования", claim.BasicRequirements),
+                    Row("Прочие требования", claim.OtherRequirements),
+                    Row("Куда направлена", claim.WhereSent),
+                    Row("Оплачено", Format(claim.PaidSum)),
+                    Row("Дата оплаты", Format(claim.PaidDate))
+                }));
+                body.Append(new Paragraph());
+                document.MainDocumentPart.Document.Save();
+            }
+        }
+
+        /// <summary>
         /// Writes the instances, grouped under their cases in the order the cases first appear.
         /// </summary>
         public static void WriteInstanceDocument(Stream stream, IEnumerable<T_INSTANCE> instances)

@@ -16,6 +16,7 @@ namespace BelviRo
         private WordReport m_WordReport = new WordReport();
         private ActStatistic m_ActStatistic = new ActStatistic();
         private DocumentsTemplateListCtrl m_DocumentsTemplateListCtrl = new DocumentsTemplateListCtrl();
+        private TemplatedReports.ReportTemplateListView m_ReportTemplateListView = new TemplatedReports.ReportTemplateListView();
         /// <summary>
         /// Must be assigned before any radio button is checked, otherwise the handlers throw
         /// NullReferenceException.
@@ -46,6 +47,11 @@ namespace BelviRo
         private void radioDocumentsTemplates_Checked(object sender, RoutedEventArgs e)
         {
             m_Border.Child = m_DocumentsTemplateListCtrl;
+        }
+
+        private void radioReportTemplates_Checked(object sender, RoutedEventArgs e)
+        {
+            m_Border.Child = m_ReportTemplateListView;
         }
     }
 }
