@@ -3,8 +3,8 @@ using System;
 namespace BelleLor
 {
     /// <summary>
-    /// The activation record stored in Settings.ActivationFile (JSON), once LicenceChecker has
-    /// verified it.
+    /// The activation record stored in Settings.ActivationFile (JSON), read once LicenceChecker has
+    /// verified it; the record's HardwareId and Signature fields are checked there.
     /// </summary>
     public class ActivationFileStructV2
     {

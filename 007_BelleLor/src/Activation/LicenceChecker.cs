@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace BelleLor
 {
@@ -56,14 +59,70 @@ namespace BelleLor
         }
 
         /// <summary>
-        /// An activation string is valid only when it carries the vendor's signature for this
-        /// machine's HardwareID. The vendor's verification key is not part of this program, so no
-        /// activation string verifies: every one is refused.
+        /// Name of the embedded resource that holds the vendor's public key (RSA, XML form). The
+        /// vendor builds it into the program; it is not part of this repository, so this build has
+        /// no key.
+        /// </summary>
+        private const string VendorKeyResource = "BelleLor.Activation.VendorKey.xml";
+
+        /// <summary>
+        /// An activation string is the JSON of ActivationFileStructV2 issued for one machine: its
+        /// HardwareId must be this machine's, and its Signature (base64) must be the vendor's RSA
+        /// SHA-256 signature of the same JSON without the Signature field. Without the vendor's
+        /// key nothing can be verified, so every activation is refused.
         /// </summary>
         public static bool VerifyActivationString(string activationString)
         {
-            L.Warn("Activation string refused: the vendor's verification key is not available");
-            return false;
+            JObject activation;
+            try
+            {
+                activation = JObject.Parse(activationString ?? "");
+            }
+            catch (JsonException)
+            {
+                L.Warn("Activation string refused: not an activation record");
+                return false;
+            }
+
+            if (!string.Equals((string)activation["HardwareId"], HardwareID, StringComparison.OrdinalIgnoreCase))
+            {
+                L.Warn("Activation string refused: issued for another machine");
+                return false;
+            }
+
+            string signature = (string)activation["Signature"];
+            if (string.IsNullOrEmpty(signature))
+            {
+                L.Warn("Activation string refused: not signed");
+                return false;
+            }
+            activation.Remove("Signature");
+
+            string vendorKey = null;
+            using (Stream key = typeof(LicenceChecker).Assembly.GetManifestResourceStream(VendorKeyResource))
+            {
+                if (key != null)
+                    vendorKey = new StreamReader(key).ReadToEnd();
+            }
+            if (vendorKey == null)
+            {
+                L.Warn("Activation string refused: the vendor's verification key is not in this build");
+                return false;
+            }
+
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(vendorKey);
+                try
+                {
+                    return rsa.VerifyData(Encoding.UTF8.GetBytes(activation.ToString(Formatting.None)), "SHA256", Convert.FromBase64String(signature));
+                }
+                catch (FormatException)
+                {
+                    L.Warn("Activation string refused: the signature is not base64");
+                    return false;
+                }
+            }
         }
     }
 }

@@ -802,8 +802,8 @@ namespace BelleLor.Database
             finally { L.Debug("Leave method"); L.Debug(""); }
         }
         /// <summary>
-        /// For mssql2008 this drops any existing database with the catalog's name before creating
-        /// it, so all of its data is lost. Only mssql2008 creates anything: sqlite throws
+        /// For mssql2008 an existing database with the catalog's name is left as it is and false is
+        /// returned; only a missing one is created. Only mssql2008 creates anything: sqlite throws
         /// ApplicationException, oledb and mysql throw NotImplementedException, and any other type
         /// returns false. Unlike the other static methods, the type is trimmed here as well as
         /// lowercased.
@@ -844,6 +844,12 @@ namespace BelleLor.Database
                                 cn.Open();
                                 L.Debug("Opening connection... OK");
                                 System.Data.SqlClient.SqlCommand cmd = null;
+                                // The caller's existence check also fails on a server it could not
+                                // reach; here the server answers, and a database that is there is
+                                // never dropped.
+                                cmd = new System.Data.SqlClient.SqlCommand("SELECT name FROM master.dbo.sysdatabases WHERE '[' + name + ']' = @db OR name = @db", cn);
+                                cmd.Parameters.AddWithValue("@db", db);
+                                if (cmd.ExecuteScalar() != null) { L.Error("Database {0} exists, it is not dropped; returning false", db); return false; }
                                 try
                                 {
                                     L.Debug("Trying to drop database {0}...", db);

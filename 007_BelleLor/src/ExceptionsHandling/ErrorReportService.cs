@@ -77,14 +77,20 @@ namespace BelleLor.ExceptionsHandling
         }
 
         /// <summary>
+        /// The program's log folder, %TEMP%\&lt;process name&gt;\logs, the one LogViewer shows (read
+        /// here without that window class).
+        /// </summary>
+        private static readonly string LogsPath = Path.Combine(Path.GetTempPath(), Process.GetCurrentProcess().ProcessName, "logs");
+
+        /// <summary>
         /// Copies the log files; they may still be open for writing, hence the shared read.
         /// </summary>
         private static void AddLogs(string directory)
         {
-            if (!Directory.Exists(LogViewer.LogsPath))
+            if (!Directory.Exists(LogsPath))
                 return;
             Directory.CreateDirectory(directory);
-            foreach (string fileName in Directory.GetFiles(LogViewer.LogsPath, "*.log"))
+            foreach (string fileName in Directory.GetFiles(LogsPath, "*.log"))
             {
                 using (FileStream source = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
                 using (FileStream target = File.Create(Path.Combine(directory, Path.GetFileName(fileName))))
@@ -121,11 +127,22 @@ namespace BelleLor.ExceptionsHandling
             return sb.ToString();
         }
 
+        /// <summary>
+        /// The user settings file; when it cannot be located (a broken configuration is itself a
+        /// reason to send a report), the report goes without it.
+        /// </summary>
         private static void AddSettingsFile(string directory)
         {
-            string path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
-            if (File.Exists(path))
-                File.Copy(path, Path.Combine(directory, Path.GetFileName(path)));
+            try
+            {
+                string path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
+                if (File.Exists(path))
+                    File.Copy(path, Path.Combine(directory, Path.GetFileName(path)));
+            }
+            catch (Exception ex)
+            {
+                L.Warn("Settings file not added: {0}", ex.Message);
+            }
         }
 
         /// <summary>
