@@ -42,7 +42,7 @@ namespace BelviRo
         {
             if (m_LoggedInUser == null)
             {
-                return UsersCtrl.UserRight.NONE;
+                return UsersCtrl.UserRight.None;
             }
             else
             {
@@ -126,7 +126,7 @@ namespace BelviRo
             user = m_DataContext.T_USERs
                 .Where(u => (u.IsRemoved == null || u.IsRemoved == false) &&
                     u.LOGIN.ToLower() == textUserName.Text.ToLower() &&
-                    u.TYPE == (long)UserType.COMPLEX)
+                    u.TYPE == (long)UsersCtrl.AccountType.Internal)
                 .FirstOrDefault();
             if (user != null)
             {
@@ -230,7 +230,7 @@ namespace BelviRo
                 user = m_DataContext.T_USERs
                     .Where(u => (u.IsRemoved == null || u.IsRemoved == false) &&
                         ((u.LOGIN.Trim().ToLower() == userName) ||
-                        (u.LOGIN.Trim().ToLower() == textUserName.Text)) && u.TYPE == (long)UserType.DOMAIN)
+                        (u.LOGIN.Trim().ToLower() == textUserName.Text)) && u.TYPE == (long)UsersCtrl.AccountType.Domain)
                     .FirstOrDefault();
                 if (user == null)
                 {
@@ -318,8 +318,8 @@ namespace BelviRo
                     user = new T_USER()
                     {
                         LOGIN = textUserName.Text,
-                        TYPE = (long)UserType.DOMAIN,
-                        RIGHTS = (long)UserRight.READONLY,
+                        TYPE = (long)UsersCtrl.AccountType.Domain,
+                        RIGHTS = (long)UsersCtrl.UserRight.Read,
                         T_MINISTRY_EMPLOYEE = new T_MINISTRY_EMPLOYEE() { SURNAME = givenName, NAME = firstName, PATRONYMIC = patronymic },
                     };
 
@@ -329,8 +329,10 @@ namespace BelviRo
                 }
             }
 
-            // проверим признак блокировки
-            if (user != null && user.RIGHTS.Value != (long)UserRight.ADMIN && user.IsBlocked == true)
+            m_LoggedInUser = user;
+
+            // проверим признак блокировки (учётная запись администратора, ID 1, не блокируется)
+            if (user != null && user.ID != 1 && user.IsBlocked == true)
             {
                 L.Debug("User is blocked");
                 IsLoggedIn = LoginResult.Rejected;
@@ -338,7 +340,7 @@ namespace BelviRo
                 m_LoggedInUser = null;
             }
 
-            m_LoggedInUser = user;
+            BelleLor.LoginCtrl.m_LoggedInUser = m_LoggedInUser;
             BelleLor.Properties.Settings.Default.LastUser = user == null ? null : user.LOGIN.Trim();
             BelleLor.Properties.Settings.Default.Save();
             L.Debug("Login finished");

@@ -62,7 +62,7 @@ namespace BelviRo
 
                 using (TelraDor.VeltatecDataContext mdc = new TelraDor.VeltatecDataContext(WELVOLORSettings.DataBaseSettings.Default.ConnectionString))
                 {
-                    var query  = from x in mdc.T_R_RIGHTs.OrderBy(x => x.GroupName).OrderBy(x => x.Name)
+                    var query  = from x in mdc.T_R_RIGHTs.OrderBy(x => x.GroupName).ThenBy(x => x.Name)
                                  select x;
 
                     // The exclusion list is captured into the query, so rights already held never
@@ -250,10 +250,10 @@ namespace BelviRo
             try
             {
                 ///Обновляем фильтр, и все как надо.
-                WELVOLOR.Core.Deferred.Execute(() => this.Dispatcher.BeginInvoke(new Action(() =>
+                Deferred.Execute(() => this.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     Refresh();
-                })), delayMilliSeconds: 500);
+                })), executionTimeoutMilliseconds: 500);
             }
             catch (Exception x)
             {

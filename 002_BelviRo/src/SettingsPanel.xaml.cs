@@ -1,5 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
+using BelleLor;
+using BelviRo.API.ViewModels;
+using BelviRo.KadImportSettings.ViewModels;
+using BelviRo.Services;
+using TelraDor;
 
 namespace BelviRo
 {
@@ -16,6 +21,17 @@ namespace BelviRo
         UsersCtrl m_UsersCtrl = new UsersCtrl();
         ApplicationSettings m_ApplicationSettings = new ApplicationSettings();
         GoogleCalendarSettingsCtrl m_GoogleCalendarSettingsCtrl = new GoogleCalendarSettingsCtrl();
+        /// <summary>
+        /// Hosts of the two settings view models, made on first choice (see ShowViewModel).
+        /// </summary>
+        ContentControl m_ApiSettings = null;
+        ContentControl m_KadImportSettings = null;
+
+        /// <summary>
+        /// The main window's area that shows the chosen section; it must be assigned before any
+        /// section is chosen.
+        /// </summary>
+        public Border m_Border;
 
         public SettingsPanel()
         {
@@ -24,18 +40,71 @@ namespace BelviRo
 
         private void linkUsers_Click(object sender, RoutedEventArgs e)
         {
+            m_Border.Child = m_UsersCtrl;
         }
 
+        /// <summary>
+        /// The database settings are stored only when confirmed: the window's OK calls
+        /// DbSettingsCtrl.Apply.
+        /// </summary>
         private void linkDBSettings_Click(object sender, RoutedEventArgs e)
         {
+            var window = new WELVOLORWindow(Window.GetWindow(this), true);
+            window.Title = "Настройки базы данных";
+            window.SizeToContent = SizeToContent.WidthAndHeight;
+            window.buttonApply.Visibility = Visibility.Collapsed;
+            window.ContentGrid.Child = m_DbSettingsCtrl;
+            window.ShowDialog();
+            // The control is kept for the next time, so it is taken out of the closed window.
+            window.ContentGrid.Child = null;
         }
 
         private void rbAppSettings_Checked(object sender, RoutedEventArgs e)
         {
+            m_Border.Child = m_ApplicationSettings;
         }
 
         private void rbGoogle_Checked(object sender, RoutedEventArgs e)
         {
+            m_Border.Child = m_GoogleCalendarSettingsCtrl;
+        }
+
+        private void rbApiSettings_Checked(object sender, RoutedEventArgs e)
+        {
+            if (m_ApiSettings == null)
+                m_ApiSettings = ShowViewModel(new ApiSettingsViewModel());
+            else
+                m_Border.Child = m_ApiSettings;
+        }
+
+        private void rbKadImportSettings_Checked(object sender, RoutedEventArgs e)
+        {
+            if (m_KadImportSettings == null)
+            {
+                using (var dataContext = new VeltatecDataContext(WELVOLORSettings.Default.DbSettings.ConnectionString))
+                {
+                    m_KadImportSettings = ShowViewModel(new KadImportSettingsViewModel(new KadImportService().GetSynchronisationParameters(dataContext)));
+                }
+            }
+            else
+                m_Border.Child = m_KadImportSettings;
+        }
+
+        /// <summary>
+        /// Shows the view of a view model (found and bound by Caliburn) in the section area; both
+        /// view models store every change at once.
+        /// </summary>
+        private ContentControl ShowViewModel(object viewModel)
+        {
+            var host = new ContentControl();
+            m_Border.Child = host;
+            this.IncorporateView(host, viewModel);
+            return host;
+        }
+
+        private void linkLog_Click(object sender, RoutedEventArgs e)
+        {
+            BelleLor.TabFramework.DialogWindow.CreateDialogWindow(typeof(LogViewerCtrl), null, Window.GetWindow(this));
         }
 
         /// <summary>

@@ -69,6 +69,7 @@ namespace BelviRo
 				m_Object.PasswordSalt = WELVOLOR.Core.Strings.GetRandomString( 12, true );
 				m_Object.PasswordHash = WELVOLOR.Core.StringExtensions.GetHashString( textPassword.Password + m_Object.PasswordSalt );
 			}
+			m_Object.T_USER_TYPE = comboAccountType.SelectedItem as T_USER_TYPE;
 			// ID 0 marks an object not yet in the database. New accounts always start unblocked,
 			// whatever the checkbox shows.
 			if( m_Object.ID == 0 )
@@ -133,8 +134,9 @@ namespace BelviRo
 				List<T_USER_TYPE> userTypeList = m_DataContext.T_USER_TYPEs.ToList();
 				comboAccountType.ItemsSource = userTypeList;
 
-				// Index 1 needs at least two account types in the table.
-				comboAccountType.SelectedItem = userTypeList[ 1 ];
+				// A stored account keeps its type; a new one starts as the type at index 1, which needs
+				// at least two account types in the table.
+				comboAccountType.SelectedItem = m_Object.TYPE.HasValue ? userTypeList.FirstOrDefault( x => x.ID == m_Object.TYPE.Value ) : userTypeList[ 1 ];
 				DataContext = m_Object;
 			}
 		}
@@ -228,7 +230,7 @@ namespace BelviRo
 			try
 			{
 				AccessControl.ApplyRightOnVisibility( AccessControl.Right.ConfigureAccessControl, tabRights );
-				if( m_Object != null && m_Object.ID == (long)UsersCtrl.UserRight.None )
+				if( m_Object != null && m_Object.ID == 1 )
 				{
 					tabRights.Visibility = Visibility.Collapsed;
 				}

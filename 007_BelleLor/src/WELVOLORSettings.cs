@@ -607,7 +607,7 @@ namespace BelleLor
                         Settings.Default.Save();
 
                     if (PropertyChanged != null)
-                        PropertyChanged(this, new PropertyChangedEventArgs("WebProxyUseDomainAccountForAuthentication"));
+                        PropertyChanged(this, new PropertyChangedEventArgs("UseDomainAccountForAuthentication"));
                 }
             }
 
