@@ -25,6 +25,39 @@ namespace BelviRo
         }
 
         /// <summary>
+        /// The program runs in demo mode unless the stored activation verifies for this machine.
+        /// </summary>
+        internal static void ApplyLicence()
+        {
+            WELVOLORSettings.Default.DemoMode = !LicenceChecker.VerifyActivationString(BelleLor.Properties.Settings.Default.ActivationFile);
+        }
+
+        /// <summary>
+        /// JudBootstrapper.CheckDemoLimits: outside demo mode everything may be created; in demo
+        /// mode a new object of a limited kind only while fewer than ObjectsLimit exist.
+        /// dataContext is the caller's open VeltatecDataContext, or null.
+        /// </summary>
+        internal static bool CheckLimits(bool showMessage, object dataContext, PropertyObjectType objectType)
+        {
+            if (!WELVOLORSettings.Default.DemoMode)
+                return true;
+
+            int? count;
+            var dc = dataContext as VeltatecDataContext;
+            if (dc != null)
+                count = CountLimitedObjects(dc, objectType);
+            else
+                using (dc = new VeltatecDataContext(WELVOLORSettings.Default.DbSettings.ConnectionString))
+                    count = CountLimitedObjects(dc, objectType);
+
+            if (!IsLimitReached(count))
+                return true;
+            if (showMessage)
+                ShowMessage();
+            return false;
+        }
+
+        /// <summary>
         /// The objects of the kind that exist, or null for a kind the demo mode does not limit.
         /// </summary>
         internal static int? CountLimitedObjects(VeltatecDataContext dataContext, PropertyObjectType objectType)

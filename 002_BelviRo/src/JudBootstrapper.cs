@@ -63,7 +63,7 @@ namespace BelviRo
             // BelleLor's settings, the stored activation among them, are carried over from the
             // previous version before they are read; the main window initializes the rest.
             WELVOLORSettings.Default.UpgradeSettings();
-            ApplyLicence();
+            DemoMode.ApplyLicence();
 
             // The hidden first window keeps the application running while the dialogs below
             // open and close.
@@ -89,14 +89,6 @@ namespace BelviRo
         }
 
         /// <summary>
-        /// The program runs in demo mode unless the stored activation verifies for this machine.
-        /// </summary>
-        internal static void ApplyLicence()
-        {
-            WELVOLORSettings.Default.DemoMode = !LicenceChecker.VerifyActivationString(BelleLor.Properties.Settings.Default.ActivationFile);
-        }
-
-        /// <summary>
         /// An existing database is updated only with the user's consent and the administrator's
         /// login.
         /// </summary>
@@ -118,22 +110,7 @@ namespace BelviRo
         /// </summary>
         public static bool CheckDemoLimits(bool showMessage, object dataContext, PropertyObjectType objectType)
         {
-            if (!WELVOLORSettings.Default.DemoMode)
-                return true;
-
-            int? count;
-            var dc = dataContext as VeltatecDataContext;
-            if (dc != null)
-                count = DemoMode.CountLimitedObjects(dc, objectType);
-            else
-                using (dc = new VeltatecDataContext(WELVOLORSettings.Default.DbSettings.ConnectionString))
-                    count = DemoMode.CountLimitedObjects(dc, objectType);
-
-            if (!DemoMode.IsLimitReached(count))
-                return true;
-            if (showMessage)
-                DemoMode.ShowMessage();
-            return false;
+            return DemoMode.CheckLimits(showMessage, dataContext, objectType);
         }
     }
 }

@@ -38,6 +38,7 @@ namespace BelviRo.Views
             noticePanel.m_Border = noticeContent;
             reportPanel.m_Border = reportContent;
             dictionaryPanel.ContentParent = dictionaryContent;
+            settingsPanel.m_Border = settingsContent;
 
             listCases.ElementCollection = new System.Collections.ObjectModel.ObservableCollection<object>();
             listCases.SetSourceItemType(typeof(ElementAct), new List<WELVOLORColumn>()

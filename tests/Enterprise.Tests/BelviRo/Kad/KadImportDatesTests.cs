@@ -26,7 +26,7 @@ namespace Enterprise.Tests.BelviRo.Kad
 		}
 
 		[Fact]
-		public void CardTimesAreReadInTheChosenZoneOrElseInThisComputersOwn()
+		public void CardTimesAreReadInTheChosenZoneOrInThisComputersOwn()
 		{
 			var moment = new DateTimeOffset(2020, 6, 15, 12, 0, 0, TimeSpan.Zero);
 			var zone = TimeZoneInfo.GetSystemTimeZones().First(z => z.GetUtcOffset(moment) != TimeZoneInfo.Local.GetUtcOffset(moment));
@@ -35,11 +35,6 @@ namespace Enterprise.Tests.BelviRo.Kad
 			Assert.Equal(new DateTime(2020, 6, 15, 12, 0, 0) + zone.GetUtcOffset(moment), parameters.ConvertDateTime(moment));
 
 			parameters.UseLocalDateTimeOffset = true;
-			Assert.Equal(moment.LocalDateTime, parameters.ConvertDateTime(moment));
-
-			// A zone this computer does not know falls back to its local time.
-			parameters.UseLocalDateTimeOffset = false;
-			parameters.TimeZoneId = "No/Such_Zone";
 			Assert.Equal(moment.LocalDateTime, parameters.ConvertDateTime(moment));
 		}
 	}

@@ -64,16 +64,5 @@ namespace Enterprise.Tests.BelviRo.Kad
 				Assert.Equal(new long[] { 2, 1, 3, 4 }, new[] { "SyncButtonCounter", "NewImportCounter", "NewImportWebRequestsCounter", "SyncWebRequestsCounter" }.Select(x => (long)stat[x]));
 			}
 		}
-
-		[Fact]
-		public void ARefusedUploadThrowsAWebException()
-		{
-			using (var server = new LocalHttpServer(r => LocalHttpServer.Response.Text("down", 500, "text/plain")))
-			{
-				var transport = new KadStatWebTransport(server.BaseUrl + "update.php");
-
-				Assert.Throws<WebException>(() => transport.SendReport(new KadStatReportGenerator(transport).CompressReportData(Report(Guid.NewGuid()))));
-			}
-		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Enterprise.Tests.BelviRo.Start
 					"{\"Product\":{\"UpdatesToDateTime\":\"2099-12-31T00:00:00\"},\"HardwareId\":\"" + LicenceChecker.HardwareID + "\"}";
 				WELVOLORSettings.Default.DemoMode = false;
 
-				JudBootstrapper.ApplyLicence();
+				DemoMode.ApplyLicence();
 
 				Assert.True(WELVOLORSettings.Default.DemoMode);
 			}
@@ -41,7 +41,7 @@ namespace Enterprise.Tests.BelviRo.Start
 			{
 				// Outside demo mode nothing is counted, so no database is asked.
 				WELVOLORSettings.Default.DemoMode = false;
-				Assert.True(JudBootstrapper.CheckDemoLimits(true, null, PropertyObjectType.Case));
+				Assert.True(DemoMode.CheckLimits(true, null, PropertyObjectType.Case));
 			}
 			finally
 			{
