@@ -111,6 +111,7 @@ namespace Enterprise.Tests.DataModel
 			Assert.Equal(Values<PropertyType>().Where(x => x != (long)PropertyType.NA), Ids("T_PROPERTY_TYPE", "EnumNumber"));
 			Assert.Equal(Values<InstanceType>().Where(x => x != (long)InstanceType.Act), Ids("T_INSTANCE_TYPE", "ID"));
 			Assert.Equal(new long[] { 1, 2, 3 }, Ids("T_RIGHT", "ID"));
+			Assert.Equal(Values<global::BelviRo.AccessControl.Right>(), Ids("T_R_RIGHT", "ID"));
 
 			// The session results that the KAD import and the case card find by their KAD id.
 			var results = Rows("T_COURT_SESSION_RESULT");
