@@ -103,6 +103,11 @@ namespace BelviRo.Views
                 WELVOLORSettings.Uninitialize(this);
         }
 
+        private void About_Click(object sender, RoutedEventArgs e)
+        {
+            About.ShowDialog();
+        }
+
         /// <summary>
         /// Shows on the right the content of the chosen section.
         /// </summary>
