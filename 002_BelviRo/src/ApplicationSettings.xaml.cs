@@ -7,7 +7,7 @@ namespace BelviRo
 {
     /// <summary>
     /// The program's own settings on this computer: the interface scale and software rendering
-    /// (WELVOLORSettings.Default) and the proxy server for the outside services
+    /// (BelleLor's AppearanceCtrl) and the proxy server for the outside services
     /// (WELVOLORSettings.ProxySettings). Each change is stored at once.
     /// </summary>
     public partial class ApplicationSettings : UserControl

@@ -15,8 +15,8 @@ namespace BelviRo
 {
     /// <summary>
     /// The start of the program, declared in App.xaml: builds the container of the view models and
-    /// services, then on startup applies the licence, brings the database up to this version,
-    /// logs the user in and shows the main window.
+    /// services, then on startup applies the licence, checks that the database opens, brings it
+    /// up to this version, logs the user in and shows the main window.
     /// </summary>
     public class JudBootstrapper : BootstrapperBase
     {
@@ -68,6 +68,14 @@ namespace BelviRo
             // The hidden first window keeps the application running while the dialogs below
             // open and close.
             DisplayRootViewFor<StarterViewModel>();
+
+            // The database must open before the updater runs: the user is told why it can't and
+            // may enter the server, database and account; cancelling ends the program.
+            if (!DbSettingsCtrl.CheckDataBaseSettings(WELVOLORSettings.Default.DbSettings.DataBaseName))
+            {
+                Application.Current.Shutdown();
+                return;
+            }
 
             DistribUpdater.DatabaseSchemaMigrationAuthorizationCallback = AuthorizeDatabaseSchemaMigration;
             DistribUpdater.DoWork(App.ProductVersion, WELVOLORSettings.Default.DbSettings.ConnectionString, BelviRo.Database.DatabaseMigrations.All);

@@ -490,9 +490,10 @@ namespace BelleLor
 
 
             bool forceDistribUpload = Environment.CommandLine.ToLower().Contains("/forceupdateupload");
-            // With /donotuploadupdate only the version is recorded; Distrib and StartupExe stay
-            // null. The files are still read and serialized before that.
             bool dontUploadDistrib = Environment.CommandLine.ToLower().Contains("/donotuploadupdate");
+            // This overrides the command-line switch, so Distrib and StartupExe are always stored
+            // as null. The files are still read and serialized before that.
+            dontUploadDistrib = true; // По новому права запрещены на сервере на вставку T_UPDATE_DISTRIB
 
             if(!forceDistribUpload)
             { // если версия в базе не младше версии приложения - пропускаем загрузку

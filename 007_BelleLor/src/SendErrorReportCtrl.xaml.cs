@@ -41,7 +41,7 @@ namespace BelleLor
         {
             L.Debug("Enter method:");
 
-            ErrorReportService errorReportService = new ErrorReportService(new ErrorReportWebTransport(Properties.Settings.Default.ErrorReportUrl), null);
+            ErrorReportService errorReportService = new ErrorReportService(new ErrorReportWebTransport("http://errorreports.example/send_error_report.php?guid=YOUR_REPORT_GUID"), null);
 
             try
             {                

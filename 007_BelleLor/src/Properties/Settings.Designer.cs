@@ -97,18 +97,6 @@ namespace BelleLor.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://errorreports.example/send_error_report.php?guid=YOUR_REPORT_GUID")]
-        public string ErrorReportUrl {
-            get {
-                return ((string)(this["ErrorReportUrl"]));
-            }
-            set {
-                this["ErrorReportUrl"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("https://api.telegram.org")]
         public string TelegramApiUrl {
             get {
