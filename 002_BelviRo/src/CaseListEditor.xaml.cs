@@ -69,10 +69,11 @@ namespace BelviRo
         }
 
         /// <summary>
-        /// The cases of the query as list rows, keyed by case id in the query's order. The main
-        /// window's view model, when given, shows how many are loaded.
+        /// The cases of the query as list rows, keyed by case id in the query's order; at most
+        /// maxCount of them when it is given. The main window's view model, when given, shows how
+        /// many are loaded of how many the query has.
         /// </summary>
-        public static Dictionary<long, ElementAct> GetCasesList(VeltatecDataContext dataContext, IQueryable<T_ACT> actsQuery, ViewModels.MainWindowViewModel mainWindowViewModel)
+        public static Dictionary<long, ElementAct> GetCasesList(VeltatecDataContext dataContext, IQueryable<T_ACT> actsQuery, ViewModels.MainWindowViewModel mainWindowViewModel, int? maxCount = null)
         {
             var result = new Dictionary<long, ElementAct>();
             if (mainWindowViewModel != null)
@@ -80,6 +81,8 @@ namespace BelviRo
                 mainWindowViewModel.TotalCount = actsQuery.Count();
                 mainWindowViewModel.LoadedCount = 0;
             }
+            if (maxCount != null)
+                actsQuery = actsQuery.Take(maxCount.Value);
 
             var rows = actsQuery.Select(x => new ElementAct
             {

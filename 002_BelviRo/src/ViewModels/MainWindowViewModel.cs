@@ -350,6 +350,20 @@ namespace BelviRo.ViewModels
                 NotifyOfPropertyChange(() => SelectedRecordsToLoad);
             }
         }
+        /// <summary>
+        /// The most cases the main window loads: the number in the chosen member's name
+        /// (Number100: 100); null, no limit, for All or no choice.
+        /// </summary>
+        public int? RecordsToLoadLimit
+        {
+            get
+            {
+                if (_SelectedRecordsToLoad == null || _SelectedRecordsToLoad.Value == RecordsToLoad.All)
+                    return null;
+                return int.Parse(_SelectedRecordsToLoad.Value.ToString().Substring("Number".Length));
+            }
+        }
+
         public IEnumerable<EnumItem<RecordsToLoad>> RecordsToLoadVariants
         {
             get 

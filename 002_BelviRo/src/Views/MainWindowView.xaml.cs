@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -75,6 +76,12 @@ namespace BelviRo.Views
                 ProductEditions.ApplyEditionLimits(this);
                 settingsPanel.RefreshRights();
                 RefreshCases();
+                if (ViewModel != null)
+                    ViewModel.PropertyChanged += (s, a) =>
+                    {
+                        if (a.PropertyName == nameof(MainWindowViewModel.SelectedRecordsToLoad))
+                            RefreshCases();
+                    };
             };
             AccessControl.CacheUpdated += () => Dispatcher.BeginInvoke(new Action(settingsPanel.RefreshRights));
             Closed += (sender, e) => _ClockTimer.Stop();
@@ -123,13 +130,20 @@ namespace BelviRo.Views
         }
 
         /// <summary>
-        /// Loads the cases of the state chosen in ActPanel, as many as MainWindowViewModel's
-        /// records-to-load choice allows.
+        /// The number of the latest RefreshCases; only its load fills the list.
+        /// </summary>
+        private int _CasesLoad;
+
+        /// <summary>
+        /// Loads the cases of the state chosen in ActPanel, the newest first, as many as
+        /// MainWindowViewModel's records-to-load choice allows. ActPanel raises its change twice
+        /// for one switch, so a load that a later one has overtaken leaves the list alone.
         /// </summary>
         private void RefreshCases()
         {
             int state = (int)actPanel.DisplayActsState;
             var viewModel = ViewModel;
+            int load = ++_CasesLoad;
             listCases.ElementCollection.Clear();
             Task.Run(() =>
             {
@@ -137,8 +151,14 @@ namespace BelviRo.Views
                 {
                     using (var dc = new VeltatecDataContext(WELVOLORSettings.Default.DbSettings.ConnectionString))
                     {
-                        var acts = CaseListEditor.GetCasesList(dc, dc.T_ACTs.Where(x => x.ACT_STATE == state), viewModel).Values.ToList();
-                        Dispatcher.BeginInvoke(new Action(() => acts.ForEach(x => listCases.ElementCollection.Add(x))));
+                        // An overtaken load leaves the counts to the latest one.
+                        var acts = CaseListEditor.GetCasesList(dc, dc.T_ACTs.Where(x => x.ACT_STATE == state).OrderByDescending(x => x.ID),
+                            load == Volatile.Read(ref _CasesLoad) ? viewModel : null, viewModel?.RecordsToLoadLimit).Values.ToList();
+                        Dispatcher.BeginInvoke(new Action(() =>
+                        {
+                            if (load == _CasesLoad)
+                                acts.ForEach(x => listCases.ElementCollection.Add(x));
+                        }));
                     }
                 }
                 catch (Exception ex)

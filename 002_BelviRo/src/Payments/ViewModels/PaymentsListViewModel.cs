@@ -295,6 +295,8 @@ namespace BelviRo.Payments.ViewModels
             _ClaimId = claimId;
 
             EditPanel = new EditPanelViewModel(this);
+            // The main window shows the list as a tab headed by this name.
+            DisplayName = "Платежи";
 
             // The filter starts at midnight on the first day of the current month, e.g. 2 for the
             // month gives the 1st at 00:00; DateTo starts open (null).

@@ -30,6 +30,8 @@ namespace BelviRo.PrivatePersons.ViewModels
             _PrivatePersonsRepository = new PrivatePersonsRepository(_ViewManager, this);
             _PrivatePersonsXlsxImportService = new PrivatePersonsXlsxImportService();
             EditPanel = new EditPanelViewModel(this);
+            // The main window shows the list as a tab headed by this name.
+            DisplayName = "Физические лица";
         }
         #region Rights for list
         /// <summary>
