@@ -105,7 +105,8 @@ namespace BelviRo
 
         /// <summary>
         /// Opens one of the older dictionary pickers: the employees and departments
-        /// (Dictionary_MinDepartment_List, param1 its DEPARTMENT_VIEWMODE, departments by default)
+        /// (Dictionary_MinDepartment_List, param1 its DEPARTMENT_VIEWMODE; without one an employee
+        /// is picked, as a task's recipient is)
         /// or the case participants (Dictionary_ActPers_List); id is the object selected at first.
         /// </summary>
         public ShowOldDialogResult ShowOldDialog(Type editorType, long id = -1, object param1 = null)
@@ -115,7 +116,7 @@ namespace BelviRo
             if (editorType == typeof(Dictionary_MinDepartment_List))
             {
                 var viewMode = param1 is Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE
-                    ? (Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE)param1 : Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.DEPARTMENTS;
+                    ? (Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE)param1 : Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES;
                 var dialogResult = Dictionary_MinDepartment_List.ShowDialog(ref selectedId, viewMode);
                 if (!dialogResult.Ok)
                     return result;

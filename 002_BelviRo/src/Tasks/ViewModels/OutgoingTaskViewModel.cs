@@ -412,7 +412,7 @@ namespace BelviRo.Tasks.ViewModels
             try
             {
                 long receiverId = _viewManager.ShowOldDialog(typeof(Dictionary_MinDepartment_List)).Id;
-                // Ids of zero or below mean nothing was picked. A department already on the list
+                // Ids of zero or below mean nothing was picked. An employee already on the list
                 // is ignored, so each ReceiverId appears at most once.
                 if (receiverId > 0 && !Receivers.Select(x => x.ReceiverId).Contains(receiverId))
                 {
@@ -433,7 +433,7 @@ namespace BelviRo.Tasks.ViewModels
                 if (SelectedReceiver == null) return;
                 long receiverId = _viewManager.ShowOldDialog(typeof(Dictionary_MinDepartment_List), SelectedReceiver.ReceiverId).Id;
                 // The new recipient is inserted at the old one's index, so list order is kept. If
-                // the chosen department is already listed, including the one being replaced, the
+                // the chosen employee is already listed, including the one being replaced, the
                 // list stays as it is.
                 if (receiverId > 0 && !Receivers.Select(x => x.ReceiverId).Contains(receiverId))
                 {
@@ -532,7 +532,7 @@ namespace BelviRo.Tasks.ViewModels
         public class ReceiverElement : ViewModelBaseObject<ReceiverElement>
         {
             /// <summary>
-            /// Recipient row; Id is the row's own id, while ReceiverId is the department and is the
+            /// Recipient row; Id is the row's own id, while ReceiverId is the recipient employee and is the
             /// key used to reject duplicates.
             /// </summary>
             public ReceiverElement(long id) : base(id) { }
