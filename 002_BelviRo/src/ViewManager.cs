@@ -106,8 +106,9 @@ namespace BelviRo
         /// <summary>
         /// Opens one of the older dictionary pickers: the employees and departments
         /// (Dictionary_MinDepartment_List, param1 its DEPARTMENT_VIEWMODE; without one an employee
-        /// is picked, as a task's recipient is)
-        /// or the case participants (Dictionary_ActPers_List); id is the object selected at first.
+        /// is picked, as a task's recipient is), the case participants (Dictionary_ActPers_List) or
+        /// the courts (Dictionary_Court_List; param1 "judge" picks a judge of a court instead); id is
+        /// the object selected at first.
         /// </summary>
         public ShowOldDialogResult ShowOldDialog(Type editorType, long id = -1, object param1 = null)
         {
@@ -144,6 +145,19 @@ namespace BelviRo
                 {
                     result.SelectedIds.AddRange(persons.Select(x => x.Id));
                     result.SelectedDisplayNames.AddRange(persons.Select(x => x.ToString()));
+                }
+            }
+            else if (editorType == typeof(Dictionary_Court_List))
+            {
+                var dialogResult = Dictionary_Court_List.ShowDialog(ref selectedId, selectJudge: Equals(param1, "judge"));
+                if (!dialogResult.Ok)
+                    return result;
+
+                result.Id = selectedId;
+                if (dialogResult.SlectedItem != null)
+                {
+                    result.SelectedIds.Add(dialogResult.SlectedItem.Id);
+                    result.SelectedDisplayNames.Add(dialogResult.SlectedItem.ToString());
                 }
             }
             else

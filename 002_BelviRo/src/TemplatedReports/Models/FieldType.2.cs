@@ -102,8 +102,6 @@ namespace BelviRo.TemplatedReports.Models
 
                         },
 
-                        // Left out of the catalogue: T_ACT has no T_ACT_PERSON1 (claimant link), and no other field builds it.
-#if false
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseClaimant,
@@ -134,16 +132,15 @@ namespace BelviRo.TemplatedReports.Models
                                     // Equal keeps cases whose claimant is among the selected
                                     // people.
                                     case ReportFilterComparison.Equal:
-                                        // The null check keeps cases without a claimant out of the
-                                        // Equal result.
-                                        q = q.Where(x => x.T_ACT_PERSON1 != null && ids.Contains(x.T_ACT_PERSON1.ID));
+                                        // Cases without a claimant stay out of the Equal result.
+                                        q = q.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.ACT_PERSON_TYPE == (long)PersonType.Claimant && c.IsIgnored == false && ids.Contains(c.ACT_PERSON.Value)));
                                         break;
                                     // NotEqual is the complement of Equal: no claimant, or one
                                     // outside the selection.
                                     case ReportFilterComparison.NotEqual:
                                         // Cases with no claimant are kept here on purpose, so
                                         // Equal plus NotEqual covers every case.
-                                        q = q.Where(x => x.T_ACT_PERSON1 == null || !ids.Contains(x.T_ACT_PERSON1.ID));
+                                        q = q.Where(x => !x.T_ACTPERSON_ACTs.Any(c => c.ACT_PERSON_TYPE == (long)PersonType.Claimant && c.IsIgnored == false && ids.Contains(c.ACT_PERSON.Value)));
                                         // Each branch replaces q with the narrowed query and
                                         // leaves the switch.
                                         break;
@@ -154,11 +151,10 @@ namespace BelviRo.TemplatedReports.Models
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON1.SHORT_NAME)
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, IEnumerable<string>>(x => x.T_ACTPERSON_ACTs.Where(c => c.ACT_PERSON_TYPE == (long)PersonType.Claimant && c.IsIgnored == false).Select(c => c.T_ACT_PERSON.SHORT_NAME))
 
 
                         },
-#endif
 
                         new FieldType()
                         {
@@ -210,8 +206,6 @@ namespace BelviRo.TemplatedReports.Models
 
                         },
 
-                        // Left out of the catalogue: T_ACT has no T_ACT_PERSON2 (interested party link), and no other field builds it.
-#if false
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseInterested,
@@ -222,7 +216,7 @@ namespace BelviRo.TemplatedReports.Models
 
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
-                                // The interested-party filter reads the T_ACT_PERSON2 link.
+                                // The interested-party filter reads the case's participant links of that type.
                                 var q = query as IQueryable<T_ACT>;
 
                                 // A parameter of any other type throws.
@@ -236,15 +230,14 @@ namespace BelviRo.TemplatedReports.Models
                                 {
                                     // Equal keeps cases whose interested party is selected.
                                     case ReportFilterComparison.Equal:
-                                        // The null check keeps cases without an interested party
-                                        // out of the result.
-                                        q = q.Where(x => x.T_ACT_PERSON2 != null && ids.Contains(x.T_ACT_PERSON2.ID));
+                                        // Cases without an interested party stay out of the result.
+                                        q = q.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.ACT_PERSON_TYPE == (long)PersonType.Interested && c.IsIgnored == false && ids.Contains(c.ACT_PERSON.Value)));
                                         break;
                                     // NotEqual keeps cases whose interested party is missing or
                                     // not selected.
                                     case ReportFilterComparison.NotEqual:
                                         // Missing links are counted as not equal.
-                                        q = q.Where(x => x.T_ACT_PERSON2 == null || !ids.Contains(x.T_ACT_PERSON2.ID));
+                                        q = q.Where(x => !x.T_ACTPERSON_ACTs.Any(c => c.ACT_PERSON_TYPE == (long)PersonType.Interested && c.IsIgnored == false && ids.Contains(c.ACT_PERSON.Value)));
                                         // Leaves the switch.
                                         break;
                                 }
@@ -253,13 +246,10 @@ namespace BelviRo.TemplatedReports.Models
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON2.SHORT_NAME)
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, IEnumerable<string>>(x => x.T_ACTPERSON_ACTs.Where(c => c.ACT_PERSON_TYPE == (long)PersonType.Interested && c.IsIgnored == false).Select(c => c.T_ACT_PERSON.SHORT_NAME))
 
                         },
-#endif
 
-                        // Left out of the catalogue: T_ACT has no T_ACT_PERSON3 (third party link), and no other field builds it.
-#if false
                         new FieldType()
                         {
                             FilterTypeEnum = FieldTypeEnum.CaseThirdParty,
@@ -270,7 +260,7 @@ namespace BelviRo.TemplatedReports.Models
 
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
-                                // The third-party filter reads the T_ACT_PERSON3 link.
+                                // The third-party filter reads the case's participant links of that type.
                                 var q = query as IQueryable<T_ACT>;
 
                                 // A direct cast; any other parameter type throws.
@@ -284,13 +274,13 @@ namespace BelviRo.TemplatedReports.Models
                                 {
                                     // Equal keeps cases whose third party is selected.
                                     case ReportFilterComparison.Equal:
-                                        // The null check excludes cases without a third party.
-                                        q = q.Where(x => x.T_ACT_PERSON3 != null && ids.Contains(x.T_ACT_PERSON3.ID));
+                                        // Cases without a third party are excluded.
+                                        q = q.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.ACT_PERSON_TYPE == (long)PersonType.ThirdParty && c.IsIgnored == false && ids.Contains(c.ACT_PERSON.Value)));
                                         break;
                                     // NotEqual is the complement of Equal.
                                     case ReportFilterComparison.NotEqual:
                                         // A case with no third party is kept.
-                                        q = q.Where(x => x.T_ACT_PERSON3 == null || !ids.Contains(x.T_ACT_PERSON3.ID));
+                                        q = q.Where(x => !x.T_ACTPERSON_ACTs.Any(c => c.ACT_PERSON_TYPE == (long)PersonType.ThirdParty && c.IsIgnored == false && ids.Contains(c.ACT_PERSON.Value)));
                                         // Leaves the switch.
                                         break;
                                 }
@@ -299,10 +289,9 @@ namespace BelviRo.TemplatedReports.Models
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_ACT_PERSON3.SHORT_NAME)
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, IEnumerable<string>>(x => x.T_ACTPERSON_ACTs.Where(c => c.ACT_PERSON_TYPE == (long)PersonType.ThirdParty && c.IsIgnored == false).Select(c => c.T_ACT_PERSON.SHORT_NAME))
 
                         },
-#endif
 
                         new FieldType()
                         {
@@ -1874,8 +1863,6 @@ namespace BelviRo.TemplatedReports.Models
                             GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => x.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.NAME)
         },
 
-                        // Left out of the catalogue: T_ACT has no T_ACT_EMPLOYEE (executor links), and no other field builds it.
-#if false
         new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.CaseExecutor,
@@ -1887,8 +1874,8 @@ AllowGrouping = false,
 
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
-                                // Matches the case's executor link rows; closed rows count too,
-                                // although the column shows only open ones.
+                                // Matches the case's executor link rows (T_MINEMPLOYEE_ACTs of the
+                                // executor type).
                                 var q = query as IQueryable<T_ACT>;
 
                                 // A direct cast.
@@ -1903,12 +1890,12 @@ AllowGrouping = false,
                                     // At least one link row points to a selected employee.
                                     case ReportFilterComparison.Equal:
                                         // Count > 0 is sent to SQL as a subquery count.
-                                        q = q.Where(x => x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) > 0);
+                                        q = q.Where(x => x.T_MINEMPLOYEE_ACTs.Count(y => y.MINEMPLOYEE_TYPE == (int)EmployeeType.Executor && ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) > 0);
                                         break;
                                     // No link row points to a selected employee.
                                     case ReportFilterComparison.NotEqual:
                                         // A case with no executors counts as not equal.
-                                        q = q.Where(x => x.T_ACT_EMPLOYEE == null || x.T_ACT_EMPLOYEE.Count(y => ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) == 0);
+                                        q = q.Where(x => x.T_MINEMPLOYEE_ACTs.Count(y => y.MINEMPLOYEE_TYPE == (int)EmployeeType.Executor && ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) == 0);
                                         // Leaves the switch.
                                         break;
                                 }
@@ -1917,12 +1904,9 @@ AllowGrouping = false,
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => ((x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_EMPLOYEE.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, IEnumerable<EmployeeStruct>>(x => x.T_MINEMPLOYEE_ACTs.Where(y => y.MINEMPLOYEE_TYPE == (int)EmployeeType.Executor).Select(y => new EmployeeStruct() { Surname = y.T_MINISTRY_EMPLOYEE.SURNAME, Name = y.T_MINISTRY_EMPLOYEE.NAME, Patronymic = y.T_MINISTRY_EMPLOYEE.PATRONYMIC }))
 },
-#endif
 
-                        // Left out of the catalogue: T_ACT has no T_ACT_MINISTRY_GROUP (co-executor links), and no other field builds it.
-#if false
                         new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.CaseCoexecutor,
@@ -1934,8 +1918,8 @@ AllowGrouping = false,
 
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
-                                // The co-executor group of the case, matched by employee id;
-                                // closed rows count.
+                                // The co-executors of the case (T_MINEMPLOYEE_ACTs of the
+                                // co-executor type), matched by employee id.
                                 var q = query as IQueryable<T_ACT>;
 
                                 // A direct cast.
@@ -1950,12 +1934,12 @@ AllowGrouping = false,
                                     // At least one group member is selected.
                                     case ReportFilterComparison.Equal:
                                         // A subquery count.
-                                        q = q.Where(x => x.T_ACT_MINISTRY_GROUP != null && x.T_ACT_MINISTRY_GROUP.Count(y => ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) > 0);
+                                        q = q.Where(x => x.T_MINEMPLOYEE_ACTs.Count(y => y.MINEMPLOYEE_TYPE == (int)EmployeeType.CoExecutor && ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) > 0);
                                         break;
                                     // No group member is selected.
                                     case ReportFilterComparison.NotEqual:
                                         // A case with no group counts as not equal.
-                                        q = q.Where(x => x.T_ACT_MINISTRY_GROUP == null || x.T_ACT_MINISTRY_GROUP.Count(y => ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) == 0);
+                                        q = q.Where(x => x.T_MINEMPLOYEE_ACTs.Count(y => y.MINEMPLOYEE_TYPE == (int)EmployeeType.CoExecutor && ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) == 0);
                                         // Leaves the switch.
                                         break;
                                 }
@@ -1964,9 +1948,8 @@ AllowGrouping = false,
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, string>(x => ((x.T_ACT_MINISTRY_GROUP != null && x.T_ACT_MINISTRY_GROUP.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_MINISTRY_GROUP.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_ACT, IEnumerable<EmployeeStruct>>(x => x.T_MINEMPLOYEE_ACTs.Where(y => y.MINEMPLOYEE_TYPE == (int)EmployeeType.CoExecutor).Select(y => new EmployeeStruct() { Surname = y.T_MINISTRY_EMPLOYEE.SURNAME, Name = y.T_MINISTRY_EMPLOYEE.NAME, Patronymic = y.T_MINISTRY_EMPLOYEE.PATRONYMIC }))
 },
-#endif
 
                         new FieldType()
 {
@@ -3374,7 +3357,7 @@ new FieldType()
 FilterTypeEnum = FieldTypeEnum.ClaimPaymentsBalance,
 DisplayName = "Баланс по платежам",
 FilterParameterEditor = FilterParameterEditor.DecimalBox,
-                            // T_CLAIM has no PaymentsBalance; the filter sums T_PAYMENTs as in FieldType.11. No column: nothing builds the balance of a claim.
+                            // T_CLAIM has no PaymentsBalance; the filter sums T_PAYMENTs as in FieldType.11, and the column sums the claim's T_PAYMENTs.
 #if false
 FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -3424,7 +3407,8 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
 
 GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr((T_CLAIM x) => x.PaymentsBalance)
 #endif
-                            FilterCallback = new DelegateFilter(paymentsSumFilteringExpression)
+                            FilterCallback = new DelegateFilter(paymentsSumFilteringExpression),
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr((T_CLAIM x) => x.T_PAYMENTs.Where(c => c.IsRemoved != true).Sum(c => (decimal?)((c.IsOutgoing ? -1 : 1) * c.PaymentSum)))
 }
 
 }
@@ -4286,10 +4270,7 @@ GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr
 				// Returns the deferred query.
 				return q;
 			},
-// No column: T_MINISTRY_EMPLOYEE has no FIO, and nothing builds the name of an inspection's executor.
-#if false
-GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => x.T_MINISTRY_EMPLOYEE.FIO)
-#endif
+GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, EmployeeStruct>(x => new EmployeeStruct() { Surname = x.T_MINISTRY_EMPLOYEE.SURNAME, Name = x.T_MINISTRY_EMPLOYEE.NAME, Patronymic = x.T_MINISTRY_EMPLOYEE.PATRONYMIC })
 },
 			new FieldType()
 			{
@@ -4342,8 +4323,6 @@ FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, o
                             },
 GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => x.T_MINISTRY_DEPARTMENT.NAME)
 },
-				// Left out of the catalogue: T_CASE_INSPECTION has no T_ACT_EMPLOYEE (executor links), and no other field builds it.
-#if false
 				new FieldType()
 {
 FilterTypeEnum = FieldTypeEnum.InspectionExecutors,
@@ -4355,7 +4334,7 @@ AllowGrouping = false,
 
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
-                                // Executor link rows; closed rows count.
+                                // Executor link rows (T_MINEMPLOYEE_CASE_INSPECTIONs of the executor type).
                                 var q = query as IQueryable<T_CASE_INSPECTION>;
 
                                 // A direct cast.
@@ -4370,12 +4349,12 @@ AllowGrouping = false,
                                     // At least one selected executor.
                                     case ReportFilterComparison.Equal:
                                         // A subquery count.
-                                        q = q.Where(x => x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) > 0);
+                                        q = q.Where(x => x.T_MINEMPLOYEE_CASE_INSPECTIONs.Count(y => y.EmploeeTypeId == (int)EmployeeType.Executor && ids.Contains(y.EmployeeId)) > 0);
                                         break;
                                     // None selected.
                                     case ReportFilterComparison.NotEqual:
                                         // No executors counts as not equal.
-                                        q = q.Where(x => x.T_ACT_EMPLOYEE == null || x.T_ACT_EMPLOYEE.Count(y => ids.Contains(y.T_MINISTRY_EMPLOYEE.ID)) == 0);
+                                        q = q.Where(x => x.T_MINEMPLOYEE_CASE_INSPECTIONs.Count(y => y.EmploeeTypeId == (int)EmployeeType.Executor && ids.Contains(y.EmployeeId)) == 0);
                                         // Leaves the switch.
                                         break;
                                 }
@@ -4384,9 +4363,8 @@ AllowGrouping = false,
                                 return q;
                             },
 
-                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, string>(x => ((x.T_ACT_EMPLOYEE != null && x.T_ACT_EMPLOYEE.Count(y => y.DT_CLOSE == null) > 0) ? String.Join("; ", x.T_ACT_EMPLOYEE.Where(y => y.DT_CLOSE == null).Select(y => y.T_MINISTRY_EMPLOYEE.FIO)) : null))
+                            GetSelectorExpressionCallback = (VeltatecDataContext dataContext) => Caster.Expr<T_CASE_INSPECTION, IEnumerable<EmployeeStruct>>(x => x.T_MINEMPLOYEE_CASE_INSPECTIONs.Where(y => y.EmploeeTypeId == (int)EmployeeType.Executor).Select(y => new EmployeeStruct() { Surname = y.T_MINISTRY_EMPLOYEE.SURNAME, Name = y.T_MINISTRY_EMPLOYEE.NAME, Patronymic = y.T_MINISTRY_EMPLOYEE.PATRONYMIC }))
 },
-#endif
 
 				new FieldType()
 {

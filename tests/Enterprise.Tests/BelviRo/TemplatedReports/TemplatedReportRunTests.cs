@@ -133,6 +133,39 @@ namespace Enterprise.Tests.BelviRo.TemplatedReports
 		}
 
 		[CatalogueFact]
+		public void CasesAreFilteredByTheirClaimantAndExecutorAndShowTheirPartiesAndExecutors()
+		{
+			var acts = Acts();
+			foreach (var party in new[] { new { Act = 0, Type = PersonType.Claimant, Name = "АО Истец" }, new { Act = 1, Type = PersonType.Claimant, Name = "ООО Другой" },
+				new { Act = 0, Type = PersonType.Interested, Name = "Минфин" }, new { Act = 0, Type = PersonType.ThirdParty, Name = "ИП Третий" } })
+			{
+				var link = new T_ACTPERSON_ACT { ACT_PERSON_TYPE = (long)party.Type };
+				link.T_ACT_PERSON = new T_ACT_PERSON { ID = party.Name.GetHashCode(), SHORT_NAME = party.Name };
+				link.T_ACT = acts[party.Act];
+			}
+			var employees = new[] { Employee(11, "Смирнов"), Employee(12, "Попов") };
+			foreach (var pair in new[] { new { Act = 0, Employee = 0, Type = EmployeeType.Executor }, new { Act = 0, Employee = 1, Type = EmployeeType.CoExecutor }, new { Act = 1, Employee = 0, Type = EmployeeType.Executor } })
+			{
+				var link = new T_MINEMPLOYEE_ACT { MINEMPLOYEE_TYPE = (int)pair.Type };
+				link.T_MINISTRY_EMPLOYEE = employees[pair.Employee];
+				link.T_ACT = acts[pair.Act];
+			}
+			var configuration = Configuration(ReportType.Cases,
+				new[]
+				{
+					Filter(FieldTypeEnum.CaseClaimant, ReportFilterComparison.Equal, Objects("АО Истец".GetHashCode())),
+					Filter(FieldTypeEnum.CaseExecutor, ReportFilterComparison.Equal, Objects(11)),
+				},
+				Column(FieldTypeEnum.CaseNumber), Column(FieldTypeEnum.CaseClaimant), Column(FieldTypeEnum.CaseInterested), Column(FieldTypeEnum.CaseThirdParty),
+				Column(FieldTypeEnum.CaseExecutor), Column(FieldTypeEnum.CaseCoexecutor));
+
+			var table = TemplatedReportRunner.Run("Дела", configuration, acts.AsQueryable(), null);
+
+			// А40-2 has the executor too, but another claimant.
+			Assert.Equal(new object[] { "А40-1/2023", "АО Истец", "Минфин", "ИП Третий", "Смирнов Иван Иванович", "Попов Иван Иванович" }, Assert.Single(table.Rows));
+		}
+
+		[CatalogueFact]
 		public void OrJoinsGroupsOfAndedFiltersAndTheArchiveModeChoosesTheCases()
 		{
 			var configuration = Configuration(ReportType.Cases,
@@ -170,29 +203,40 @@ namespace Enterprise.Tests.BelviRo.TemplatedReports
 				link.T_MINISTRY_EMPLOYEE = executors[pair.Employee];
 				link.T_CLAIM = claims[pair.Claim];
 			}
+			foreach (var payment in new[] { new T_PAYMENT { PaymentSum = 100m }, new T_PAYMENT { PaymentSum = 30m, IsOutgoing = true }, new T_PAYMENT { PaymentSum = 50m, IsRemoved = true } })
+				payment.T_CLAIM = claims[0];
 			var configuration = Configuration(ReportType.Claims,
 				new[]
 				{
 					Filter(FieldTypeEnum.ClaimExecutors, ReportFilterComparison.Equal, Objects(11)),
 					Filter(FieldTypeEnum.ClaimFeeSum, ReportFilterComparison.GreaterThanOrEqual, new CostFilterParameter { FromSum = 5m }),
 				},
-				Column(FieldTypeEnum.ClaimOutgoingNumber), Column(FieldTypeEnum.ClaimExecutors), Column(FieldTypeEnum.ClaimCoexecutors));
+				Column(FieldTypeEnum.ClaimOutgoingNumber), Column(FieldTypeEnum.ClaimExecutors), Column(FieldTypeEnum.ClaimCoexecutors), Column(FieldTypeEnum.ClaimPaymentsBalance));
 
 			var table = TemplatedReportRunner.Run("Претензии", configuration, claims.AsQueryable(), null);
 
-			// Смирнов is only a co-executor of П-2, and the fee of П-3 is below 5.
-			Assert.Equal(new object[] { "П-1", "Смирнов Иван Иванович", "" }, Assert.Single(table.Rows));
+			// Смирнов is only a co-executor of П-2, and the fee of П-3 is below 5; the balance leaves out
+			// the removed payment.
+			Assert.Equal(new object[] { "П-1", "Смирнов Иван Иванович", "", 70m }, Assert.Single(table.Rows));
 		}
 
 		[CatalogueFact]
-		public void InspectionsAreFilteredByTheFlagAndShowTheirCoexecutors()
+		public void InspectionsAreFilteredByTheFlagAndExecutorAndShowTheirExecutors()
 		{
 			var inspections = new List<T_CASE_INSPECTION>
 			{
 				new T_CASE_INSPECTION { ID = 1, PrescriptionNumber = "1-П", Unscheduled = true },
 				new T_CASE_INSPECTION { ID = 2, PrescriptionNumber = "2-П", Unscheduled = false },
 				new T_CASE_INSPECTION { ID = 3, PrescriptionNumber = "3-П", Unscheduled = true, IsRemoved = true },
+				new T_CASE_INSPECTION { ID = 4, PrescriptionNumber = "4-П", Unscheduled = true },
 			};
+			inspections[0].T_MINISTRY_EMPLOYEE = Employee(43, "Лебедев");
+			foreach (var pair in new[] { new { Inspection = 0, Employee = Employee(41, "Зайцев") }, new { Inspection = 3, Employee = Employee(42, "Козлов") } })
+			{
+				var link = new T_MINEMPLOYEE_CASE_INSPECTION { EmploeeTypeId = (int)EmployeeType.Executor };
+				link.T_MINISTRY_EMPLOYEE = pair.Employee;
+				link.T_CASE_INSPECTION = inspections[pair.Inspection];
+			}
 			foreach (var surname in new[] { "Орлов", "Белов" })
 			{
 				var link = new T_MINEMPLOYEE_CASE_INSPECTION { EmploeeTypeId = 2 };
@@ -200,12 +244,14 @@ namespace Enterprise.Tests.BelviRo.TemplatedReports
 				link.T_CASE_INSPECTION = inspections[0];
 			}
 			var configuration = Configuration(ReportType.Inspections,
-				new[] { Filter(FieldTypeEnum.InspectionUnscheduled, ReportFilterComparison.Equal, true) },
-				Column(FieldTypeEnum.InspectionPrescriptionNumber), Column(FieldTypeEnum.InspectionUnscheduled), Column(FieldTypeEnum.InspectionCoexecutors));
+				new[] { Filter(FieldTypeEnum.InspectionUnscheduled, ReportFilterComparison.Equal, true), Filter(FieldTypeEnum.InspectionExecutors, ReportFilterComparison.Equal, Objects(41)) },
+				Column(FieldTypeEnum.InspectionPrescriptionNumber), Column(FieldTypeEnum.InspectionUnscheduled), Column(FieldTypeEnum.InspectionCoexecutors),
+				Column(FieldTypeEnum.InspectionExecutors), Column(FieldTypeEnum.InspectionMajorExecutor));
 
 			var table = TemplatedReportRunner.Run("Проверки", configuration, inspections.AsQueryable(), null);
 
-			Assert.Equal(new object[] { "1-П", "Да", "Орлов Иван Иванович\nБелов Иван Иванович" }, Assert.Single(table.Rows));
+			// 4-П has another executor.
+			Assert.Equal(new object[] { "1-П", "Да", "Орлов Иван Иванович\nБелов Иван Иванович", "Зайцев Иван Иванович", "Лебедев Иван Иванович" }, Assert.Single(table.Rows));
 		}
 
 		[CatalogueFact]
