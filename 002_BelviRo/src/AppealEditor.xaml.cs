@@ -260,7 +260,7 @@ namespace BelviRo
                     // The own-cases right grants editing only if the act belongs to the logged-in
                     // employee, or if the act ID is 0 or less. Otherwise that right is read-only.
                     // ViewCases is always read-only.
-                    if (m_T_APPEAL != null && ((m_T_APPEAL.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null
+                    if (m_T_APPEAL != null && m_T_APPEAL.T_INSTANCE.T_ACT != null && ((m_T_APPEAL.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null
                         && m_T_APPEAL.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId) || m_T_APPEAL.T_INSTANCE.T_ACT.ID <= 0))
                     {
                         rw.Add(AccessControl.Right.AddRemoveEditOwnCases);
