@@ -114,6 +114,10 @@ namespace BelviRo
                 {
                     this.dayViewCalendar.Appointments = e.Result as List<Appointment>;
                 }
+                else if (e.Error != null)
+                {
+                    WELVOLORMessageBox.ShowException(e.Error);
+                }
                 // After every reload the selection is cleared, so the edit buttons act only after
                 // a new element is chosen.
                 this.m_InstanceType = 0;
@@ -372,7 +376,7 @@ namespace BelviRo
 
         private void calendarMount_SelectedDatesChanged(object sender, SelectionChangedEventArgs e)
         {
-            this.Draw(new DateTime?(this.calendarMount.SelectedDate.Value));
+            this.Draw(this.calendarMount.SelectedDate);
         }
 
         /// <summary>
