@@ -226,6 +226,12 @@ namespace BelviRo
                     m_Act.T_BIND_CASE2CASEs.Remove(bindCase);
                     m_DataContext.T_BIND_CASE2CASEs.DeleteOnSubmit(bindCase);
                 }
+                else
+                {
+                    bindCase.T_ACT = null;
+                    bindCase.T_ACT1 = null;
+                    m_Act.T_BIND_CASE2CASEs.Remove(bindCase);
+                }
 
                 // This finds the mirror row added in the bind handler, by Case1Id. First throws
                 // when either row is missing, and the catch below then shows the error.
