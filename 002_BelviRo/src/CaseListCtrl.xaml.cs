@@ -126,6 +126,7 @@ namespace BelviRo
                 // This must be set before the control becomes visible, because LoadList filters on
                 // it.
                 items.CasePersonId = casePersonId;
+                items.initialSelected = selected;
 
                 window.ContentGrid.Child = items;
 
@@ -151,6 +152,8 @@ namespace BelviRo
             set;
         }
 
+        private long initialSelected;
+
 		private void listViewExtCase_ElementDoubleClick(object arg1, MouseButtonEventArgs arg2, object arg3)
 		{
             try
@@ -172,10 +175,9 @@ namespace BelviRo
         {
             if(this.IsVisible)
             {
-                // Every time the control becomes visible, the list is reloaded with 0 as the
-                // selection. That replaces any selection made through the ContentObject setter, so
-                // the row passed to ShowDialog as selected is lost once the window shows.
-                LoadList(0);
+                // Every time the control becomes visible, the list is reloaded with the row passed
+                // to ShowDialog as selected.
+                LoadList(initialSelected);
             }
         }
     }
