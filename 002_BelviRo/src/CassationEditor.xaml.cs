@@ -334,7 +334,7 @@ namespace BelviRo
 
                     // Own-case editing is kept when the user leads the act, or when the act ID is
                     // 0 or less, meaning the act is not yet saved.
-                    if (m_T_CASSATION != null &&
+                    if (m_T_CASSATION != null && m_T_CASSATION.T_INSTANCE.T_ACT != null &&
                         ((m_T_CASSATION.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null &&
                           m_T_CASSATION.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId) ||
                         m_T_CASSATION.T_INSTANCE.T_ACT.ID <= 0))
