@@ -74,30 +74,32 @@ namespace BelviRo.Criminal.ViewModels
         {
             long personId = default(long);
             List<CasePersonElement> personList = new List<CasePersonElement>();
-            // personId is passed by ref, and the duplicate check below compares against it, not
-            // against the ids in SelectedPersons.
+            // personId is passed by ref; the duplicate check below compares against the ids in
+            // SelectedPersons.
             var res = Dictionary_ActPers_List.ShowDialog(ref personId, out personList, Dictionary_ActPers_List.ActPersonViewMode.Full);
 
             if ((res != null) && (res.Ok))
             {
                 if ((personList != null) && (personList.Count() != 0) && (res.SelectedPersons != null) && (res.SelectedPersons.Count != 0))
                 {
-                    // If the returned personId already exists with this role, none of the selected
-                    // persons are added.
-                    bool dub = false;
-                    foreach (var item in _MembersViewModel.Items)
+                    // A selected person that already exists with this role is not added again.
+                    res.SelectedPersons.ForEach(x =>
                     {
-                        if (item.PersonId == personId && item.ActPersonRole == _Role)
+                        bool dub = false;
+                        foreach (var item in _MembersViewModel.Items)
                         {
-                            dub = true;
+                            if (item.PersonId == x.Id && item.ActPersonRole == _Role)
+                            {
+                                dub = true;
+                            }
                         }
-                    }
-                    if (!dub)
-                    {
-                        // New items always take this tab's role, so they appear here after the
-                        // refresh.
-                        res.SelectedPersons.ForEach(x => _MembersViewModel.Items.Add(new MembersItemViewModel() { PersonId = x.Id, FullName = x.ToString(), ActPersonRole = _Role }));
-                    }
+                        if (!dub)
+                        {
+                            // New items always take this tab's role, so they appear here after the
+                            // refresh.
+                            _MembersViewModel.Items.Add(new MembersItemViewModel() { PersonId = x.Id, FullName = x.ToString(), ActPersonRole = _Role });
+                        }
+                    });
 
                     RefreshItems();
                 }
