@@ -510,6 +510,7 @@ namespace BelviRo.Dictionaries
             try
             {
                 EnumeratorListCtrl<T> ctrl = new EnumeratorListCtrl<T>(windowTitle);
+                ctrl.LoadList(selected);
                 ctrl.ContentObject = selected;
 
                 ctrl.IsDialogMode = true;
