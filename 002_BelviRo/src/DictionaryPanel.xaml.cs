@@ -99,10 +99,13 @@ namespace BelviRo
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Showing the panel checks the first radio button, which loads its list; hiding it
-            // clears the hosted view. If that button was already checked, Checked does not fire
-            // again and the content stays empty.
+            // clears the hosted view. The button is reset first so that Checked fires even if it
+            // was already checked.
             if ((bool)e.NewValue)
+            {
+                radioButtonFirst.IsChecked = false;
                 radioButtonFirst.IsChecked = true;
+            }
             else
                 ContentParent.Child = null;
         }
