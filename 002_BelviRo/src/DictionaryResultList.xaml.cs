@@ -34,7 +34,7 @@ namespace BelviRo
             {
                 RefreshRights();
                 AccessControl.CacheUpdated += new Action(AccessControl_CacheUpdated);
-                InitEditor(0);
+                InitEditor(ContentObject);
             }
             else
             {
@@ -114,7 +114,7 @@ namespace BelviRo
         void InitEditor(long selected)
         {
             m_DataContext = new VeltatecDataContext(WELVOLORSettings.Default.DbSettings.ConnectionString);
-            lvProducers.ItemsSource = m_DataContext.T_COURT_SESSION_RESULTs.Select(p => p);
+            lvProducers.ItemsSource = m_DataContext.T_COURT_SESSION_RESULTs.Where(p => p.IsRemoved != true);
             if (selected != 0)
             {
                 lvProducers.SelectedItem = m_DataContext.T_COURT_SESSION_RESULTs.Where(p => p.ID == selected).FirstOrDefault();
