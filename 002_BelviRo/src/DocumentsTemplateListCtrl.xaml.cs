@@ -212,7 +212,7 @@ namespace BelviRo
                                 {
                                     Id = x.Id,
                                     Name = x.Name,
-                                    CategoryId = x.Category.Value,
+                                    CategoryId = x.Category ?? 0,
                                     CategoryName = x.T_DOCUMENT_TEMPLATE_CATEGORY.Name,
                                     FileName = x.FileName,
                                 })
