@@ -27,7 +27,7 @@ namespace BelviRo
             {
                 TabItem item = value as TabItem;
                 if (!item.IsSelected)
-                    return item;
+                    return 0d;
                 else
                 {
                     return item.Height;
