@@ -205,6 +205,7 @@ namespace BelviRo
 
                     //дополнение
                     if (m_T_EXECUTION != null
+                        && m_T_EXECUTION.T_INSTANCE.T_ACT != null
                         && ((m_T_EXECUTION.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null
                         && m_T_EXECUTION.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId)
                         || m_T_EXECUTION.T_INSTANCE.T_ACT.ID <= 0))
