@@ -234,11 +234,17 @@ namespace BelviRo
                     var qdfirst = qd.FirstOrDefault();
                     if (qdfirst != null)
                     {
-                        m_DataContext.T_FIRST_INSTANCE_DEPTORs.DeleteOnSubmit(qdfirst);
-                        // SubmitChanges sends every pending change tracked by the shared context,
-                        // so unsaved edits to the card are written together with the deletion,
-                        // even without Apply.
-                        m_DataContext.SubmitChanges();
+                        // The deletion runs in its own context, so unsaved edits to the card tracked
+                        // by the shared context are not written with it.
+                        using (VeltatecDataContext db = new VeltatecDataContext(WELVOLORSettings.Default.DbSettings.ConnectionString))
+                        {
+                            var dd = (from kd in db.T_FIRST_INSTANCE_DEPTORs where kd.ID == qdfirst.ID select kd).FirstOrDefault();
+                            if (dd != null)
+                            {
+                                db.T_FIRST_INSTANCE_DEPTORs.DeleteOnSubmit(dd);
+                                db.SubmitChanges();
+                            }
+                        }
                         DrawFirstInstanceEditor();
                     }
                 }
@@ -286,9 +292,9 @@ namespace BelviRo
                         var chooseSet = new List<AccessControl.Right>();
                         var deniedSet = new List<AccessControl.Right> {
                                     AccessControl.Right.ViewCases };
-                        // Own-case rights apply when the act belongs to the logged-in employee or
-                        // the act has no stored ID yet; otherwise the own-case right is denied.
-                        if (m_T_FIRST_INSTANCE != null && ((m_T_FIRST_INSTANCE.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null && m_T_FIRST_INSTANCE.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId)
+                        // Own-case rights apply when the card is linked to an act that belongs to the
+                        // logged-in employee or has no stored ID yet; otherwise the own-case right is denied.
+                        if (m_T_FIRST_INSTANCE != null && m_T_FIRST_INSTANCE.T_INSTANCE.T_ACT != null && ((m_T_FIRST_INSTANCE.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null && m_T_FIRST_INSTANCE.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId)
                             || m_T_FIRST_INSTANCE.T_INSTANCE.T_ACT.ID <= 0))
                         {
                             chooseSet.Add(AccessControl.Right.AddRemoveEditOwnCases);
