@@ -118,7 +118,7 @@ namespace BelviRo.Fssp
         /// <summary>
         /// Polls the task status up to max_tryouts times, sleeping timeout ms between tries, so it
         /// blocks for at most about 10 × 500 = 5000 ms plus request time. It returns true on code 0
-        /// and false on code 3 or when the tries run out.
+        /// with response.status 0, and false on code 3 or when the tries run out.
         /// </summary>
         public bool IsResultReady(FsspStatusQuery query) {
 
@@ -126,7 +126,7 @@ namespace BelviRo.Fssp
             int  i = 0;
             while (i < max_tryouts) {
                 FsspStatusResponse res = QueryStatus(query);
-                if (res.code == 0) return true;
+                if (res.code == 0 && res.response.status == 0) return true;
                 if (res.code == 3) return false;
                 Timeout();
                 i ++;

@@ -106,6 +106,7 @@ namespace BelviRo.Fssp
         public class Response
         {
             public string task { get; set; } //: "881e958d-eb25-47e9-94c3-360de17ca874"
+            public int status { get; set; } //: 0 when the task is finished
         }
     }
 

@@ -53,6 +53,20 @@ namespace Enterprise.Tests.BelviRo.Services
 		}
 
 		[Fact]
+		public void DirectClientWaitsUntilTheTaskIsFinished()
+		{
+			var statuses = 0;
+			using (var server = new LocalHttpServer(r => LocalHttpServer.Response.Text(
+				"{\"status\":\"success\",\"code\":0,\"response\":{\"status\":" + (++statuses < 3 ? 2 : 0) + ",\"progress\":\"0 of 1\"}}")))
+			{
+				var client = new FsspClient("api-key-1", server.BaseUrl.TrimEnd('/'));
+
+				Assert.True(client.IsResultReady(new FsspStatusQuery { task = "T-1" }));
+				Assert.Equal(3, server.All.Length);
+			}
+		}
+
+		[Fact]
 		public async Task RelayClientGetsItsTokenThenSearchesPollsAndReadsTheResult()
 		{
 			using (var server = new LocalHttpServer(r => LocalHttpServer.Response.Text(
