@@ -20,8 +20,8 @@ namespace BelviRo.Fssp
         private readonly string _baseUrl;
         private ContentType contentType = ContentType.JSON;
         /// <summary>
-        /// Up to 60 status polls at the 500 ms Timeout, so IsResultReady blocks for about 30
-        /// seconds at most.
+        /// Up to 60 status polls 500 ms apart, so IsResultReady waits for about 30 seconds at
+        /// most.
         /// </summary>
         private readonly int max_tryouts = 60;
         /// <summary>
@@ -134,9 +134,7 @@ namespace BelviRo.Fssp
                 WELVOLORMessageBox.Show(msg, "Внимание", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                 throw new ApplicationException("FSSPClient QueryPhysicalSearch " + msg);
             }
-            // Values go into the query string without URL encoding, so spaces, '&' or '=' in names
-            // reach the proxy unescaped.
-            var paramsPathValue = string.Join("&", dict.Select(c => $"{c.Key}={c.Value}"));
+            var paramsPathValue = string.Join("&", dict.Select(c => $"{c.Key}={Uri.EscapeDataString($"{c.Value}")}"));
             return ExecuteGet<FsspProxyTaskResponse>($"Fssp/physical?{paramsPathValue}");
         }
 
@@ -153,7 +151,7 @@ namespace BelviRo.Fssp
         public Task<FsspProxyTaskResponse> QueryLegalSearch(FsspProxyLegalSearchQuery query)
         {
             var dict = query.ToKeyValue();
-            var paramsPathValue = string.Join("&", dict.Select(c => $"{c.Key}={c.Value}"));
+            var paramsPathValue = string.Join("&", dict.Select(c => $"{c.Key}={Uri.EscapeDataString($"{c.Value}")}"));
             return ExecuteGet<FsspProxyTaskResponse>($"Fssp/legal?{paramsPathValue}");
         }
 
@@ -189,9 +187,8 @@ namespace BelviRo.Fssp
                 {
                     return false;
                 }
-                // Thread.Sleep blocks the calling thread for 500 ms, even inside this async
-                // method.
-                Timeout();
+                // Waits 500 ms between polls without blocking the calling thread.
+                await Task.Delay(timeout);
                 tryouts++;
             }
 
@@ -238,7 +235,7 @@ namespace BelviRo.Fssp
                     throw new ApplicationException("Сервер https://api-ip.fssp.gov.ru/ вернул ошибку " +
                                         "Error: status.code = 3");
 
-                Timeout();
+                await Task.Delay(timeout);
                 tryouts++;
             }
 

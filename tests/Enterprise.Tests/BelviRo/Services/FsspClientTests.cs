@@ -67,6 +67,19 @@ namespace Enterprise.Tests.BelviRo.Services
 		}
 
 		[Fact]
+		public async Task RelayClientSendsTheWholeNameOfTheSearch()
+		{
+			using (var server = new LocalHttpServer(r => LocalHttpServer.Response.Text(Task)))
+			{
+				var client = new FsspProxyClient(server.BaseUrl.TrimEnd('/')) { Proxy = null };
+
+				await client.QueryLegalSearch("Рога & Копыта");
+
+				Assert.Equal("Рога & Копыта", HttpUtility.ParseQueryString(server.All[0].Query)["name"]);
+			}
+		}
+
+		[Fact]
 		public async Task RelayClientGetsItsTokenThenSearchesPollsAndReadsTheResult()
 		{
 			using (var server = new LocalHttpServer(r => LocalHttpServer.Response.Text(
