@@ -338,6 +338,7 @@ namespace BelviRo
                 IsLoggedIn = LoginResult.Rejected;
                 BelleLor.WELVOLORMessageBox.Show("Ваша учётная запись заблокирована администратором", "Авторизация", MessageBoxButton.OK, MessageBoxImage.Warning);
                 m_LoggedInUser = null;
+                user = null;
             }
 
             BelleLor.LoginCtrl.m_LoggedInUser = m_LoggedInUser;
