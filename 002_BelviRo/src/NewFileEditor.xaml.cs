@@ -626,9 +626,10 @@ namespace BelviRo
                     Process proc = new Process();
                     proc.StartInfo.FileName = tempFileName;
                     proc.StartInfo.UseShellExecute = true;
-                    proc.Start();
-
-                    NewFileEditor.TempFilesRemover.Default.Add(proc, tempFileName);
+                    if (proc.Start())
+                    {
+                        NewFileEditor.TempFilesRemover.Default.Add(proc, tempFileName);
+                    }
                 }
                 catch (Win32Exception)
                 {
