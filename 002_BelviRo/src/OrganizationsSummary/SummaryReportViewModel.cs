@@ -105,14 +105,24 @@ namespace OrganizationsSummary
                 if (!String.IsNullOrWhiteSpace(dlg.FileName))
                 {
                     // The file is written and opened only inside the callback; a failure in
-                    // writing or starting the file is not caught here.
+                    // writing or starting the file is shown through the dispatcher.
                     _SummaryReportService.GetExcelBytes(DateFrom, DateTo, _OrganizationsIds, (bytes) =>
                     {
-                        // Записывем информацию в файл
-                        System.IO.File.WriteAllBytes(dlg.FileName, bytes);
+                        try
+                        {
+                            // Записывем информацию в файл
+                            System.IO.File.WriteAllBytes(dlg.FileName, bytes);
 
-                        // Открываем файл
-                        System.Diagnostics.Process.Start(dlg.FileName);
+                            // Открываем файл
+                            System.Diagnostics.Process.Start(dlg.FileName);
+                        }
+                        catch (Exception exc)
+                        {
+                            Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                            {
+                                BelleLor.WELVOLORMessageBox.ShowException(exc);
+                            }));
+                        }
                     });
                 }
             }
