@@ -45,6 +45,7 @@ namespace BelviRo
                 PricesWindow window = new PricesWindow();
                 window.Owner = BluredWindow;
                 window.ShowDialog();
+                window.Owner.Effect = null;
             }
             catch (Exception ex)
             {
@@ -60,8 +61,8 @@ namespace BelviRo
 
         private void buttonClose_Click(object sender, RoutedEventArgs e)
         {
-            // Only the Close button removes the blur; closing by the image click or the title bar
-            // leaves the owner blurred until the next Show call.
+            // Removes the blur before closing; Show also clears it once the dialog returns,
+            // however it was closed.
             if (BluredWindow != null)
             {
                 BluredWindow.Effect = null;
