@@ -205,7 +205,7 @@ namespace BelviRo.PrivatePersons.ViewModels
             {
                 // The organization counts as the user's own if it is the user's department or its
                 // parent, grandparent or great-grandparent; deeper ancestors do not match.
-                if (Organization.Id == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT
+                if (Organization.Id == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.MINISTRY_DEPARTMENT
                     || LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT?.ParentDepartment == Organization.Id
                     || LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT?.T_MINISTRY_DEPARTMENT1?.ParentDepartment == Organization.Id
                     || LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT?.T_MINISTRY_DEPARTMENT1?.T_MINISTRY_DEPARTMENT1?.ParentDepartment == Organization.Id)
