@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using static BelviRo.AccessControl;
 using Caliburn.Micro;
@@ -126,7 +127,9 @@ namespace BelviRo.PrivatePersons.ViewModels
             // The mask covers the list while the background load runs and is hidden in finally
             // even on failure.
             MaskVisibility = Visibility.Visible;
-            ThreadPool.QueueUserWorkItem((o) =>
+            if (reload) _Skip = 0;
+            var skip = _Skip;
+            QueueLoad(() =>
             {
                 try
                 {
@@ -136,11 +139,10 @@ namespace BelviRo.PrivatePersons.ViewModels
                     if (reload)
                     {
                         Items.Clear();
-                        _Skip = 0;
                     }
                     // Each call fetches at most Take rows after skipping _Skip, filtered by the
                     // current search text.
-                    var list = _PrivatePersonsRepository.GetList(SearchText, _Skip, Take);
+                    var list = _PrivatePersonsRepository.GetList(SearchText, skip, Take);
 					if (list.Count() > 0)
 					{
 						Items.AddRange(list);
@@ -163,6 +165,17 @@ namespace BelviRo.PrivatePersons.ViewModels
         }
 
         private int _Skip = 0;
+
+        private readonly object _LoadLock = new object();
+        private Task _LoadTask = Task.Factory.StartNew(() => { });
+
+        private void QueueLoad(Action load)
+        {
+            lock (_LoadLock)
+            {
+                _LoadTask = _LoadTask.ContinueWith((t) => load(), TaskScheduler.Default);
+            }
+        }
 
         public int PageNumber
         {
