@@ -135,11 +135,12 @@ namespace BelviRo.PrivatePersons.ViewModels
                             // Matches the employee's own department and up to three
                             // ParentDepartment levels above it. Each null check stops the chain at
                             // a missing level.
-                            orgData = orgData.Where(x => x.ID == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT ||
-                            (LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT != null && x.ID == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.ParentDepartment) ||
-                            (LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT != null && LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.T_MINISTRY_DEPARTMENT1 != null && LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.T_MINISTRY_DEPARTMENT1 != null && x.ID == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.T_MINISTRY_DEPARTMENT1.ParentDepartment) ||
-                            (LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT != null && LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.T_MINISTRY_DEPARTMENT1 != null && LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.T_MINISTRY_DEPARTMENT1.T_MINISTRY_DEPARTMENT1 != null && x.ID == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.T_MINISTRY_DEPARTMENT1.T_MINISTRY_DEPARTMENT1.ParentDepartment)
-                        );
+                            var ownDep = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT;
+                            var dep = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT;
+                            var parent1 = dep?.ParentDepartment;
+                            var parent2 = dep?.T_MINISTRY_DEPARTMENT1?.ParentDepartment;
+                            var parent3 = dep?.T_MINISTRY_DEPARTMENT1?.T_MINISTRY_DEPARTMENT1?.ParentDepartment;
+                            orgData = orgData.Where(x => x.ID == ownDep || x.ID == parent1 || x.ID == parent2 || x.ID == parent3);
 
                             } 
 
