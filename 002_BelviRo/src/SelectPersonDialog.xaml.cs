@@ -15,7 +15,8 @@ namespace BelviRo {
     }
 
     private void buttonOK_Click(object sender, RoutedEventArgs e) {
-      // DialogResult stays unset, so ShowDialog returns false here just as after Cancel.
+      // DialogResult is set to true, so ShowDialog returns true here, unlike after Cancel.
+      DialogResult = true;
       Close();
     }
 
