@@ -40,8 +40,8 @@ namespace BelviRo.Services
             };
             threadAddInDb.Start(syncParam);
 
-            // ShowDialog blocks until the worker sets DialogResult; on failure it is never set and
-            // the window stays open.
+            // ShowDialog blocks until the worker sets DialogResult; on failure it is set to false
+            // so the window closes.
             progressWindow.Dispatcher.Invoke(new DelegateVoid(() =>
             {
                 progressWindow.Caption = caption;
@@ -85,6 +85,16 @@ namespace BelviRo.Services
             catch (Exception ex)
             {
                 L.Exception(ex, "General exception in SynchroniseAct thread");
+
+                var failedParam = param as SyncParam;
+                if (failedParam != null && failedParam.Window != null)
+                {
+                    var failedWindow = failedParam.Window;
+                    failedWindow.Dispatcher.Invoke(new DelegateVoid(() =>
+                    {
+                        failedWindow.DialogResult = false;
+                    }));
+                }
             }
             finally
             {
