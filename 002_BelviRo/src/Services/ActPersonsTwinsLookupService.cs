@@ -178,7 +178,7 @@ namespace BelviRo.Services
                     double trigramsCountLow = 0.8 * trigrams.Count();
                     double trigramsCountHigh = 1.2 * trigrams.Count();
                     var query = context.T_ACT_PERSONs
-                        .Where(x => x.IsRemoved != true && x.PERSON_TYPE == true)
+                        .Where(x => x.IsRemoved != true && x.PERSON_TYPE == true && x.ID != originalActPersonId)
                         .Where(x =>
                            (x.LONG_NAME == longName ||
                            x.SHORT_NAME == shortName ||
