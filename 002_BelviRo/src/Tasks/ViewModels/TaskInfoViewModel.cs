@@ -428,7 +428,7 @@ namespace BelviRo.Tasks.ViewModels
                     var dtNow = dc.GetSystemDate().Date;
                     var dtPeriod = dtNow.AddDays(Properties.Settings.Default.TaskInfoTimedPeriodDays);
                     var notSend = NotSendQuery(dc, emploeeId)
-                        .Take(3).OrderBy(x => x.CreationDate).Select(x => new TaskInfoElement(_viewManager, this, _inService, _outService, _noticeService)
+                        .OrderBy(x => x.CreationDate).Take(3).Select(x => new TaskInfoElement(_viewManager, this, _inService, _outService, _noticeService)
                         {
                             Title = string.Format("[#{0}] {1}", x.Id, x.Title),
                             Description = "Задача не отправлена",
@@ -564,7 +564,7 @@ namespace BelviRo.Tasks.ViewModels
         {
             // Unread notices are those with no AccessDate. Notices are excluded when the linked
             // ingoing task is removed or the linked outgoing task is archived.
-            return dc.T_TASK_NOTICEs.Where(x => x.AccessDate == null && x.EmploeeId == emploeeId && !x.T_TASK_INGOING.IsRemoved && !x.T_TASK_OUTGOING.ArchiveDateTime.HasValue);
+            return dc.T_TASK_NOTICEs.Where(x => x.AccessDate == null && x.EmploeeId == emploeeId && (x.TaskIngoingId == null || !x.T_TASK_INGOING.IsRemoved) && !x.T_TASK_OUTGOING.ArchiveDateTime.HasValue);
         }
 
         /// <summary>
