@@ -98,9 +98,11 @@ namespace BelviRo.Tasks.ViewModels
         {
             get
             {
-                // Joins the names with "; ", for example ["A","B","C"] gives "A; B; C". Aggregate
-                // throws on an empty list and on a null Recipients.
-                return Recipients.Aggregate((i1, i2) => string.Format("{0}; {1}", i1, i2));
+                // Joins the names with "; ", for example ["A","B","C"] gives "A; B; C". An empty
+                // list or a null Recipients gives an empty string.
+                return Recipients == null || Recipients.Count == 0
+                    ? string.Empty
+                    : Recipients.Aggregate((i1, i2) => string.Format("{0}; {1}", i1, i2));
             }
         }
     }

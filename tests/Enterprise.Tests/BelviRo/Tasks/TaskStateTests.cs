@@ -1,5 +1,7 @@
 using BelviRo;
+using System.Collections.Generic;
 using BelviRo.Tasks.Services;
+using BelviRo.Tasks.ViewModels;
 using Xunit;
 
 namespace Enterprise.Tests.BelviRo.Tasks
@@ -20,6 +22,16 @@ namespace Enterprise.Tests.BelviRo.Tasks
 		public void TheStateOfASentTaskFollowsItsRecipients(TaskOutgoingState current, TaskOutgoingState expected, params TaskIngoingState[] receivers)
 		{
 			Assert.Equal(expected, TaskData.GetOutgoingState(current, receivers));
+		}
+
+		/// <summary>
+		/// A sent task lists its recipients' names; a draft with none shows an empty cell.
+		/// </summary>
+		[Fact]
+		public void TheOutgoingListShowsTheRecipientsOrNothingForADraftWithoutThem()
+		{
+			Assert.Equal("А; Б", new OutgoingTaskListElement(1) { Recipients = new List<string> { "А", "Б" } }.RecipientNames);
+			Assert.Equal("", new OutgoingTaskListElement(2) { Recipients = new List<string>() }.RecipientNames);
 		}
 	}
 }
