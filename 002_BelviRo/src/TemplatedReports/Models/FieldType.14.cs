@@ -23,7 +23,7 @@ namespace BelviRo.TemplatedReports.Models
             if (propertyObjectType == PropertyObjectType.Case)
             {
                 // PropertiesCount counts only the values stored for this object type. Value takes
-                // the first value for this property and object id. If there is no value row, the
+                // the first value for this property, object type and object id. If there is no value row, the
                 // translated SQL gives null rather than throwing.
                 return
                     Caster.Expr<T_ACT, CustomPropertySelectorAdapter>(
@@ -33,7 +33,7 @@ namespace BelviRo.TemplatedReports.Models
                                 new CustomPropertySelectorAdapter
                                 {
                                     PropertiesCount = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).Count(),
-                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID).FirstOrDefault().Value,
+                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).FirstOrDefault().Value,
                                     DefaultValue = c.DefaultValue,
                                     PropertyType = propertyType
                                 }).FirstOrDefault());
@@ -49,7 +49,7 @@ namespace BelviRo.TemplatedReports.Models
                                 new CustomPropertySelectorAdapter
                                 {
                                     PropertiesCount = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).Count(),
-                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID).FirstOrDefault().Value,
+                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).FirstOrDefault().Value,
                                     DefaultValue = c.DefaultValue,
                                     PropertyType = propertyType
                                 }).FirstOrDefault());
@@ -65,7 +65,7 @@ namespace BelviRo.TemplatedReports.Models
                                 new CustomPropertySelectorAdapter
                                 {
                                     PropertiesCount = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).Count(),
-                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID).FirstOrDefault().Value,
+                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).FirstOrDefault().Value,
                                     DefaultValue = c.DefaultValue,
                                     PropertyType = propertyType
                                 }).FirstOrDefault());
@@ -81,7 +81,7 @@ namespace BelviRo.TemplatedReports.Models
                                 new CustomPropertySelectorAdapter
                                 {
                                     PropertiesCount = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).Count(),
-                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID).FirstOrDefault().Value,
+                                    Value = c.T_PROPERTY_VALUEs.Where(v => v.T_PROPERTY.Id == propertyId && v.ObjectId == x.ID && v.T_PROPERTY_OBJECT_TYPE.EnumNumber == (int) propertyObjectType).FirstOrDefault().Value,
                                     DefaultValue = c.DefaultValue,
                                     PropertyType = propertyType
                                 }).FirstOrDefault());
