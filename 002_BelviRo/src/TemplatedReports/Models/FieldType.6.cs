@@ -56,13 +56,13 @@ namespace BelviRo.TemplatedReports.Models
                     case ReportFilterComparison.Equal:
                         {
                             // Of the future sessions with this result KadId, FirstOrDefault after
-                            // OrderByDescending takes the latest date, not the nearest one.
+                            // OrderBy takes the nearest date.
                             res = res.Where(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() >= start
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() >= start
                                                  && x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() <= end);
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() <= end);
                         }
                         break;
                     case ReportFilterComparison.NotEqual:
@@ -72,10 +72,10 @@ namespace BelviRo.TemplatedReports.Models
                             // upcoming session.
                             res = res.Where(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() < start
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() < start
                                                  || x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() > end);
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() > end);
                         }
                         break;
                     case ReportFilterComparison.LessThan:
@@ -84,7 +84,7 @@ namespace BelviRo.TemplatedReports.Models
                             // before the whole range".
                             res = res.Where(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() < start);
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() < start);
                         }
                         break;
                     case ReportFilterComparison.GreaterThan:
@@ -93,7 +93,7 @@ namespace BelviRo.TemplatedReports.Models
                             // after the whole range".
                             res = res.Where(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() > end);
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() > end);
                         }
                         break;
                     case ReportFilterComparison.LessThanOrEqual:
@@ -102,7 +102,7 @@ namespace BelviRo.TemplatedReports.Models
                             // pass.
                             res = res.Where(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() <= end);
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() <= end);
                         }
                         break;
                     case ReportFilterComparison.GreaterThanOrEqual:
@@ -111,7 +111,7 @@ namespace BelviRo.TemplatedReports.Models
                             // also pass.
                             res = res.Where(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                                                      .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                                                     .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() >= start);
+                                                     .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault() >= start);
                         }
                         break;
                 }
@@ -131,11 +131,11 @@ namespace BelviRo.TemplatedReports.Models
             {
                 now = context.GetSystemDate();
             }
-            // The column shows the same value the filter tests: the latest future session with
+            // The column shows the same value the filter tests: the nearest future session with
             // this result KadId, or null if there is none.
             return Caster.Expr<T_ACT, DateTime?>(x => x.T_INSTANCEs.SelectMany(c => c.T_COURT_SESSION_CHRONOLOGies)
                 .Where(c => c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE > now)
-                .OrderByDescending(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault());
+                .OrderBy(c => c.DT_DATE).Select(c => c.DT_DATE).FirstOrDefault());
         }
 
         // Сумма встречного иска
