@@ -59,11 +59,11 @@ namespace BelviRo.TemplatedReports.Models
                     }
                     else if (comparison == ReportFilterComparison.NotEqual)
                     {
-                        // With -1 selected, this keeps acts that have at least one participant in
-                        // some group. Acts whose participants are all ungrouped are dropped. Other
+                        // With -1 selected, this keeps acts whose participants are all in some
+                        // group. Acts with any ungrouped participant are dropped. Other
                         // selected ids are ignored here as well.
                         if (objectIds.Any(x => x == -1))
-                            queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP != null));
+                            queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.All(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP != null));
                         else
                         queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.All(c => !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
                             && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.Id)
