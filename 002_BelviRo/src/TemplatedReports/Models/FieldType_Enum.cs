@@ -155,9 +155,9 @@ namespace BelviRo.TemplatedReports.Models
                         }
                     case ReportFilterComparison.NotEqual:
                         {
-                            // Without a null test, rows whose PRICE is null may be dropped by the
-                            // SQL translation even though null differs from the filter value.
-                            typedQuery = typedQuery.Where(x => x.PRICE != filterParameterValue);
+                            // The explicit null test keeps rows whose PRICE is null, since null
+                            // differs from the filter value.
+                            typedQuery = typedQuery.Where(x => x.PRICE != filterParameterValue || x.PRICE == null);
                             break;
                         }
                     case ReportFilterComparison.LessThan:
@@ -211,8 +211,8 @@ namespace BelviRo.TemplatedReports.Models
                     case ReportFilterComparison.NotEqual:
                         {
                             // The explicit null test makes rows with no actual price count as "not
-                            // equal", so they survive this filter; PRICE and DAMAGE NotEqual have
-                            // no such test and differ here.
+                            // equal", so they survive this filter, as with PRICE and DAMAGE
+                            // NotEqual.
                             typedQuery = typedQuery.Where(x => x.ACTUAL_PRICE != filterParameterValue || x.ACTUAL_PRICE == null);                           
                             break;
                         }
@@ -263,9 +263,9 @@ namespace BelviRo.TemplatedReports.Models
                         }
                     case ReportFilterComparison.NotEqual:
                         {
-                            // NotEqual has no null test here, so whether a null DAMAGE passes
-                            // depends on how the provider translates the comparison.
-                            typedQuery = typedQuery.Where(x => x.DAMAGE != filterParameterValue);
+                            // The explicit null test keeps rows whose DAMAGE is null, whatever
+                            // the provider's translation of the comparison.
+                            typedQuery = typedQuery.Where(x => x.DAMAGE != filterParameterValue || x.DAMAGE == null);
                             break;
                         }
                     case ReportFilterComparison.LessThan:
