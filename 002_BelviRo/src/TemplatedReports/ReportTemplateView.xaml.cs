@@ -418,9 +418,9 @@ namespace BelviRo.TemplatedReports
             string valString = value as string;
             if (valString != null)
             {
-                // Dots become commas so input like "1.5" parses as 1,5 under a culture with a
-                // comma decimal separator; under a dot-separator culture the result differs.
-                valString = valString.Replace('.', ',');
+                // Dots become the current culture's decimal separator so input like "1.5" parses
+                // as one and a half under both comma and dot separator cultures.
+                valString = valString.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                 decimal decimalValue;
                 if(decimal.TryParse(valString, out decimalValue))
                 {
