@@ -146,6 +146,7 @@ namespace BelviRo
 		public static bool ShowDialog( out long selectedItem )
 		{
 			UserEditor editor = new UserEditor();
+			editor.ContentObject = -1;
 			WELVOLORWindow window = new WELVOLORWindow();
 			window.SizeToContent = SizeToContent.WidthAndHeight;
 			window.ContentGrid.Child = editor;
