@@ -83,6 +83,8 @@ namespace BelviRo
 					break;
 				case ACTION.REMOVE:
 					selectedObject = listUsers.ListView.SelectedItem as T_USER;
+					if( selectedObject == null )
+						return;
 
 					// ID 1 is the built-in first account and is never removed.
 					if( selectedObject.ID == 1 )
