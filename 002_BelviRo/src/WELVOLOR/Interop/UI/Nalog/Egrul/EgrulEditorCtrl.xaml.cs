@@ -248,8 +248,9 @@ namespace WELVOLOR.Interop.UI.Nalog.Egrul {
 					_EgrulParser.Settings.Name = m_EgrulElement.Name;
 					_EgrulParser.Settings.Address = m_EgrulElement.Address;
 					ulong ogrn;
+					_EgrulParser.Settings.OGRN = null;
 					// OGRN takes priority; INN is sent only when OGRN is blank. A non-numeric
-					// value is skipped, so an earlier value left in Settings stays in use.
+					// value is skipped, so that number is left unset for this search.
 					if (!string.IsNullOrWhiteSpace(m_EgrulElement.OGRN)) {
 						if (UInt64.TryParse(m_EgrulElement.OGRN, out ogrn)) {
 							_EgrulParser.Settings.OGRN = ogrn;
