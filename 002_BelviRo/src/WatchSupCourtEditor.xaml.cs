@@ -246,7 +246,7 @@ namespace BelviRo
                     // The user gets own-case editing when they are the act's employee, or when the
                     // act has no database ID yet (ID <= 0). Otherwise that right only grants
                     // read-only access.
-                    if (m_T_WATCH_SUP_COURT_RF != null && ((m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null && m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId) || m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT.ID <= 0))
+                    if (m_T_WATCH_SUP_COURT_RF != null && m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT != null && ((m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null && m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId) || m_T_WATCH_SUP_COURT_RF.T_INSTANCE.T_ACT.ID <= 0))
                     {
                         rights.Add(AccessControl.Right.AddRemoveEditOwnCases);
                         rights.Add(AccessControl.Right.ViewAndModifyCases);
