@@ -107,6 +107,7 @@ namespace BelviRo
             catch (Exception ex)
             {
                 L.Exception(ex, "Exception in wordGenarating_DoWork", "");
+                throw;
             }
         }
 
@@ -201,7 +202,7 @@ namespace BelviRo
                     result += string.Format("{0} ({1})", cr.NAME, cr.DT_DATE.Value.ToShortDateString());
                 }
 
-                var instance = dc.T_INSTANCEs.Where(instance => instance.ID == item.InstanceID).FirstOrDefault();
+                var instance = dc.T_INSTANCEs.Where(i => i.ID == item.InstanceID).FirstOrDefault();
                 var additionalInfo = "";
 
                 // Instance types not listed here leave additionalInfo empty.
