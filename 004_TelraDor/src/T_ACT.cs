@@ -72,7 +72,7 @@ namespace TelraDor
                 T_COURT_SESSION_CHRONOLOGY nextSession = this.T_INSTANCEs
                         .SelectMany(x => x.T_COURT_SESSION_CHRONOLOGies)
                         .Where(x => x.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && x.DT_DATE > DateTime.Now)
-                        .OrderByDescending(x => x.DT_DATE)
+                        .OrderBy(x => x.DT_DATE)
                         .FirstOrDefault();
                 // No future entry exists, so a new one must be created. This path reads
                 // m_VeltatecDataContext, which only Refresh assigns. The query takes the
@@ -2070,7 +2070,7 @@ namespace TelraDor
                 .SelectMany(x => x.T_COURT_SESSION_CHRONOLOGies)
                 .Where(x => !x.IsRemoved && !deletes.Contains(x))
                 .Where(c => c.T_COURT_SESSION_RESULT != null && c.T_COURT_SESSION_RESULT.KadId == "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827" && c.DT_DATE >= dtNow)
-                .OrderByDescending(c => c.DT_DATE)
+                .OrderBy(c => c.DT_DATE)
                 .Select(c => c.DT_DATE)
                 .FirstOrDefault();
 
