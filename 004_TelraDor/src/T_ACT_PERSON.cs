@@ -1610,11 +1610,11 @@ namespace TelraDor
 					// 100. The raw SHORT_NAME column is used, not ShortName, so an individual with
 					// a null SHORT_NAME adds an empty item between separators.
 					personAct.T_ACT.ClaimantPersonNames = new string(string.Join(", ", personAct.T_ACT.T_ACTPERSON_ACTs
-						.Where(y => y.ACT_PERSON_TYPE == 1 && !y.IsIgnored)
+						.Where(y => y.ACT_PERSON_TYPE == 1 && !y.IsIgnored && y.T_ACT_PERSON != null)
 						.Select(p => p.T_ACT_PERSON.SHORT_NAME)).Take(100).ToArray());
 
 					personAct.T_ACT.DefendantPersonNames = new string(string.Join(", ", personAct.T_ACT.T_ACTPERSON_ACTs
-						.Where(y => y.ACT_PERSON_TYPE == 2 && !y.IsIgnored)
+						.Where(y => y.ACT_PERSON_TYPE == 2 && !y.IsIgnored && y.T_ACT_PERSON != null)
 						.Select(p => p.T_ACT_PERSON.SHORT_NAME)).Take(100).ToArray());
 				}
 			}
