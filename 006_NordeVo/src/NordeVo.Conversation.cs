@@ -247,6 +247,10 @@ namespace NordeVo {
 			{
 				if ((this._USER != value))
 				{
+					if (this._T_USER.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.OnUSERChanging(value);
 					this.SendPropertyChanging();
 					this._USER = value;
