@@ -17,9 +17,9 @@ namespace BelleLor
 
         public static ulong ToARGB(this Color color)
         {
-            // Packs as 0xAARRGGBB. A is promoted to int, so A ≥ 128 makes the int negative and the
-            // cast to ulong sign-extends it.
-            return (ulong)((color.A << 24) | (color.R << 16) | (color.G << 8) | color.B);
+            // Packs as 0xAARRGGBB. Each channel is widened to ulong before shifting, so A ≥ 128
+            // stays in the low 32 bits.
+            return ((ulong)color.A << 24) | ((ulong)color.R << 16) | ((ulong)color.G << 8) | color.B;
         }
     }
 }
