@@ -156,10 +156,11 @@ namespace BelleLor.Database
                                 bool dbIsConnected = true;
 
                                 int i = 0;
-                                // This loop always runs at least once because m_Default is null
+                                NHibernateDB db = null;
+                                // This loop always runs at least once because db is null
                                 // here. The /dbsettings command-line switch, ignored under
                                 // ASP.NET, makes each pass show the settings dialog again.
-                                while (!dbIsConnected || m_Default == null || (Environment.CommandLine.ToLower().Contains("/dbsettings") && !Tools.IsHostedInAspnet))
+                                while (!dbIsConnected || db == null)
                                 {
                                     try
                                     {
@@ -172,6 +173,8 @@ namespace BelleLor.Database
                                                 try
                                                 {
                                                     ShowDbSettingsDialogOrDie(allowedDatabaseTypes);
+                                                    databaseType = Properties.Settings.Default.NHDatabaseType;
+                                                    connectionString = Properties.Settings.Default.NHConnectionString;
                                                     shouldContinue = true;
                                                 }
                                                 catch (Exception)
@@ -181,8 +184,8 @@ namespace BelleLor.Database
                                             }
 
                                             // The database is created only when no dialog was
-                                            // shown or it failed. After a confirmed dialog, the
-                                            // values from line 115 are used as they are.
+                                            // shown or it failed. After a confirmed dialog, its
+                                            // values (read back above) are used.
                                             if (!shouldContinue)
                                             {
                                                 if (createDb)
@@ -198,8 +201,8 @@ namespace BelleLor.Database
                                         // Any exception while constructing or probing marks the
                                         // pass as not connected, so the next pass shows the dialog
                                         // or tries to create the database.
-                                        m_Default = new NHibernateDB(databaseType, connectionString, dataModelAssemblies, false);
-                                        dbIsConnected = m_Default.CheckDbExistence();
+                                        db = new NHibernateDB(databaseType, connectionString, dataModelAssemblies, false);
+                                        dbIsConnected = db.CheckDbExistence();
                                     }
                                     catch
                                     {
@@ -221,9 +224,11 @@ namespace BelleLor.Database
                                 if (updateSchema)
                                 {
                                     L.Debug("Updating database schema...");
-                                    m_Default.UpdateSchema(false, true);
+                                    db.UpdateSchema(false, true);
                                     L.Debug("Updating database schema... Done.");
                                 }
+
+                                m_Default = db;
                             }
                             else
                             {
@@ -342,11 +347,11 @@ namespace BelleLor.Database
                             }
                         }
 
-                        // Clearing m_Default forces the inner call past both null checks. Nothing
-                        // is passed except assemblies and allowed types, so a valid "default"
-                        // entry in the config file is still checked before the settings.
+                        // Clearing m_Default forces the inner call past both null checks. The
+                        // settings chosen in the dialog are passed, so they take precedence over
+                        // a "default" entry in the config file.
                         m_Default = null;
-                        InitDefaultDatabase(dataModelAssemblies, allowedDatabaseTypes);
+                        InitDefaultDatabase(dataModelAssemblies, allowedDatabaseTypes, Properties.Settings.Default.NHDatabaseType, Properties.Settings.Default.NHConnectionString);
                     }
                 }
                 else
