@@ -377,7 +377,7 @@ namespace BelleLor.Database
                     if (makeScript)
                     {
                         L.Debug("Making script...");
-                        Action<string> action = x => { updateScript = x; };
+                        Action<string> action = x => { updateScript += x + Environment.NewLine; };
                         su.Execute(action, doUpdate);
                         L.Debug("Making script... Done.");
                     }
