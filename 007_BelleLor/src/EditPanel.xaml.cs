@@ -84,9 +84,8 @@ namespace BelleLor
             }
             set
             {
-                // The button gets the command only when this CLR setter runs. A XAML binding or a
-                // direct SetValue on AddCommandProperty skips the wrapper, so it updates the
-                // property but not bAdd.Command.
+                // A XAML binding or a direct SetValue on AddCommandProperty skips this wrapper;
+                // the property-changed callback then updates bAdd.Command.
                 bAdd.Command = value;
                 SetValue(AddCommandProperty, value);
             }
@@ -100,8 +99,8 @@ namespace BelleLor
             }
             set
             {
-                // As with AddCommand, a binding on EditCommandProperty does not reach
-                // bEdit.Command; only assignment through this property does.
+                // As with AddCommand, a binding on EditCommandProperty reaches
+                // bEdit.Command through the property-changed callback.
                 bEdit.Command = value;
                 SetValue(EditCommandProperty, value);
             }
@@ -115,8 +114,8 @@ namespace BelleLor
             }
             set
             {
-                // As with AddCommand, a binding on RemoveCommandProperty does not reach
-                // bRemove.Command; only assignment through this property does.
+                // As with AddCommand, a binding on RemoveCommandProperty reaches
+                // bRemove.Command through the property-changed callback.
                 bRemove.Command = value;
                 SetValue(RemoveCommandProperty, value);
             }
@@ -130,8 +129,8 @@ namespace BelleLor
             }
             set
             {
-                // As with AddCommand, a binding on RefreshCommandProperty does not reach
-                // bRefresh.Command; only assignment through this property does.
+                // As with AddCommand, a binding on RefreshCommandProperty reaches
+                // bRefresh.Command through the property-changed callback.
                 bRefresh.Command = value;
                 SetValue(RefreshCommandProperty, value);
             }
@@ -139,13 +138,17 @@ namespace BelleLor
 
 
         public static readonly DependencyProperty AddCommandProperty =
-            DependencyProperty.Register("AddCommand", typeof(ICommand), typeof(EditPanel));
+            DependencyProperty.Register("AddCommand", typeof(ICommand), typeof(EditPanel),
+                new PropertyMetadata(null, (d, e) => ((EditPanel)d).bAdd.Command = (ICommand)e.NewValue));
         public static readonly DependencyProperty EditCommandProperty =
-            DependencyProperty.Register("EditCommand", typeof(ICommand), typeof(EditPanel));
+            DependencyProperty.Register("EditCommand", typeof(ICommand), typeof(EditPanel),
+                new PropertyMetadata(null, (d, e) => ((EditPanel)d).bEdit.Command = (ICommand)e.NewValue));
         public static readonly DependencyProperty RemoveCommandProperty =
-            DependencyProperty.Register("RemoveCommand", typeof(ICommand), typeof(EditPanel));
+            DependencyProperty.Register("RemoveCommand", typeof(ICommand), typeof(EditPanel),
+                new PropertyMetadata(null, (d, e) => ((EditPanel)d).bRemove.Command = (ICommand)e.NewValue));
         public static readonly DependencyProperty RefreshCommandProperty =
-            DependencyProperty.Register("RefreshCommand", typeof(ICommand), typeof(EditPanel));
+            DependencyProperty.Register("RefreshCommand", typeof(ICommand), typeof(EditPanel),
+                new PropertyMetadata(null, (d, e) => ((EditPanel)d).bRefresh.Command = (ICommand)e.NewValue));
 
 
         public EditPanel()
