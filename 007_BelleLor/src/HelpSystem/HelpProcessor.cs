@@ -96,7 +96,8 @@ namespace BelleLor.HelpSystem
                         ow.SetWindow(window);
                         ow.ApplyConfiguration(m_Configuration);
                         // The preview handler intercepts every mouse press on the content;
-                        // applying show twice attaches it twice.
+                        // it is detached first so applying show twice attaches it once.
+                        frameworkElement.PreviewMouseDown -= frameworkElement_PreviewMouseDown;
                         frameworkElement.PreviewMouseDown += frameworkElement_PreviewMouseDown;
                         ow.Visibility = Visibility.Visible;
                     }
