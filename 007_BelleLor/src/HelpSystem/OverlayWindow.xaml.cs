@@ -326,8 +326,10 @@ namespace BelleLor.HelpSystem
                     if (m_Window.WindowState == System.Windows.WindowState.Maximized)
                     {
                         var s = System.Windows.Forms.Screen.FromHandle(new System.Windows.Interop.WindowInteropHelper(m_Window).Handle);
-                        t = s.WorkingArea.Top;
-                        l = s.WorkingArea.Left;
+                        var p = PresentationSource.FromVisual(m_Window).CompositionTarget.TransformFromDevice
+                            .Transform(new System.Windows.Point(s.WorkingArea.Left, s.WorkingArea.Top));
+                        t = p.Y;
+                        l = p.X;
                     }
 
                     this.Width = width;
