@@ -582,16 +582,14 @@ namespace BelleLor
                     L.Error("Property name: " + pathArray[i] + " not valid in object " + objValue.ToString());
                     return null;
                 }
-                // On a collection, the indexer replaces the property read. The property looked up
-                // above is then used only to validate the name.
+                objValue = info.GetValue(objValue, null);
+                // A list or dictionary read by this segment is indexed here, so the index or key
+                // applies to this segment's value rather than to the next one.
                 if ((objValue is IList) && dictionaryElementIndex != -1)
                 {
                     objValue = (objValue as IList)[dictionaryElementIndex];
-                    // Reset so the index applies to one segment only. dictKey is never reset and
-                    // carries over to later segments.
-                    dictionaryElementIndex = -1;
                 }
-                else if (objValue is IDictionary)
+                else if (objValue is IDictionary && dictKey != null)
                 {
                     // Linear scan comparing keys by ToString. If no key matches, objValue stays
                     // the dictionary itself.
@@ -604,10 +602,9 @@ namespace BelleLor
                         }
                     }
                 }
-                else
-                {
-                    objValue = info.GetValue(objValue, null);
-                }
+                // Reset so the index or key applies to this segment only.
+                dictionaryElementIndex = -1;
+                dictKey = null;
                 i++;
             }
             return objValue;
