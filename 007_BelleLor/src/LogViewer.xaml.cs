@@ -113,8 +113,8 @@ namespace BelleLor
 
     /// <summary>
     /// Deleting a file raises the watcher's Deleted event as well; the extra UpdateVisibility here
-    /// covers the case where the watcher is not raising events. Any delete failure, such as a file
-    /// still held open by the logger, is rethrown after logging.
+    /// covers the case where the watcher is not raising events. A file that cannot be deleted, such
+    /// as one still held open by the logger, is logged and skipped.
     /// </summary>
     private void buttonRemoveLog_Click(object sender, RoutedEventArgs e)
     {
@@ -125,14 +125,22 @@ namespace BelleLor
         var files = Directory.GetFiles(m_LogsPath, "*.log");
         foreach (var fileName in files)
         {
-          File.Delete(fileName);
+          try
+          {
+            File.Delete(fileName);
+          }
+          catch (Exception ex)
+          {
+            L.Exception(ex, "Could not delete log file");
+          }
         }
         UpdateVisibility();
       }
       catch (Exception ex)
       {
         L.Exception(ex, "General exception");
-        throw;
+
+        WELVOLORWindow.ShowException(ex);
       }
       finally
       {
