@@ -430,7 +430,7 @@ namespace BelleLor
                 // Используется для того, чтобы перед выполнением операций с текстом
                 // в контроле обновить текущую версию текста. 
 
-                m_TextBox.GetBindingExpression(TextBox.TextProperty).UpdateTarget();
+                m_TextBox.GetBindingExpression(TextBox.TextProperty).UpdateSource();
 
                 string text = m_TextBox.Text;
 
@@ -516,9 +516,9 @@ namespace BelleLor
             if (value is string)
             {
                 decimal d;
-                // Parses with the current thread culture, not the culture passed in, so whether a
-                // comma counts as the separator depends on the machine settings.
-                if (decimal.TryParse((string)value, out d))
+                // Parses with the culture passed in, so whether a comma counts as the separator
+                // does not depend on the machine settings.
+                if (decimal.TryParse((string)value, NumberStyles.Number, culture, out d))
                     return d;
             }
             if (targetType.IsGenericType && targetType.GetGenericTypeDefinition() == (typeof(Nullable<>)))
@@ -526,7 +526,7 @@ namespace BelleLor
 
             // Text that does not parse becomes 0 for a non-nullable target, so clearing the box
             // sets Number to 0.
-            return 0;
+            return 0m;
         }
 
         #endregion
