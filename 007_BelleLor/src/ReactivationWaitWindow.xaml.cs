@@ -12,6 +12,7 @@ namespace BelleLor
         Thread m_Thread;
         TimeSpan m_Time;
         bool m_Stop = false;
+        bool m_Closed = false;
 
         public ReactivationWaitWindow()
         {
@@ -25,6 +26,13 @@ namespace BelleLor
             // before the dialog closes.
             Thread.Sleep(1000);
             this.DialogResult = false;
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            m_Stop = true;
+            m_Closed = true;
+            base.OnClosed(e);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -59,7 +67,8 @@ namespace BelleLor
                     this.Dispatcher.BeginInvoke(new Func<bool>(
                     delegate
                     {
-                        this.DialogResult = true;
+                        if (!m_Closed)
+                            this.DialogResult = true;
                         return true;
                     }));
                 }
