@@ -108,11 +108,12 @@ namespace BelleLor
         /// </summary>
         public void Stop()
         {
-            // Stop also stops the shared SqlDependency listener for this connection string, but
-            // m_Started stays true, so a later Start will not restart it.
+            // Stop also stops the shared SqlDependency listener for this connection string and
+            // clears m_Started, so a later Start restarts it.
             if (m_Connection != null)
                 m_Connection.Close();
             SqlDependency.Stop(m_ConnectionString);
+            m_Started = false;
         }
 
         #endregion
@@ -146,6 +147,8 @@ namespace BelleLor
                 return;
             }
 
+            if (m_Connection != null)
+                m_Connection.Close();
             m_Connection = new SqlConnection(m_ConnectionString);
             SqlCommand command = new SqlCommand(m_CmdText, m_Connection);
             // The command must carry no other notification request before the SqlDependency is
@@ -161,11 +164,13 @@ namespace BelleLor
                     // The query must run for the notification subscription to be created.
                     command.ExecuteNonQuery();
                 }
-                catch
+                catch (Exception ex)
                 {
                     // On failure the handler is removed, so this registration never raises
                     // DataChanged.
                     dep.OnChange -= dep_OnChange;
+                    m_Connection.Close();
+                    L.DebugException(ex);
                 }
             }
         }
