@@ -67,6 +67,12 @@ namespace BelleLor.TabFramework
 
 					this.tabBorder.Child = value as UIElement;
 
+					m_DisplayName = null;
+					if (!Object.ReferenceEquals(prevTab, converted))
+					{
+						m_Changed = false;
+					}
+
 					// Failures here and in the steps above are logged and swallowed by the catch
 					// below, so the setter does not report them to the caller.
 					SubscribeTabEvents(converted);
@@ -1470,14 +1476,17 @@ namespace BelleLor.TabFramework
 
 						if (!String.IsNullOrWhiteSpace(closingResult.Message))
 						{
-							Window window = Window.GetWindow(this);
+							this.Dispatcher.Invoke(() =>
+							{
+								Window window = Window.GetWindow(this);
 
-							WELVOLORMessageBox.Show(
-								window,
-								closingResult.Message,
-								Properties.Resources.Message,
-								MessageBoxButton.OK,
-								MessageBoxImage.Asterisk);
+								WELVOLORMessageBox.Show(
+									window,
+									closingResult.Message,
+									Properties.Resources.Message,
+									MessageBoxButton.OK,
+									MessageBoxImage.Asterisk);
+							});
 
 						}
 						else
