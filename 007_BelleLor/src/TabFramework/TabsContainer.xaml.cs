@@ -1109,8 +1109,11 @@ namespace BelleLor.TabFramework
                         catch(WrongFilterException wfe)
                         {
                             L.Exception(wfe, "Wrong filter exception inside tab.Created", "", Log.Args());
-                            Window window = Window.GetWindow(this);
-                            WELVOLORMessageBox.Show(window, Properties.Resources.WrongFilterPassed, Properties.Resources.Message, MessageBoxButton.OK, MessageBoxImage.Warning);
+                            this.Dispatcher.Invoke(new Action(() =>
+                            {
+                                Window window = Window.GetWindow(this);
+                                WELVOLORMessageBox.Show(window, Properties.Resources.WrongFilterPassed, Properties.Resources.Message, MessageBoxButton.OK, MessageBoxImage.Warning);
+                            }));
                         }
                         catch (Exception exc)
                         {
@@ -1450,6 +1453,10 @@ namespace BelleLor.TabFramework
                         if (obj.Tab != null)
                         {
                             UnsubscribeTabEvents(obj.Tab);
+                            lock (m_DictTabToTabItem)
+                            {
+                                m_DictTabToTabItem.Remove(obj.Tab);
+                            }
                         }
 
                         tabControl.Items.Remove(tabItem);
