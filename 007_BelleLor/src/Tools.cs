@@ -38,8 +38,8 @@ namespace BelleLor
                 con.Open();
 
                 //Узнать каталог, с которым установлено соединение
-                Match m = Regex.Match(connectionString, @"Initial Catalog=(.*?);");
-                string dbName = m.Groups[1].Value;
+                Match m = Regex.Match(connectionString, @"(?:Initial Catalog|Database)\s*=\s*([^;]*)", RegexOptions.IgnoreCase);
+                string dbName = m.Groups[1].Value.Trim();
 
                 //Проверить наличие таблицы
                 SqlCommand cmd = new SqlCommand();
@@ -103,7 +103,7 @@ namespace BelleLor
                 var args = "";
                 foreach (var item in Environment.GetCommandLineArgs().Skip(1))
                 {
-                    args += item + " ";
+                    args += QuoteArgument(item) + " ";
                 }
 
                 var processInfo = new Process();
@@ -126,6 +126,29 @@ namespace BelleLor
             {
                 File.Delete(permissionTestFilename);
             }
+        }
+
+        private static string QuoteArgument(string arg)
+        {
+            var sb = new StringBuilder("\"");
+            int backslashes = 0;
+            foreach (char c in arg)
+            {
+                if (c == '\\')
+                {
+                    backslashes++;
+                    continue;
+                }
+                if (c == '"')
+                    sb.Append('\\', backslashes * 2 + 1);
+                else
+                    sb.Append('\\', backslashes);
+                backslashes = 0;
+                sb.Append(c);
+            }
+            sb.Append('\\', backslashes * 2);
+            sb.Append('"');
+            return sb.ToString();
         }
 
         public static void WaitForDebugger()
