@@ -152,6 +152,7 @@ namespace BelleLor
         private void DrawGrid(List<CellElement> cellElementList)
         {
             BaseGrid.Children.Clear();
+            m_CellElementList = new List<CellElement>();
             BaseGrid.ColumnDefinitions.Clear();
             BaseGrid.RowDefinitions.Clear();
 
@@ -356,7 +357,7 @@ namespace BelleLor
 
             int index = elem.index;
 
-            if (!string.IsNullOrEmpty(m_VLabelProperty))
+            if ((bool)elem.vertical ? !string.IsNullOrEmpty(m_VLabelProperty) : !string.IsNullOrEmpty(m_HLabelProperty))
             {
                 if (elem.vertical)
                 {
