@@ -377,8 +377,8 @@ namespace BelleLor.VerticalMenu
 			// иначе разворачиваем первый итем
 			// или следующий за свёрнутым итемом
 			VerticalMenuItem firstAvailableExpander = this.Items.Where(x => x.IsVisible).FirstOrDefault();
-			// If no item is visible, nothing is expanded.
-			if (firstAvailableExpander == null) return;
+			// If no item is visible, a collapsed item is not replaced by another.
+			if (firstAvailableExpander == null && item != null) return;
 			int firstIndex = this.Items.IndexOf(firstAvailableExpander);
 
 			if (this.Items.Count > 0 && this.Items.All(x => !x.Expanded))
