@@ -32,6 +32,21 @@ namespace BelleLor.VerticalMenu
 			CheckToSelectFirst();
 		}
 
+		protected override void RemoveItem(int index)
+		{
+			EventHandler(this[index], false);
+			base.RemoveItem(index);
+		}
+
+		protected override void ClearItems()
+		{
+			foreach (VerticalMenuSubItem item in Items)
+			{
+				EventHandler(item, false);
+			}
+			base.ClearItems();
+		}
+
         private void EventHandler(VerticalMenuSubItem item, bool state)
         {
             DependencyPropertyDescriptor dpr =
@@ -49,11 +64,12 @@ namespace BelleLor.VerticalMenu
             else
             {
                 EventHandler eventHandler = null;
-                // Items that were never hooked are skipped; the dictionary entry stays in place
+                // Items that were never hooked are skipped; the dictionary entry is dropped
                 // after the handler is removed.
                 if (_handlers.TryGetValue(item, out eventHandler))
                 {
                     dpr.RemoveValueChanged(item, eventHandler);
+                    _handlers.Remove(item);
                 }
             }
         }
