@@ -98,18 +98,18 @@ namespace BelleLor
             if (property == null) throw new ArgumentNullException("property");
 
             // Works on the expression text: for x => x.Name the body prints as x.Name, and a boxed
-            // value type prints as Convert(x.Id), which becomes x.Id. Element 1 is the first
-            // member after the parameter, so x.A.B yields only A.
+            // value type prints as Convert(x.Id), which becomes x.Id. Elements from 1 onward are
+            // the members after the parameter, so x.A.B yields A.B.
             string[] prop = property.Body.ToString().Replace("Convert", "").Replace("(", "").Replace(")", "").Split('.');
-            // A body with no dot, such as the bare parameter, leaves only one element and throws
-            // IndexOutOfRangeException here.
-            PropertyName = prop[1];
+            // A body with no dot, such as the bare parameter, leaves only one element and yields
+            // an empty name here.
+            PropertyName = string.Join(".", prop, 1, prop.Length - 1);
             if (toolTipProperty != null)
             {
-                // The tooltip lambda is parsed the same way and keeps only its first member name
+                // The tooltip lambda is parsed the same way and keeps its full member path
                 // as well.
                 prop = toolTipProperty.Body.ToString().Replace("Convert", "").Replace("(", "").Replace(")", "").Split('.');
-                ToolTipProperty = prop[1];
+                ToolTipProperty = string.Join(".", prop, 1, prop.Length - 1);
             }
         }
 
