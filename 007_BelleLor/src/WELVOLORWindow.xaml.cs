@@ -242,15 +242,17 @@ namespace BelleLor
 
 
 		/// <summary>
-		/// The panel is disposed here, before base.OnClosing raises Closing, so Window_Closing
-		/// calls Cancel on an already disposed panel.
+		/// The panel is disposed here, after base.OnClosing raises Closing, and only when no
+		/// handler cancelled the close.
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			if (ContentGrid.Child is IPSKDisposableWindow)
-				(ContentGrid.Child as IPSKDisposableWindow).Dispose();
 			base.OnClosing(e);
+			if (!e.Cancel && ContentGrid.Child is IPSKDisposableWindow)
+				(ContentGrid.Child as IPSKDisposableWindow).Dispose();
 		}
+
+		private bool m_okClosing;
 
 		private void buttonOK_Click(object sender, RoutedEventArgs e)
 		{
@@ -261,7 +263,7 @@ namespace BelleLor
 				{
 					this.DialogResult = true;
 				}
-				catch { Close(); }
+				catch { m_okClosing = true; Close(); m_okClosing = false; }
 		}
 
 
@@ -516,7 +518,7 @@ namespace BelleLor
 		{
 			// Covers Cancel, Close and the title-bar close alike; only a successful OK skips
 			// Cancel.
-			if (DialogResult == null || DialogResult == false)
+			if (!m_okClosing && (DialogResult == null || DialogResult == false))
 			{
 				Cancel();
 			}
