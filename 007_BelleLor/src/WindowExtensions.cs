@@ -151,7 +151,7 @@ namespace BelleLor
                 if (frameworkElements == null)
                     frameworkElements = new List<FrameworkElement>();
 
-                if (root == null)
+                if (root == null || frameworkElements.Contains(root))
                     return frameworkElements;
 
                 frameworkElements.Add(root);
