@@ -217,10 +217,16 @@ namespace BelleLor
             IList<GridViewColumn> columnCollection = null;
 
             if (columnNames != null) columnCollection = new List<GridViewColumn>(columnNames.Count);
-            // The cellStyle resource is shared and changed in place, so setters added here persist
-            // across later calls. Only the Background setter is guarded against duplicates;
+            // The cellStyle resource is shared and extended here (replaced by a derived copy once
+            // sealed), so setters added here persist across later calls. Only the Background setter
+            // is guarded against duplicates;
             // repeated calls add further Foreground, FontWeight and ToolTip setters.
             Style cellStyle = (Style)listViewExt.Resources["cellStyle"];
+            if (cellStyle.IsSealed)
+            {
+                cellStyle = new Style(cellStyle.TargetType, cellStyle);
+                listViewExt.Resources["cellStyle"] = cellStyle;
+            }
 
             for (int k = 0; k < ponfos.Length; k++)
             {
@@ -473,10 +479,10 @@ namespace BelleLor
         public void SetColumnSorting(int columnIndex, ListSortDirection? direction)
         {
             GridView gridView = (GridView)listViewExt.View;
-            // Only the upper bound is checked; a negative index throws. Setting the property
+            // An index outside the columns is ignored. Setting the property
             // raises the change notification that applies the sort, so the equality check avoids
             // resorting when the direction is unchanged.
-            if (gridView.Columns.Count <= columnIndex) return;
+            if (columnIndex < 0 || gridView.Columns.Count <= columnIndex) return;
 
             GridViewColumnHeader hr = gridView.Columns[columnIndex].Header as GridViewColumnHeader;
 
@@ -923,7 +929,7 @@ namespace BelleLor
             // Marking the event handled keeps this SelectionChanged from bubbling to parent
             // selectors that would otherwise treat it as their own selection change.
             e.Handled = true;
-            if (listViewExt.ItemsSource == null) return;
+            if (listViewExt.ItemsSource == null) { list.Clear(); return; }
                 if (SelectedChanged != null)
                 {
                     // The list is kept across events and updated by the added and removed items
