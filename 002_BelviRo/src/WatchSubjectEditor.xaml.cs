@@ -230,7 +230,7 @@ namespace BelviRo
         // (ID <= 0).
         bool
               isOwner = false ||
-                        ( m_T_WATCH_SUBJECT != null &&
+                        ( m_T_WATCH_SUBJECT != null && m_T_WATCH_SUBJECT.T_INSTANCE.T_ACT != null &&
                         ( ( m_T_WATCH_SUBJECT.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE != null &&
                                 m_T_WATCH_SUBJECT.T_INSTANCE.T_ACT.T_MINISTRY_EMPLOYEE.ID == LoginCtrl.m_LoggedInUser.EmploeeId )
                                 || m_T_WATCH_SUBJECT.T_INSTANCE.T_ACT.ID <= 0 )
