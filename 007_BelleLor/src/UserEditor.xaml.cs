@@ -97,6 +97,7 @@ namespace BelleLor
         public static bool ShowDialog(out long selectedItem)
         {
             UserEditor contentEditor = new UserEditor();
+            contentEditor.ContentObject = -1;
 
             var wnd = new WELVOLORWindow(null, null);
             wnd.SizeToContent = System.Windows.SizeToContent.WidthAndHeight;
