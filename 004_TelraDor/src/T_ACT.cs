@@ -2089,13 +2089,13 @@ namespace TelraDor
             // only the first 100 are stored. Ignored links and links pending deletion are skipped.
             // With no claimants the result is an empty string, not null.
             this.ClaimantPersonNames = new string(string.Join(", ", this.T_ACTPERSON_ACTs
-                .Where(y => y.ACT_PERSON_TYPE == 1 && !y.IsIgnored && !deletes.Contains(y))
+                .Where(y => y.ACT_PERSON_TYPE == 1 && !y.IsIgnored && !deletes.Contains(y) && y.T_ACT_PERSON != null)
                 .Select(p => p.T_ACT_PERSON.SHORT_NAME)).Take(100).ToArray());
 
             // Same rule for defendants (type 2): the same skipped links and the same 100-character
             // cut.
             this.DefendantPersonNames = new string(string.Join(", ", this.T_ACTPERSON_ACTs
-                .Where(y => y.ACT_PERSON_TYPE == 2 && !y.IsIgnored && !deletes.Contains(y))
+                .Where(y => y.ACT_PERSON_TYPE == 2 && !y.IsIgnored && !deletes.Contains(y) && y.T_ACT_PERSON != null)
                 .Select(p => p.T_ACT_PERSON.SHORT_NAME)).Take(100).ToArray());
 
             // Instances are ranked by the latest date among their chronology entries that are not
