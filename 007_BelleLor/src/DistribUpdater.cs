@@ -559,11 +559,9 @@ namespace BelleLor
             SqlConnection connection = new SqlConnection(connectionString);
             connection.Open();
 
-            // The database name is taken from the "Initial Catalog=" key. Its value must be
-            // followed by a semicolon; otherwise the match fails, the name is empty and the
-            // sp_tables lookup is left unqualified.
-            Match m = Regex.Match(connectionString, "Initial Catalog=(.*?);");
-            string dbName = m.Groups[1].Value;
+            // The database name is taken from the "Initial Catalog=" or "Database=" key.
+            Match m = Regex.Match(connectionString, @"(?:Initial Catalog|Database)\s*=\s*([^;]*)", RegexOptions.IgnoreCase);
+            string dbName = m.Groups[1].Value.Trim();
 
             SqlCommand getTables = new SqlCommand();
             getTables.Connection = connection;
