@@ -28,8 +28,10 @@ namespace BelviRo
             var process = new Process();
             process.StartInfo.FileName = fileName;
             process.StartInfo.UseShellExecute = true;
-            process.Start();
-            FileEditor.TempFilesRemover.Default.Add(process, fileName);
+            if (process.Start())
+            {
+                FileEditor.TempFilesRemover.Default.Add(process, fileName);
+            }
         }
     }
 }

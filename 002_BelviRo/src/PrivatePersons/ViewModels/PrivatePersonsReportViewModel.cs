@@ -207,7 +207,9 @@ namespace BelviRo.PrivatePersons.ViewModels
                     workbook.SaveAs(filePath);
 
                     // The started process and the file path go to TempFilesRemover together.
-                    TempFilesRemover.Default.Add(System.Diagnostics.Process.Start(filePath), filePath);
+                    var process = System.Diagnostics.Process.Start(filePath);
+                    if (process != null)
+                        TempFilesRemover.Default.Add(process, filePath);
                 }
             }
             catch (Exception ex)

@@ -57,10 +57,12 @@ namespace BelviRo.Tasks.ViewModels
                     // Shell execute opens the file in whatever program is associated with its
                     // extension.
                     p.StartInfo.UseShellExecute = true;
-                    p.Start();
-                    // Registers the process and its temp file together so the file can be removed
-                    // later.
-                    FileEditor.TempFilesRemover.Default.Add(p, filename);
+                    if (p.Start())
+                    {
+                        // Registers the process and its temp file together so the file can be
+                        // removed later.
+                        FileEditor.TempFilesRemover.Default.Add(p, filename);
+                    }
                 }
                 catch (Exception e)
                 {
