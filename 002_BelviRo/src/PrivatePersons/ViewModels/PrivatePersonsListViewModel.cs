@@ -73,7 +73,7 @@ namespace BelviRo.PrivatePersons.ViewModels
             
             if (item.Organization != null)
             {
-                if (item.Organization.Id == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT
+                if (item.Organization.Id == LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.MINISTRY_DEPARTMENT
                     || LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT?.ParentDepartment == item.Organization.Id
                     || LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT?.T_MINISTRY_DEPARTMENT1?.ParentDepartment == item.Organization.Id
                     || LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT?.T_MINISTRY_DEPARTMENT1?.T_MINISTRY_DEPARTMENT1?.ParentDepartment == item.Organization.Id)
@@ -97,7 +97,7 @@ namespace BelviRo.PrivatePersons.ViewModels
         {
             // MINISTRY_DEPARTMENT having a value is taken to mean T_MINISTRY_DEPARTMENT is loaded
             // for its NAME.
-            Items.Add(new PrivatePersonListItemViewModel(_ViewManager, this) { Organization = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT != null ? new ObjectDefinition { Id = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT.Value, DisplayName = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.NAME } : null });
+            Items.Add(new PrivatePersonListItemViewModel(_ViewManager, this) { Organization = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.MINISTRY_DEPARTMENT != null ? new ObjectDefinition { Id = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT.Value, DisplayName = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT.NAME } : null });
         }
 
         /// <summary>

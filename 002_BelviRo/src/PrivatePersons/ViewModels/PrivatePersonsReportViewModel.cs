@@ -129,14 +129,14 @@ namespace BelviRo.PrivatePersons.ViewModels
                         {
                             // An employee with no department matches no organisation, so the
                             // report then has only the two header rows.
-                            if (LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT == null)
+                            if (LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT == null)
                                 orgData = orgData.Where(x => false);
 
                             // Matches the employee's own department and up to three
                             // ParentDepartment levels above it. Each null check stops the chain at
                             // a missing level.
-                            var ownDep = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.MINISTRY_DEPARTMENT;
-                            var dep = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE.T_MINISTRY_DEPARTMENT;
+                            var ownDep = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.MINISTRY_DEPARTMENT;
+                            var dep = LoginCtrl.m_LoggedInUser.T_MINISTRY_EMPLOYEE?.T_MINISTRY_DEPARTMENT;
                             var parent1 = dep?.ParentDepartment;
                             var parent2 = dep?.T_MINISTRY_DEPARTMENT1?.ParentDepartment;
                             var parent3 = dep?.T_MINISTRY_DEPARTMENT1?.T_MINISTRY_DEPARTMENT1?.ParentDepartment;
