@@ -104,15 +104,18 @@ namespace BelviRo
 
                 #region Проверка размеров экрана и корректировка размеров окна
                 // Uses the working area of the screen holding the window's top-left corner, so a
-                // dialog on a second monitor fits that monitor.
-                int desktopHeight = System.Windows.Forms.Screen.GetWorkingArea(new System.Drawing.Point((int)this.Left, (int)this.Top)).Height;
+                // dialog on a second monitor fits that monitor. The screen's pixels are turned into
+                // the window's device-independent units.
+                var m = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice;
+                var workingArea = System.Windows.Forms.Screen.GetWorkingArea(new System.Drawing.Point((int)(this.Left / m.M11), (int)(this.Top / m.M22)));
+                double desktopHeight = workingArea.Height * m.M22;
                 if (desktopHeight < this.Height)
                 {
                     // Shrinks to 95% of the working area so the edges stay visible; for a
                     // 560-pixel-high area the height becomes 532.
                     this.Height = desktopHeight * 0.95;
                 }
-                int desktopWidth = System.Windows.Forms.Screen.GetWorkingArea(new System.Drawing.Point((int)this.Left, (int)this.Top)).Width;
+                double desktopWidth = workingArea.Width * m.M11;
                 if (desktopWidth < this.Width)
                 {
                     this.Width = desktopWidth * 0.95;
