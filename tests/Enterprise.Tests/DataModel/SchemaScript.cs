@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 namespace Enterprise.Tests.DataModel
 {
 	/// <summary>
-	/// The schema script of 002_BelviRo/src/Database (linked into this assembly) read as its
+	/// The schema script of BelviRo/src/Database (linked into this assembly) read as its
 	/// CREATE TABLE statements and its INSERT ... VALUES rows, and the mappings it is made from.
 	/// </summary>
 	static class SchemaScript
