@@ -164,7 +164,7 @@ namespace BelviRo.TemplatedReports.Models
                             ObjectSelectorType = typeof(Dictionary_ActPers_List),
                             AllowGrouping = false,
 
-                            // T_ACT has no T_ACT_PERSON link; the defendants come from T_ACTPERSON_ACTs as in FieldType.5.
+                            // T_ACT has no T_ACT_PERSON link; the defendants come from T_ACTPERSON_ACTs as in FieldType.CaseSearchFields.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -298,7 +298,7 @@ namespace BelviRo.TemplatedReports.Models
                             FilterTypeEnum = FieldTypeEnum.CaseAbonentNumber,
                             DisplayName = "Номер абонента",
                             FilterParameterEditor = FilterParameterEditor.TextBox,
-                            // T_ACT has no T_ACT_PERSON links; the numbers come from T_ACTPERSON_ACTs as in FieldType.5.
+                            // T_ACT has no T_ACT_PERSON links; the numbers come from T_ACTPERSON_ACTs as in FieldType.CaseSearchFields.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -431,7 +431,7 @@ namespace BelviRo.TemplatedReports.Models
                             DisplayName = "Наименование суда",
                             FilterParameterEditor = FilterParameterEditor.ObjectSelector,
                             ObjectSelectorType = typeof(Dictionary_Court_List),
-                            // T_ACT has no T_COURT; the court of the latest instance is used as in FieldType.5.
+                            // T_ACT has no T_COURT; the court of the latest instance is used as in FieldType.CaseSearchFields.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -1307,7 +1307,7 @@ namespace BelviRo.TemplatedReports.Models
                             FilterTypeEnum = FieldTypeEnum.CaseNextSessionDate,
                             DisplayName = "Дата следующего заседания",
                             FilterParameterEditor = FilterParameterEditor.DatePicker,
-                            // T_ACT has no T_ACT_TIMETABLE; the upcoming session is read from the chronology as in FieldType.6.
+                            // T_ACT has no T_ACT_TIMETABLE; the upcoming session is read from the chronology as in FieldType.CaseFields.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -1959,7 +1959,7 @@ FilterParameterEditor = FilterParameterEditor.ObjectSelector,
 ObjectSelectorType = typeof(Dictionary_ActPers_List),
 ObjectSelectorParam1 = Dictionary_ActPers_List.ActPersonViewMode.Groups,
 
-                            // T_ACT has no T_ACT_PERS_GROUP; the participants' groups are used as in FieldType.7.
+                            // T_ACT has no T_ACT_PERS_GROUP; the participants' groups are used as in FieldType.ObjectSelector.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -2003,7 +2003,7 @@ ObjectSelectorParam1 = Dictionary_ActPers_List.ActPersonViewMode.Groups,
 FilterTypeEnum = FieldTypeEnum.CasePaymentsBalance,
 DisplayName = "Баланс по платежам",
 FilterParameterEditor = FilterParameterEditor.DecimalBox,
-                            // T_ACT has no PaymentSum; the balance is summed from T_PAYMENTs as in FieldType.8/.9.
+                            // T_ACT has no PaymentSum; the balance is summed from T_PAYMENTs as in FieldType.CasePaymentSum and FieldType.ClaimFields.
 #if false
 FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -3265,7 +3265,7 @@ ObjectSelectorType = typeof(Dictionary_MinDepartment_List),
 ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.JUDICAL_EMPLOEES,
 AllowGrouping = false,
 
-                            // T_CLAIM has no T_ACT_EMPLOYEE; the executors come from T_MINEMPLOYEE_CLAIMs as in FieldType.10.
+                            // T_CLAIM has no T_ACT_EMPLOYEE; the executors come from T_MINEMPLOYEE_CLAIMs as in FieldType.ClaimPartiesAndEmployees.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -3313,7 +3313,7 @@ ObjectSelectorType = typeof(Dictionary_MinDepartment_List),
 ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES,
 AllowGrouping = false,
 
-                            // T_CLAIM has no T_ACT_MINISTRY_GROUP; the co-executors come from T_MINEMPLOYEE_CLAIMs as in FieldType.10.
+                            // T_CLAIM has no T_ACT_MINISTRY_GROUP; the co-executors come from T_MINEMPLOYEE_CLAIMs as in FieldType.ClaimPartiesAndEmployees.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -3357,7 +3357,7 @@ new FieldType()
 FilterTypeEnum = FieldTypeEnum.ClaimPaymentsBalance,
 DisplayName = "Баланс по платежам",
 FilterParameterEditor = FilterParameterEditor.DecimalBox,
-                            // T_CLAIM has no PaymentsBalance; the filter sums T_PAYMENTs as in FieldType.11, and the column sums the claim's T_PAYMENTs.
+                            // T_CLAIM has no PaymentsBalance; the filter sums T_PAYMENTs as in FieldType.ClaimPaymentSum, and the column sums the claim's T_PAYMENTs.
 #if false
 FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -4375,7 +4375,7 @@ ObjectSelectorType = typeof(Dictionary_MinDepartment_List),
 ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.EMPLOEES,
 AllowGrouping = false,
 
-                            // T_CASE_INSPECTION has no T_ACT_MINISTRY_GROUP; the co-executors come from T_MINEMPLOYEE_CASE_INSPECTIONs as in FieldType.12.
+                            // T_CASE_INSPECTION has no T_ACT_MINISTRY_GROUP; the co-executors come from T_MINEMPLOYEE_CASE_INSPECTIONs as in FieldType.InspectionAndExecutoryFields.
 #if false
                             FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
                             {
@@ -5237,7 +5237,7 @@ AllowGrouping = false,
 							ObjectSelectorParam1 = Dictionary_MinDepartment_List.DEPARTMENT_VIEWMODE.JUDICAL_EMPLOEES,
 							AllowGrouping = false,
 
-							// T_CASE_EXECUTORY has no T_CASE_RECEIVING; the co-executors come from T_MINEMPLOYEE_CASE_EXECUTORies as in FieldType.13.
+							// T_CASE_EXECUTORY has no T_CASE_RECEIVING; the co-executors come from T_MINEMPLOYEE_CASE_EXECUTORies as in FieldType.ExecutoryExecutors.
 #if false
 							FilterCallback = delegate(IQueryable query, ReportFilterComparison comparison, object filterParameter, VeltatecDataContext dataContext)
 							{
