@@ -135,8 +135,8 @@ namespace BelviRo.Tasks.ViewModels
                     NotSolvedReceiverCommand.OnCanExecuteChanged(this);
                     _viewManager.CloseView();
                 },
-                () => StateId == TaskOutgoingState.Solved
-                    || StateId == TaskOutgoingState.SolvedPartially && !IsReadOnly);
+                () => (StateId == TaskOutgoingState.Solved
+                    || StateId == TaskOutgoingState.SolvedPartially) && !IsReadOnly);
 
             NotSolvedReceiverCommand = new CommandHandler(
                 () =>
