@@ -141,15 +141,14 @@ namespace BelviRo.TemplatedReports.Models
 
             if (dateTimeRelativeValueEnumModel == null) return false;
             if (dateTimeRelativeValueEnumModel == this) return true;
-            // The third test would throw if both ValueEnum values were null, because the first two
-            // tests let that case through.
-            if ((dateTimeRelativeValueEnumModel.ValueEnum == null && ValueEnum != null) || (ValueEnum == null && dateTimeRelativeValueEnumModel.ValueEnum != null) || !dateTimeRelativeValueEnumModel.ValueEnum.Equals(ValueEnum))
+            // Two models with no option chosen are equal, as their hash codes are.
+            if ((dateTimeRelativeValueEnumModel.ValueEnum == null && ValueEnum != null) || (ValueEnum == null && dateTimeRelativeValueEnumModel.ValueEnum != null) || !Equals(dateTimeRelativeValueEnumModel.ValueEnum, ValueEnum))
             {
                 return false;
             }
 
             // With the explicit-date option the chosen date must match too, as in GetHashCode.
-            return ValueEnum.Value != DateTimeRelativeValueEnum.DateTime || dateTimeRelativeValueEnumModel.SelectedDateTime == SelectedDateTime;
+            return ValueEnum == null || ValueEnum.Value != DateTimeRelativeValueEnum.DateTime || dateTimeRelativeValueEnumModel.SelectedDateTime == SelectedDateTime;
         }
 
         /// <summary>
@@ -196,10 +195,9 @@ namespace BelviRo.TemplatedReports.Models
                         dateTimeTo = DateTime.Now.AddDays(1).GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.ThisWeek:
-                        // Walks back from now to Monday without truncating to midnight, so From
-                        // keeps the current time of day. To is computed from the date and walks
-                        // forward to Sunday.
-                        DateTime dateTime = DateTime.Now;
+                        // Walks back from today to Monday, so From is that Monday's midnight. To
+                        // walks forward to Sunday.
+                        DateTime dateTime = DateTime.Now.Date;
                         while (dateTime.DayOfWeek != DayOfWeek.Monday) dateTime = dateTime.AddDays(-1);
                         dateTimeFrom = dateTime;
                         dateTime = DateTime.Now.Date;
@@ -207,9 +205,9 @@ namespace BelviRo.TemplatedReports.Models
                         dateTimeTo = dateTime.GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.NextWeek:
-                        // On a Monday the loop does not move, so From is today rather than the
-                        // following Monday.
-                        DateTime dateTimeNextWeek_DateFrom = DateTime.Now;
+                        // Walks forward from tomorrow, so on a Monday From is the following
+                        // Monday rather than today.
+                        DateTime dateTimeNextWeek_DateFrom = DateTime.Now.Date.AddDays(1);
                         while (dateTimeNextWeek_DateFrom.DayOfWeek != DayOfWeek.Monday) dateTimeNextWeek_DateFrom = dateTimeNextWeek_DateFrom.AddDays(1);
                         dateTimeFrom = dateTimeNextWeek_DateFrom;
                         var dateTimeNextWeek_DateTo = dateTimeFrom.Value;
@@ -221,13 +219,13 @@ namespace BelviRo.TemplatedReports.Models
                         dateTimeTo = DateTime.Now.GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.NextWeekPeriod:
-                        dateTimeFrom = DateTime.Now.GetDayEnd();
-                        dateTimeTo = DateTime.Now.AddDays(7).Date;
+                        dateTimeFrom = DateTime.Now.Date;
+                        dateTimeTo = DateTime.Now.AddDays(7).GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.LastWeek:
                         // Starts from the same weekday one week ago, then walks back to that
                         // week's Monday and forward to its Sunday.
-                        DateTime dateTimeLastWeek_DateFrom = DateTime.Now.AddDays(-7);
+                        DateTime dateTimeLastWeek_DateFrom = DateTime.Now.Date.AddDays(-7);
                         while (dateTimeLastWeek_DateFrom.DayOfWeek != DayOfWeek.Monday) dateTimeLastWeek_DateFrom = dateTimeLastWeek_DateFrom.AddDays(-1);
                         dateTimeFrom = dateTimeLastWeek_DateFrom;
                         dateTimeLastWeek_DateFrom = DateTime.Now.Date.AddDays(-7);
@@ -243,8 +241,8 @@ namespace BelviRo.TemplatedReports.Models
                         dateTimeTo = DateTime.Now.GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.NextMonthPeriod:
-                        dateTimeFrom = DateTime.Now.GetDayEnd();
-                        dateTimeTo = DateTime.Now.Date.AddDays(30);
+                        dateTimeFrom = DateTime.Now.Date;
+                        dateTimeTo = DateTime.Now.AddDays(30).GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.LastMonth:
                         // AddMonths(-1) on the first of the month crosses year ends correctly: 1
@@ -284,8 +282,8 @@ namespace BelviRo.TemplatedReports.Models
                         dateTimeTo = new DateTime(DateTime.Now.Year, 12, 31).GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.YearPeriod:
-                        dateTimeFrom = DateTime.Now.Date.AddYears(-1).GetDayEnd();
-                        dateTimeTo = DateTime.Now.Date;
+                        dateTimeFrom = DateTime.Now.Date.AddYears(-1);
+                        dateTimeTo = DateTime.Now.GetDayEnd();
                         break;
                     case DateTimeRelativeValueEnum.NextYearPeriod:
                         dateTimeFrom = DateTime.Now.Date;
@@ -303,8 +301,8 @@ namespace BelviRo.TemplatedReports.Models
 
                 // Runs only for the quarter options, the only cases that leave both ends null with
                 // a known option. The explicit-date option with no date also reaches this point,
-                // but it is excluded by the guard further down.
-                if (dateTimeFrom == null && dateTimeTo == null && dateTimeRelativeValueEnumQuarter != null)
+                // and it is excluded here, so both ends stay null.
+                if (dateTimeFrom == null && dateTimeTo == null && dateTimeRelativeValueEnumQuarter != DateTimeRelativeValueEnum.DateTime)
                 {
                     //- quarter value
                     var dateTimeYear = DateTime.Now;
@@ -338,8 +336,7 @@ namespace BelviRo.TemplatedReports.Models
                                 dateTimeYear = dateTimeYear.AddYears(1);
                             }
                             break;
-                        // Reached, for instance, by the explicit-date option with no date, whose
-                        // value is not a quarter. It reaches this point with both ends still null.
+                        // Not reached by the options above, all of which set a quarter.
                         default: throw new System.ApplicationException(string.Format("Unexpected quarter value: '{0}'; dateTimeRelativeValue.ValueEnum.Value == {1}", dateTimeRelativeValueEnumQuarter, dateTimeRelativeValue.ValueEnum.Value));
                     }
 

@@ -78,5 +78,36 @@ namespace Enterprise.Tests.BelviRo.TemplatedReports
 			Assert.ThrowsAny<JsonSerializationException>(() => ReportConfigSerializer.Deserialize(
 				"{\"ReportType\":0,\"Filters\":[{\"FilterType\":4,\"Comparison\":0,\"Parameter\":{\"Type\":\"System.Uri\",\"Value\":\"x\"}}],\"Columns\":[]}"));
 		}
+
+		/// <summary>
+		/// A loaded date filter turns into whole days: the weeks start on a Monday at midnight, the
+		/// periods take in today and their last day, and a date filter saved without its date gives
+		/// no range. Two filters with no option chosen are alike.
+		/// </summary>
+		[Fact]
+		public void DateFiltersGiveWholeDaysOrNoRange()
+		{
+			DateTime? from, to;
+			new DateTimeRelativeValueEnumModel(null, new DateTimeRelativeValue { ValueEnum = DateTimeRelativeValueEnum.DateTime }).GetDateTime(out from, out to);
+			Assert.Null(from);
+			Assert.Null(to);
+
+			var today = DateTime.Now.Date;
+			foreach (var week in new[] { DateTimeRelativeValueEnum.ThisWeek, DateTimeRelativeValueEnum.NextWeek, DateTimeRelativeValueEnum.LastWeek })
+			{
+				new DateTimeRelativeValueEnumModel(null, new DateTimeRelativeValue { ValueEnum = week }).GetDateTime(out from, out to);
+				var monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7) + (week == DateTimeRelativeValueEnum.NextWeek ? 7 : week == DateTimeRelativeValueEnum.LastWeek ? -7 : 0));
+				Assert.Equal(monday, from);
+				Assert.Equal(monday.AddDays(6), to.Value.Date);
+			}
+			foreach (var period in new[] { DateTimeRelativeValueEnum.NextWeekPeriod, DateTimeRelativeValueEnum.NextMonthPeriod, DateTimeRelativeValueEnum.YearPeriod })
+			{
+				new DateTimeRelativeValueEnumModel(null, new DateTimeRelativeValue { ValueEnum = period }).GetDateTime(out from, out to);
+				Assert.Equal(period == DateTimeRelativeValueEnum.YearPeriod ? today.AddYears(-1) : today, from);
+				Assert.Equal((period == DateTimeRelativeValueEnum.NextWeekPeriod ? today.AddDays(8) : period == DateTimeRelativeValueEnum.NextMonthPeriod ? today.AddDays(31) : today.AddDays(1)).AddMilliseconds(-3), to);
+			}
+
+			Assert.True(new DateTimeRelativeValueEnumModel(null).Equals(new DateTimeRelativeValueEnumModel(null)));
+		}
 	}
 }
