@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 #region aliases
 using GCalendarList = Google.Apis.Calendar.v3.Data.CalendarList;
 using GCalendarEntry = Google.Apis.Calendar.v3.Data.CalendarListEntry;
@@ -60,9 +61,10 @@ namespace Google.GoogleCalendar
             }
             var dateZone = TimeZone.CurrentTimeZone;
             // Each end takes the local zone offset at its own moment, so across a daylight-saving
-            // change the two offsets can differ.
-            var tStart = new DateTimeOffset(start.Value, dateZone.GetUtcOffset(start.Value));
-            var tEnd = new DateTimeOffset(end.Value, dateZone.GetUtcOffset(end.Value));
+            // change the two offsets can differ. The default date takes no offset, as one east of
+            // UTC would put it before the earliest moment.
+            var tStart = start.Value == DateTime.MinValue ? DateTimeOffset.MinValue : new DateTimeOffset(start.Value, dateZone.GetUtcOffset(start.Value));
+            var tEnd = end.Value == DateTime.MinValue ? DateTimeOffset.MinValue : new DateTimeOffset(end.Value, dateZone.GetUtcOffset(end.Value));
             var dateReal = tStart.ToString("o");
             var dateRealEnd = tEnd.ToString("o");
             var dateST = tStart.Date.ToString("yyyy-MM-dd");
@@ -91,8 +93,9 @@ namespace Google.GoogleCalendar
             GetGoogleId(googleEntry);
             Title = googleEntry.Summary;
             Description = googleEntry.Description;
-            StartDateTime = googleEntry.Start.DateTime;
-            EndDateTime = googleEntry.End.DateTime;
+            // An all-day event carries only dates, read as midnight.
+            StartDateTime = googleEntry.Start.DateTime ?? (googleEntry.Start.Date == null ? (DateTime?)null : DateTime.Parse(googleEntry.Start.Date, CultureInfo.InvariantCulture));
+            EndDateTime = googleEntry.End.DateTime ?? (googleEntry.End.Date == null ? (DateTime?)null : DateTime.Parse(googleEntry.End.Date, CultureInfo.InvariantCulture));
             // An event counts as all-day when the server set a date on its start rather than a
             // time.
             IsAllDay = !string.IsNullOrWhiteSpace(googleEntry.Start.Date);

@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Enterprise.Tests.Support;
 using Google;
+using Google.Apis.Calendar.v3.Data;
 using Google.Apis.Auth.OAuth2.Responses;
 using Google.Apis.Util.Store;
 using Google.GoogleCalendar;
@@ -143,6 +144,27 @@ namespace Enterprise.Tests.BelviRo.Services
 			{
 				store.DeleteAsync<TokenResponse>(login).Wait();
 			}
+		}
+
+		/// <summary>
+		/// An all-day event read back keeps its date and is sent again on it; an entry without an
+		/// end can be sent in any time zone of the machine.
+		/// </summary>
+		[Fact]
+		public void AnAllDayEventKeepsItsDateAndAnEntryWithoutAnEndIsSent()
+		{
+			var entry = (GoogleCalendarEntry)GoogleCalendarEntry.Create();
+			entry.FromGoogleEntry(new Event { Id = "ev1", Start = new EventDateTime { Date = "2020-03-05" }, End = new EventDateTime { Date = "2020-03-06" } });
+			var sent = new Event();
+			entry.ToGoogleEntry(sent);
+			Assert.True(entry.IsAllDay);
+			Assert.Equal(new DateTime(2020, 3, 5), entry.StartDateTime);
+			Assert.Equal("2020-03-05", sent.Start.Date);
+
+			entry = (GoogleCalendarEntry)GoogleCalendarEntry.Create();
+			entry.StartDateTime = new DateTime(2020, 3, 5, 10, 30, 0);
+			entry.ToGoogleEntry(sent);
+			Assert.StartsWith("2020-03-05T10:30:00", sent.Start.DateTimeRaw);
 		}
 	}
 }
