@@ -111,15 +111,13 @@ namespace BelviRo.TemplatedReports.Models
 
                     }),
                 new FieldType(
-                    "Участники (Абонентские номера)",
+                    "Подведомственность",
                     dataContext =>
                     {
                         return
-                            ((Expression<Func<T_ACT, IEnumerable<String>>>)
-                            ((x) => x.T_ACTPERSON_ACTs
-                                .Where(c => c.T_ACT_PERSON.AbonentNumber != null && c.T_ACT_PERSON.AbonentNumber != "")
-                                .Select(c => c.T_ACT_PERSON.AbonentNumber)))
-                            .Expr<T_ACT, IEnumerable<String>>();
+                            ((Expression<Func<T_ACT, string>>)
+                            ((x) => x.T_JURISDICTION.NAME))
+                            .Expr<T_ACT, string>();
                     }, (query, comparison, filterParameter, dataContext) =>
                     {
                         // Filters on JURISDICTION, the court sector, against the ids picked in the
