@@ -33,6 +33,8 @@ namespace BelviRo.TemplatedReports.Models
                     // The ids are used as-is in the query. If the selection is empty, Equal
                     // matches no acts and NotEqual keeps every act.
                     List<long> objectIds = typedFilterParameter.ObjectDefinitions.Select(x => x.Id).ToList();
+                    // An id of -1 in the selection stands for "no group", beside the other ids.
+                    bool noGroup = objectIds.Any(x => x == -1);
 
                     // Each branch tests the participant's own group and nine ancestors through
                     // T_ACT_PERSON_GROUP1, so ten levels in all. An organisation selected higher
@@ -40,13 +42,9 @@ namespace BelviRo.TemplatedReports.Models
                     // ancestor finds nothing.
                     if (comparison == ReportFilterComparison.Equal)
                     {
-                        // An id of -1 in the selection stands for "no group". When it is present,
-                        // every other selected id is ignored. The filter then keeps acts where at
-                        // least one participant has no group.
-                        if (objectIds.Any(x => x == -1))
-                            queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP == null));
-                        else
-                        queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
+                        // With "no group" selected, a participant without a group also makes
+                        // the act match.
+                        queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.Any(c => (noGroup && c.T_ACT_PERSON.T_ACT_PERSON_GROUP == null) || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
                             || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.Id)
                             || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
                             || objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
@@ -59,13 +57,9 @@ namespace BelviRo.TemplatedReports.Models
                     }
                     else if (comparison == ReportFilterComparison.NotEqual)
                     {
-                        // With -1 selected, this keeps acts whose participants are all in some
-                        // group. Acts with any ungrouped participant are dropped. Other
-                        // selected ids are ignored here as well.
-                        if (objectIds.Any(x => x == -1))
-                            queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.All(c => c.T_ACT_PERSON.T_ACT_PERSON_GROUP != null));
-                        else
-                        queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.All(c => !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
+                        // With "no group" selected, acts with any ungrouped participant are
+                        // dropped as well.
+                        queryActs = queryActs.Where(x => x.T_ACTPERSON_ACTs.All(c => (!noGroup || c.T_ACT_PERSON.T_ACT_PERSON_GROUP != null) && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.Id)
                             && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.Id)
                             && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
                             && !objectIds.Contains(c.T_ACT_PERSON.T_ACT_PERSON_GROUP.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.T_ACT_PERSON_GROUP1.Id)
