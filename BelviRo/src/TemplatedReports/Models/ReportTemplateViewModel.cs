@@ -354,10 +354,9 @@ namespace BelviRo.TemplatedReports.Models
       }
       set
       {
-        // Changing the type discards all filters and columns, so the user is asked first, but only
-        // when filters exist; with columns only, they are reset without asking. Declining leaves
-        // the old type in place.
-        if (this.Filters.Count > 0)
+        // Changing the type discards all filters and columns, so the user is asked first when
+        // either exists. Declining leaves the old type in place.
+        if (this.Filters.Count > 0 || this.Columns.Count > 0)
         {
           if (!_ViewManager.ShowQuestion(this, "Изменение типа отчёта приведёт к сбросу фильтров и колонок. Вы уверены, что хотите изменить тип отчёта?", false).GetValueOrDefault()) return;
         }
