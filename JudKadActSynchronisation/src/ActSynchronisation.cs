@@ -797,10 +797,8 @@ namespace JudKadActSynchronisation
                                         // id is inserted as given.
                                         dbFile.WebUrl = string.Format("http://{0}/PdfDocument/{1}/{2}", "kad.arbitr.ru", document.Id, System.Web.HttpUtility.UrlPathEncode(document.FileName));
 
-                                        // This assumes at least one content type whenever a file
-                                        // name is present, because index 0 is read without a
-                                        // check.
-                                        dbFile.DESCRIPTION = document.ContentTypes[0];
+                                        // The first content type, or none when the list is empty.
+                                        dbFile.DESCRIPTION = document.ContentTypes.FirstOrDefault();
                                     }
 
                                     // Only hearings no more than seven days before the database's
@@ -824,10 +822,11 @@ namespace JudKadActSynchronisation
                                         // Matches on the raw hearing date, while a new row stores
                                         // the converted date, so a hearing that already exists is
                                         // only found when the conversion leaves the date
-                                        // unchanged. The search also sees documents added earlier
+                                        // unchanged. The search also sees hearings added earlier
                                         // in this same loop, because they were attached to the
-                                        // instance collection.
-                                        var chron = dbInstance.T_COURT_SESSION_CHRONOLOGies.Where(x => !x.IsRemoved).FirstOrDefault(x => x.DT_DATE == document.HearingDate);
+                                        // instance collection; rows queued for deletion above and
+                                        // document rows of the same day are not hearings to keep.
+                                        var chron = dbInstance.T_COURT_SESSION_CHRONOLOGies.Where(x => !x.IsRemoved && !dbAllChronologies.Contains(x)).FirstOrDefault(x => x.DT_DATE == document.HearingDate && x.T_COURT_SESSION_RESULT == result);
                                         if (chron == null)
                                         {
                                             chron = new T_COURT_SESSION_CHRONOLOGY
@@ -852,9 +851,9 @@ namespace JudKadActSynchronisation
                             // the first non-removed one and only overwriting its date.
                             Action<string, DateTime> reportSessionPropertyValue = (resultGuid, dt_Date) =>
                                 {
-                                    // Rows without a result would fail here with a null reference
-                                    // on T_COURT_SESSION_RESULT.
-                                    var dbSC = dbInstance.T_COURT_SESSION_CHRONOLOGies.Where(sc => !sc.IsRemoved && sc.T_COURT_SESSION_RESULT.KadId == resultGuid).FirstOrDefault();
+                                    // Rows without a result, such as documents without a type
+                                    // name, never match; nor do rows queued for deletion above.
+                                    var dbSC = dbInstance.T_COURT_SESSION_CHRONOLOGies.Where(sc => !sc.IsRemoved && sc.T_COURT_SESSION_RESULT?.KadId == resultGuid && !dataContext.GetChangeSet().Deletes.Contains(sc)).FirstOrDefault();
 
                                     if (dbSC == null)
                                     {

@@ -867,9 +867,8 @@ namespace JudKadActSynchronisation
                                 documentFile.FILE_NAME = document.FileName;
                                 documentFile.KadImportDateTime = System.DateTime.Now;
                                 documentFile.WebUrl = $"https://kad.arbitr.ru/PdfDocument/{document.Id.ToString()}/{HttpUtility.UrlPathEncode(document.FileName)}";
-                                // Assumes at least one content type whenever a file name is
-                                // present. An empty list throws here.
-                                documentFile.DESCRIPTION = document.ContentTypes[0];
+                                // The first content type, or none when the list is empty.
+                                documentFile.DESCRIPTION = document.ContentTypes.FirstOrDefault();
                             }
 
                             // Hearings more than 7 days before the system date are ignored. Newer
@@ -894,7 +893,7 @@ namespace JudKadActSynchronisation
                                             !x.IsRemoved && x.DT_DATE.HasValue)
                                         .FirstOrDefault(x =>
                                             x.DT_DATE.Value.Date == document.HearingDate.Value.Date &&
-                                            x.T_COURT_SESSION_RESULT.KadId ==
+                                            x.T_COURT_SESSION_RESULT?.KadId ==
                                             "AAD2C151-D872-4A3D-B89F-6BCAEBCB8827");
 
                                 var hearingDate = synchronisationParameters.ConvertDateTime(document.HearingDate.Value);
@@ -928,7 +927,7 @@ namespace JudKadActSynchronisation
                         Action<string, DateTime> setDsDate =
                                 (resultGuid, dt_Date) =>
                                 {
-                                    var dbChronRes = dbInstance.T_COURT_SESSION_CHRONOLOGies.Where(dbSC => !dbSC.IsRemoved && dbSC.T_COURT_SESSION_RESULT.KadId == resultGuid).FirstOrDefault();
+                                    var dbChronRes = dbInstance.T_COURT_SESSION_CHRONOLOGies.Where(dbSC => !dbSC.IsRemoved && dbSC.T_COURT_SESSION_RESULT?.KadId == resultGuid).FirstOrDefault();
 
                                     if (dbChronRes == null)
                                     {
