@@ -86,6 +86,7 @@ namespace BelleLor
                 m_TextBox.PreviewMouseDown += _textBox_PreviewMouseDown;
                 m_TextBox.PreviewMouseUp += _textBox_PreviewMouseUp;
                 m_TextBox.Unloaded += _textBox_Unloaded;
+                m_TextBox.Loaded += _textBox_Loaded;
                 m_TextBox.GotFocus += NumericTextBox_GotFocus;
                 m_TextBox.PreviewKeyDown += m_TextBox_PreviewKeyDown;
 
@@ -366,6 +367,21 @@ namespace BelleLor
             m_TextBox.Unloaded -= _textBox_Unloaded;
             m_TextBox.GotFocus -= NumericTextBox_GotFocus;
             DataObject.RemovePastingHandler(m_TextBox, PastingEventHandler);
+        }
+
+        /// <summary>
+        /// A box loaded again without a new template, as on a tab switch, gets back the handlers
+        /// that Unloaded took; they are taken off first, so the first load does not add them twice.
+        /// </summary>
+        private void _textBox_Loaded(object sender, RoutedEventArgs e)
+        {
+            _textBox_Unloaded(sender, e);
+            m_TextBox.PreviewTextInput += _textBox_PreviewTextInput;
+            m_TextBox.PreviewMouseDown += _textBox_PreviewMouseDown;
+            m_TextBox.PreviewMouseUp += _textBox_PreviewMouseUp;
+            m_TextBox.Unloaded += _textBox_Unloaded;
+            m_TextBox.GotFocus += NumericTextBox_GotFocus;
+            DataObject.AddPastingHandler(m_TextBox, PastingEventHandler);
         }
 
         private void _textBox_PreviewMouseDown(object sender, MouseButtonEventArgs e)
