@@ -175,8 +175,8 @@ namespace JudKadActSynchronisation
                                 p.KadGuid == id && !p.IsRemoved &&
                                 !personActIds.Contains(p.ID));
 
-                            // With several unmerged matches and none merged, indexing the empty
-                            // merged list throws.
+                            // With several unmerged matches and none merged, the first unmerged
+                            // one is taken, with no merged record.
                             if (dbPersons.Count() > 1)
                             {
                                 var mergedPersons = dbPersons.Where(x => x.T_ACT_PERSONs.Any()).ToList();
@@ -186,7 +186,7 @@ namespace JudKadActSynchronisation
                                     return new DbActPerson(mergedPersons[0], null);
                                 }
 
-                                return new DbActPerson( dbPersons.FirstOrDefault(x => !x.T_ACT_PERSONs.Any()), mergedPersons[0]);
+                                return new DbActPerson( dbPersons.FirstOrDefault(x => !x.T_ACT_PERSONs.Any()), mergedPersons.FirstOrDefault());
                             }
 
                             return new DbActPerson(dbPersons.FirstOrDefault(), null);
@@ -313,8 +313,8 @@ namespace JudKadActSynchronisation
                     }
 
                     // Deduplication runs only when some link already points at a stored person.
-                    // New persons all share the zero key, so without this check they would
-                    // collapse into one.
+                    // New persons all share the zero key, so links to them are never taken for
+                    // one another.
                     var isEmpty = true;
 
                     foreach (var actPersonAct in dbAct.T_ACTPERSON_ACTs)
@@ -336,7 +336,7 @@ namespace JudKadActSynchronisation
                             {
                                 if (j == i || j < 0) break;
 
-                                if (dbAct.T_ACTPERSON_ACTs[i].ACT_PERSON == dbAct.T_ACTPERSON_ACTs[@j].ACT_PERSON)
+                                if (dbAct.T_ACTPERSON_ACTs[i].ACT_PERSON != 0 && dbAct.T_ACTPERSON_ACTs[i].ACT_PERSON == dbAct.T_ACTPERSON_ACTs[@j].ACT_PERSON)
                                 {
                                     dbAct.T_ACTPERSON_ACTs.Remove(dbAct.T_ACTPERSON_ACTs[dbAct.T_ACTPERSON_ACTs[i].IsIgnored ? @j : i]);
                                     break;
