@@ -346,13 +346,14 @@ namespace BelviRo.Tasks.ViewModels
             get { return _Case; }
             set
             {
-                _Case = value;
-                // Clearing the case also clears the instance, and through the Instance setter the
-                // chronology entry. This keeps an instance from outliving its case.
-                if (value == null)
+                // Clearing the case, or choosing another one, also clears the instance, and through
+                // the Instance setter the chronology entry. This keeps an instance from outliving
+                // its case.
+                if (value == null || (_Case != null && _Case.Id != value.Id))
                 {
                     Instance = null;
                 }
+                _Case = value;
                 this.OnPropertyChanged(x => x.Case);
                 this.ClearCaseCommand.OnCanExecuteChanged(this);
                 this.SelectInstanceCommand.OnCanExecuteChanged(this);
