@@ -46,12 +46,12 @@ namespace BelviRo.TemplatedReports.Models
                         else if (comparison == ReportFilterComparison.NotEqual)
                         {
                             // All() is true for a case with no participant links at all, so such
-                            // cases always pass NotEqual.
+                            // cases always pass NotEqual. Ignored links are passed over, as in Equal.
                             result =
                                 result.Where(
                                     x =>
                                         x.T_ACTPERSON_ACTs.All(
-                                            c => c.IsIgnored == false && (c.ACT_PERSON_TYPE != (long)PersonType.Defendant || !ids.Contains(c.ACT_PERSON.Value))));
+                                            c => c.IsIgnored == true || (c.ACT_PERSON_TYPE != (long)PersonType.Defendant || !ids.Contains(c.ACT_PERSON.Value))));
                         }
 
                         return result;
