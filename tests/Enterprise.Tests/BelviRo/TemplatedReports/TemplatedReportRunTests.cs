@@ -293,5 +293,15 @@ namespace Enterprise.Tests.BelviRo.TemplatedReports
 			}
 		}
 
+		/// <summary>
+		/// A custom number field whose default was typed and then erased counts as no number, and
+		/// its cell as zero, rather than stopping the run.
+		/// </summary>
+		[Fact]
+		public void ABlankCustomNumberIsACellOfZero()
+		{
+			Assert.Equal(0m, TemplatedReportRunner.ToCellValue(new FieldType.CustomPropertySelectorAdapter { PropertyType = PropertyType.Integer, DefaultValue = "" }));
+		}
+
 	}
 }
