@@ -346,9 +346,9 @@ namespace BelviRo.Tasks.ViewModels
             get { return _Case; }
             set
             {
-                // Clearing the case, or choosing another one, also clears the instance, and through
-                // the Instance setter the chronology entry. This keeps an instance from outliving
-                // its case.
+                // Clearing the case also clears the instance, and through the Instance setter the
+                // chronology entry. This keeps an instance from outliving its case.
+                // Choosing another case does the same.
                 if (value == null || (_Case != null && _Case.Id != value.Id))
                 {
                     Instance = null;

@@ -122,11 +122,12 @@ namespace BelviRo.TemplatedReports.Models
                     if (convertToType == null)
                         return null;
 
+                    // Blank text on a kind other than text counts as missing.
                     if (propValue == null || (convertToType != typeof(string) && propValue.Trim() == ""))
                     {
-                        // A missing or blank value on a value type yields its default: false for
-                        // bool, 0 for int or decimal. Date kinds use DateTime?, which is not a value
-                        // type here, so they return null.
+                        // A missing value on a value type yields its default: false for bool, 0
+                        // for int or decimal. Date kinds use DateTime?, which is not a value type
+                        // here, so they return null.
                         if (convertToType.IsValueType)
                         {
                             return Activator.CreateInstance(convertToType);
