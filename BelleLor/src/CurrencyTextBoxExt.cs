@@ -77,7 +77,9 @@ namespace BelleLor
                                             typeof(CurrencyTextBoxExt),
                                             new FrameworkPropertyMetadata(0m,
                                                                           FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
-                                                                          NumberChangedCallBack));
+                                                                          NumberChangedCallBack,
+                                                                          // A value above MaxNumber, typed or set, is rejected.
+                                                                          (o, value) => (decimal) value <= ((CurrencyTextBoxExt) o).m_MaxNumber ? value : DependencyProperty.UnsetValue));
 
             TextAlignmentProperty =
                 DependencyProperty.Register("TextAlignment", typeof(TextAlignment), typeof(CurrencyTextBoxExt),
@@ -210,8 +212,8 @@ namespace BelleLor
             }
             set
             {
-                // Values above MaxNumber are dropped without notice. Only this setter checks the
-                // cap; bindings and SetValue write the property directly.
+                // Values above MaxNumber are dropped without notice. The coerce callback drops
+                // them too when bindings and SetValue write the property directly.
                 if (value <= m_MaxNumber)
                     SetValue(NumberProperty, value);
             }

@@ -26,8 +26,9 @@ namespace BelleLor
         static NumericTextBox()
         {
             // Number binds two-way by default, so a binding on Number writes user edits back to
-            // its source without saying Mode=TwoWay.
-            NumberProperty = DependencyProperty.Register("Number", typeof(decimal), typeof(NumericTextBox), new FrameworkPropertyMetadata((decimal)0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, NumberChangedCallBack));
+            // its source without saying Mode=TwoWay. A value above MaxNumber, typed or set, is
+            // rejected and the previous Number is kept.
+            NumberProperty = DependencyProperty.Register("Number", typeof(decimal), typeof(NumericTextBox), new FrameworkPropertyMetadata((decimal)0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, NumberChangedCallBack, (obj, value) => (decimal)value <= ((NumericTextBox)obj).m_MaxNumber ? value : DependencyProperty.UnsetValue));
             IsIntegerNumberProperty = DependencyProperty.Register("IsIntegerNumber", typeof(bool), typeof(NumericTextBox), new FrameworkPropertyMetadata(false, IsIntegerNumberChangedCallBack));
             // The default "#.00" gives two decimals and no leading zero: 0.5 shows as ",50" in the
             // ru-RU culture, and 0 shows as ",00".
@@ -277,8 +278,8 @@ namespace BelleLor
         }
 
         /// <summary>
-        /// MaxNumber is a plain field, not a dependency property, so it cannot be bound or styled
-        /// and is only enforced by the Number setter.
+        /// MaxNumber is a plain field, not a dependency property, so it cannot be bound or styled;
+        /// Number's coerce callback enforces it.
         /// </summary>
         private decimal m_MaxNumber = decimal.MaxValue;
 
